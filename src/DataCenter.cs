@@ -476,8 +476,6 @@ namespace elvelia
             XmlDocument doctemp = new XmlDocument();
             xe = doctemp.CreateElement(sname);
         }
-        private delegate void SearchLedSyn(bool bSearch, bool bSet, bool bThread);
-        private SearchLedSyn searchLED = new SearchLedSyn(SearchASynHost);
         
 
        
@@ -630,7 +628,7 @@ namespace elvelia
         /// <summary>
         /// 保存配置文件
         /// </summary>
-        private static void SaveConfig()
+        internal static void SaveConfig()
         {
             XmlElement xeRoot = null;
             XmlElement xe = null;

@@ -18,12 +18,12 @@ namespace elvelia
             
             if (args.Length != 0) MessageBox.Show(args[0]);
 
-            System.IO.DriveInfo mrg = new System.IO.DriveInfo("C:\\");
+            System.IO.DriveInfo mrg = new System.IO.DriveInfo(Path.GetPathRoot(Environment.GetFolderPath(Environment.SpecialFolder.Personal)));
             // Free space in whole MB by integer division. Under 50 MB the app stops before
             // anything else runs.
             if ((mrg.AvailableFreeSpace / (1024 * 1024)) < 50)
             {
-                System.Windows.Forms.MessageBox.Show("C:\\ free space<50 MB");
+                System.Windows.Forms.MessageBox.Show(mrg.Name + " free space<50 MB");
                 return;
             }
 

@@ -26,7 +26,7 @@ namespace elvelia {
                         return false;
                 }
                 int index = 0;
-                XmlElement xeProgram = this.GetXmlByEditPlayForm(edit, ref index);
+                XmlElement xeProgram = GetXmlByEditPlayForm(edit, ref index);
                 if(xeProgram == null) {
                         return false;
                 }
@@ -447,7 +447,7 @@ namespace elvelia {
                 xelProgram.SetAttribute("_dir", Path.GetDirectoryName(sfile));
                 xndoc.Save(sfile);
                 if(btip && (!DataCenter.socketClose)) {
-                        this.ShowDig(GetValueByKey("savexmml", 3), sfile + ":" + GetValueByKey("complated", 3), 3, 1, null);
+                        ShowDig(GetValueByKey("savexmml", 3), sfile + ":" + GetValueByKey("complated", 3), 3, 1, null);
                 }
                 return true;
         }
@@ -503,7 +503,7 @@ namespace elvelia {
                 if(Edit == null) {
                         return false;
                 }
-                XmlElement xeImportProgram = this.GetXmlByEditPlayForm(Edit, ref index);
+                XmlElement xeImportProgram = GetXmlByEditPlayForm(Edit, ref index);
                 XmlElement xmlm = null;
                 XmlDocument newxmlm = XmlOperate.CreateMediaOrPlay(out xmlm);
                 XmlNode nodem = newxmlm.ImportNode(xeImportProgram, true);
@@ -615,7 +615,7 @@ namespace elvelia {
                         return false;
                 }
                 int index = 0;
-                XmlElement xeProgram = this.GetXmlByEditPlayForm(edit, ref index);
+                XmlElement xeProgram = GetXmlByEditPlayForm(edit, ref index);
                 string file = null;
                 SaveFileDialog openfile = new SaveFileDialog();
                 openfile.FileName = "";
@@ -658,7 +658,7 @@ namespace elvelia {
                 this.ihandAll = IntPtr.Zero;
                 // The completion notice is shown even when the dialog was cancelled; it is shown
                 // before sFileAll is cleared, because the message uses it.
-                this.ShowDig(GetValueByKey("savexmml", 3),
+                ShowDig(GetValueByKey("savexmml", 3),
                         this.sFileAll + ":" + DataCenter.GetValueByKey("complated", 3), 3, 1, null);
                 this.sFileAll = null;
                 if(Return == false) {
@@ -823,7 +823,7 @@ namespace elvelia {
                         edit.ClearSceneFile(); //当前节目正确场景集合
                         ProgramLog.OutputString($"清理完成：{edit.iScreenIndex}");
                         int index = 0;
-                        XmlElement xmlProgram = this.GetXmlByEditPlayForm(edit, ref index);
+                        XmlElement xmlProgram = GetXmlByEditPlayForm(edit, ref index);
                         if(xmlProgram == null) {
                                 // break, not continue: if one editor fails, the editors after it
                                 // in the list are not played either.

@@ -1,10 +1,6 @@
 using System;
 using System.Windows.Forms;
 using System.Runtime.InteropServices;
-using Win32;
-using Microsoft.Office.Interop.Word;
-using Microsoft.Office.Interop.PowerPoint;
-using Microsoft.Office.Interop.Excel;
 
 
 namespace elvelia

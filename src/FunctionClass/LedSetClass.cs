@@ -6,7 +6,6 @@ using System.Diagnostics;
 using System.Threading;
 using System.IO;
 using System.Windows.Forms;
-using elvelia.Pages;
 
 namespace elvelia.FunctionClass
 {

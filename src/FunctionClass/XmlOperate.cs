@@ -87,7 +87,7 @@ namespace elvelia.FunctionClass
             }
             return null;
         }
-        public static System.Xml.XmlElement GetXmlByName(System.Xml.XmlElement xe, string sname, byte bmode)
+        public static System.Xml.XmlElement GetXmlByName(System.Xml.XmlElement xe, string sname, byte bmode = 0)
         {
             if (xe == null)
                 return null;
@@ -313,7 +313,7 @@ namespace elvelia.FunctionClass
             }
             return true;
         }
-        public static System.Xml.XmlDocument CreateMediaOrPlay(out System.Xml.XmlElement xepare,byte bmode)
+        public static System.Xml.XmlDocument CreateMediaOrPlay(out System.Xml.XmlElement xepare,byte bmode = 0)
         {
             System.Xml.XmlElement xewindow = null;
             System.Xml.XmlDocument xmldoc = CreateXmml(out xewindow,0);
@@ -736,7 +736,7 @@ namespace elvelia.FunctionClass
             }
             return xa;
         }
-        public static bool AppendMusic(System.Xml.XmlElement xe, bool bower, byte bmode)
+        public static bool AppendMusic(System.Xml.XmlElement xe, bool bower, byte bmode = 0)
         {
             if (xe == null)
                 return false;
@@ -1261,7 +1261,7 @@ namespace elvelia.FunctionClass
 
             return xetime;
         }
-        public static System.Xml.XmlElement GetXmlByPath(string sfi, string sname, byte bmode)
+        public static System.Xml.XmlElement GetXmlByPath(string sfi, string sname, byte bmode = 0)
         {
             if (sfi == null || sfi.Length < 1)
                 return null;

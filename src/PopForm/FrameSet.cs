@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.IO;
 
 using elvelia.FunctionClass;
-using elvelia.UserControls;
 using System.Xml;
 
 namespace elvelia.PopForm

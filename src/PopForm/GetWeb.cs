@@ -77,8 +77,8 @@ namespace elvelia.PopForm
         public GetWeb(System.Xml.XmlElement xe, params string[] swebval)
         {
             InitializeComponent();
-            this.Text = DataCenter.GetValueByKey ("download") + "...";
-            btnCancel.Text = DataCenter.GetValueByKey("cancel");
+            this.Text = DataCenter.GetValueByKey ("download", 3) + "...";
+            btnCancel.Text = DataCenter.GetValueByKey("cancel", 3);
             sweb = swebval;
             xematter = xe;
             snameget = new String[2];
@@ -214,7 +214,7 @@ namespace elvelia.PopForm
             if ((int)thread.ThreadState == 0)
             {
                 e.Cancel = true;
-                String escform = DataCenter.GetValueByKey("escprepareconfirm");
+                String escform = DataCenter.GetValueByKey("escprepareconfirm", 3);
                 DialogResult dlgr = DataCenter.ShowDig(null, escform, 4, 4, this);
                 if (dlgr != DialogResult.OK)
                     return;

@@ -4,9 +4,11 @@ using System.Windows.Forms;
 namespace elvelia.PopForm
 {
     /// <summary>
-    /// A login dialog that holds only layout: two masked text boxes, their labels and two buttons.
+    /// The login dialog shown at start-up (DataCenter constructor, startWithLogin): user "admin"
+    /// with the admin password sets DataCenter.adminLogin, user "operator" with the operator
+    /// password sets DataCenter.operatorLogin; anything else leaves both false.
     /// </summary>
-    public class UserLogin : Form
+    public class Main : Form
     {
         private System.ComponentModel.IContainer components;
 
@@ -22,9 +24,42 @@ namespace elvelia.PopForm
 
         private Button okBut;
 
-        public UserLogin()
+        /// <summary>
+        /// imode is the caller's mode; the only caller (start-up login) passes 0.
+        /// </summary>
+        public Main(int imode)
         {
             InitializeComponent();
+            this.Text = DataCenter.GetValueByKey("userlogin", 3);
+            tip.Text = DataCenter.GetValueByKey("user", 3);
+            label1.Text = DataCenter.GetValueByKey("pass", 3);
+            okBut.Text = DataCenter.GetValueByKey("ok", 3);
+            cancelBut.Text = DataCenter.GetValueByKey("cancel", 3);
+        }
+
+        private void okBut_Click(object sender, System.EventArgs e)
+        {
+            // The role is named by the user box; its password is the one DataCenter keeps for
+            // that role (config adminPasswordLogin / operatorPasswordLogin).
+            string suser = textBox1.Text.Trim();
+            if (suser == "admin" && textBox2.Text == DataCenter.m_adminPassword)
+            {
+                DataCenter.adminLogin = true;
+            }
+            else if (suser == "operator" && textBox2.Text == DataCenter.m_operatorPassword)
+            {
+                DataCenter.operatorLogin = true;
+            }
+            else
+            {
+                // A wrong entry leaves both flags false and the dialog open for another try;
+                // Cancel closes it with DialogResult.Cancel.
+                DataCenter.ShowDig(null, DataCenter.GetValueByKey("error", 3), 3, 1, this);
+                textBox2.Text = "";
+                return;
+            }
+            this.DialogResult = DialogResult.OK;
+            this.Close();
         }
 
         /// <summary>
@@ -84,7 +119,6 @@ namespace elvelia.PopForm
             cancelBut.TabIndex = 9;
             cancelBut.Text = "取消";
             cancelBut.UseVisualStyleBackColor = true;
-            okBut.DialogResult = DialogResult.Cancel;
             okBut.Font = new Font("Tahoma", 8f);
             okBut.Location = new Point(25, 92);
             okBut.Name = "okBut";
@@ -92,6 +126,7 @@ namespace elvelia.PopForm
             okBut.TabIndex = 8;
             okBut.Text = "确认";
             okBut.UseVisualStyleBackColor = true;
+            okBut.Click += new System.EventHandler(okBut_Click);
             this.AutoScaleDimensions = new SizeF(6f, 12f);
             this.AutoScaleMode = AutoScaleMode.Font;
             this.BackColor = Color.FromArgb(168, 213, 235);

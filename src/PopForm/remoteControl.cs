@@ -6,7 +6,11 @@ using System.Runtime.InteropServices;
 
 namespace elvelia.PopForm
 {
-	public class remoteControl : Form
+	/// <summary>
+	/// The software lock: shown (minimised) while locked playback runs. Only the lock password,
+	/// config "adminPassword" (DataCenter.adminPassword), unlocks it; a wrong entry keeps it locked.
+	/// </summary>
+	public class adminPasswordIn : Form
 	{
 		private bool lockSoft;
 		private bool direct;
@@ -32,10 +36,12 @@ namespace elvelia.PopForm
 		[DllImport("user32.dll", SetLastError = true)]
 		public static extern bool UnregisterHotKey(IntPtr hWnd, int id);
 
-		public remoteControl()
+		public adminPasswordIn(bool lockSoft, bool direct)
 		{
 			// Must run first, because the localized captions below overwrite the designer texts.
 			InitializeComponent();
+			this.lockSoft = lockSoft;
+			this.direct = direct;
 			this.Text = DataCenter.GetValueByKey("Softwarelock", 3);
 			if(lockSoft)
 				tip.Text = DataCenter.GetValueByKey("lock", 3);
@@ -47,32 +53,60 @@ namespace elvelia.PopForm
 
 		private void okBut_Click(object sender, EventArgs e)
 		{
+			if (textBox1.Text != DataCenter.adminPassword)
+			{
+				DataCenter.ShowDig(null, DataCenter.GetValueByKey("error", 3), 3, 1, this);
+				textBox1.Text = "";
+				return;
+			}
+			// direct: only the password is asked; the callers' hiding is left as it is.
 			if (!direct)
 			{
 				if(lockSoft)
 				{
-					
+					// "lock": the right password turns the software lock on.
+					DataCenter.Softwarelock = true;
 				}
 				else
 				{
-					
+					// "unlock": undoes what the caller did when locked playback started.
+					DataCenter.uiMain.Show();
+					DataCenter.uiEditPlay.Enabled = true;
+					Cursor.Show();
 				}
 			}
+			this.DialogResult = DialogResult.OK;
+			this.Close();
 		}
 
 		private void cancelBut_Click(object sender, EventArgs e)
 		{
-
+			// The lock stays: the entry is cleared and the form goes back to the task bar.
+			textBox1.Text = "";
+			this.WindowState = FormWindowState.Minimized;
 		}
 
 		protected override void WndProc(ref Message m)
 		{
+			// WM_HOTKEY of the Enter key registered while the password box has focus.
+			if (m.Msg == 0x0312 && m.WParam.ToInt32() == 50200)
+			{
+				okBut_Click(okBut, EventArgs.Empty);
+				return;
+			}
 			base.WndProc(ref m);
 		}
 
 		private void adminPasswordIn_FormClosing(object sender, FormClosingEventArgs e)
 		{
-
+			// The user cannot close the lock without the password.
+			if (this.DialogResult != DialogResult.OK && e.CloseReason == CloseReason.UserClosing)
+			{
+				e.Cancel = true;
+				return;
+			}
+			if (registHotKey)
+				UnregisterHotKey(this.Handle, 50200);
 		}
 
 	
@@ -118,7 +152,7 @@ namespace elvelia.PopForm
 
 		private void InitializeComponent()
 		{
-			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(remoteControl));
+			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(adminPasswordIn));
 			this.tip = new Label();
 			this.textBox1 = new TextBox();
 			this.okBut = new Button();
@@ -159,7 +193,6 @@ namespace elvelia.PopForm
 			// 
 			// okBut
 			// 
-			this.okBut.DialogResult = DialogResult.Cancel;
 			this.okBut.Font = new Font("Tahoma", 8F);
 			this.okBut.Location = new Point(155, 271);
 			this.okBut.Name = "okBut";

@@ -5,8 +5,6 @@ namespace elvelia.SetupForm
     using System.ComponentModel;
     using System.Drawing;
     using System.Windows.Forms;
-    using elvelia.resource;
-    using elvelia.Source;
 
     /// <summary>
     /// Modal dialog that lists the device's storage cards with free and total space and records the

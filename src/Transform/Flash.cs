@@ -7,7 +7,7 @@ using System.IO;
 using System.Threading;
 using System.Runtime;
 using System.Security.Permissions;
-using nPrepare;
+using static elvelia.Transform.nPrepare;
 using AxShockwaveFlashObjects;
 using elvelia.FunctionClass;
 

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Windows.Forms;
-using static netClient;
+using static elvelia.netClient;
 using System.Threading;
 using System.Xml;
 using System.IO;

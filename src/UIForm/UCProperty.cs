@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using elvelia.Resources;
 using System.Xml;
 using System.Drawing;
 

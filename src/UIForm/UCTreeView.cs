@@ -2135,7 +2135,7 @@ stxt + "?";
         /// <param name="xetemp"></param>
         /// <param name="isum">position in parent</param>
         /// <returns></returns>
-        private TreeNode XmlToTreeNode(XmlElement xetemp, int isum)
+        internal TreeNode XmlToTreeNode(XmlElement xetemp, int isum)
         {
             if (xetemp == null)
             {

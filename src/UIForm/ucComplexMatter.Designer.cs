@@ -1,4 +1,3 @@
-using elvelia.UIBase;
 
 namespace elvelia.UIForm
 {

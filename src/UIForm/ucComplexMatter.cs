@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
 using elvelia.FunctionClass;
-using elvelia.UIBase;
 
 namespace elvelia.UIForm
 {
@@ -50,19 +49,19 @@ namespace elvelia.UIForm
         }
         public void RefreshFace()
         {
-            this.lblMatter.Text = DataCenter.GetValueByKey("addonly");
-            this.uicFiles.sText = DataCenter.GetValueByKey("files");
-            this.uicRtf.sText = DataCenter.GetValueByKey("rtext");
-            this.uicTable.sText = DataCenter.GetValueByKey("table");
-            this.uicClock.sText = DataCenter.GetValueByKey("clock");
-            this.uicWeather.sText = DataCenter.GetValueByKey("weather");
-            this.uicAvcap.sText = DataCenter.GetValueByKey("avcap");
-            this.uicStatic.sText = DataCenter.GetValueByKey("static");
-            this.uicSubtitle.sText = DataCenter.GetValueByKey("subtitle");
-            this.uicSensor.sText = DataCenter.GetValueByKey("sensor");
-            this.uicDclock.sText = DataCenter.GetValueByKey("dclock");
-            this.uicTimer.sText = DataCenter.GetValueByKey("timer");
-            this.uicWeb.sText = DataCenter.GetValueByKey("web");
+            this.lblMatter.Text = DataCenter.GetValueByKey("addonly", 3);
+            this.uicFiles.sText = DataCenter.GetValueByKey("files", 3);
+            this.uicRtf.sText = DataCenter.GetValueByKey("rtext", 3);
+            this.uicTable.sText = DataCenter.GetValueByKey("table", 3);
+            this.uicClock.sText = DataCenter.GetValueByKey("clock", 3);
+            this.uicWeather.sText = DataCenter.GetValueByKey("weather", 3);
+            this.uicAvcap.sText = DataCenter.GetValueByKey("avcap", 3);
+            this.uicStatic.sText = DataCenter.GetValueByKey("static", 3);
+            this.uicSubtitle.sText = DataCenter.GetValueByKey("subtitle", 3);
+            this.uicSensor.sText = DataCenter.GetValueByKey("sensor", 3);
+            this.uicDclock.sText = DataCenter.GetValueByKey("dclock", 3);
+            this.uicTimer.sText = DataCenter.GetValueByKey("timer", 3);
+            this.uicWeb.sText = DataCenter.GetValueByKey("web", 3);
             // The weather link is shown only when the interface language ID is 2052, and it is
             // re-evaluated on every refresh so a language switch takes effect.
             this.uicWeather.Visible = DataCenter.GetLangID() == 2052;

@@ -8,8 +8,6 @@ using System.Threading;
 using elvelia.PopForm;
 using elvelia.CControl;
 
-using DataControlClass;
-using PluginFunction;
 using elvelia.FunctionClass;
 
 using Excel = Microsoft.Office.Interop.Excel;

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Xml;
-using DataControlClass;
 using elvelia.CControl;
 using elvelia.FunctionClass;
 using elvelia.FunClass;
