@@ -289,9 +289,9 @@ namespace elvelia
             return sfilter;
         }
         /// <summary>
-        /// Designer, level ("1" decoder, "2" player) and code of a file, from face.xml's "type"
-        /// child (mode 5): one element per lower-case extension holding "designer,level,code",
-        /// e.g. &lt;jpg&gt;picture,1,0x0047504A&lt;/jpg&gt;. Unknown types leave the values as they are.
+        /// Level ("1" decoder, "2" player), code and designer of a file, from face.xml's "type"
+        /// child (mode 5): one element per lower-case extension holding "level,code,designer",
+        /// e.g. &lt;jpg&gt;1,0x0047504A,picture&lt;/jpg&gt;. Unknown types leave the values as they are.
         /// </summary>
         public static void FaceParseSource(string sfile, ref string slevel, ref string scode, ref string sdesigner)
         {
@@ -300,19 +300,12 @@ namespace elvelia
             string sext = Path.GetExtension(sfile).TrimStart('.').ToLower();
             if (sext.Length < 1)
                 return;
-            string[] svals = null;
-            try
-            {
-                svals = GetValuesByKey(sext, 5);
-            }
-            catch
-            {
-            }
+            string[] svals = GetValuesByKey(sext, 5);
             if (svals == null || svals.Length < 3)
                 return;
-            sdesigner = svals[0].Trim();
-            slevel = svals[1].Trim();
-            scode = svals[2].Trim();
+            slevel = svals[0].Trim();
+            scode = svals[1].Trim();
+            sdesigner = svals[2].Trim();
         }
         #endregion
 
