@@ -10,12 +10,14 @@ if [ -n "$need" ]; then
     apt-get update -qq && DEBIAN_FRONTEND=noninteractive apt-get install -y -qq $need >/dev/null
 fi
 dotnet build tests/elvelia.Tests/elvelia.Tests.csproj -c Release -nologo -v q
-runner="$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe"
 out=tests/elvelia.Tests/bin/Release/net48
+# The runner sits beside the tests, so that the program's Application.StartupPath is the folder that
+# holds elvelia.exe and its data files.
+cp -r "$HOME"/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/. "$out"/
 home=$(mktemp -d)
 set +e
 HOME="$home" MONO_IOMAP=all ELVELIA_HOSTS="$home/hosts" xvfb-run -a -s "-screen 0 1280x1024x24" \
-    mono "$runner" "$out/elvelia.Tests.dll" -parallel none -noshadow -xml "$home/result.xml" | tee "$home/result.txt"
+    mono "$out/xunit.console.exe" "$out/elvelia.Tests.dll" -parallel none -noshadow -xml "$home/result.xml" | tee "$home/result.txt"
 rc=${PIPESTATUS[0]}
 sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' "$home/result.txt" |
     tail -1 | { read t e f s; [ -n "$t" ] && echo "$((t-f-s)) passed, $((f+e)) failed, $s skipped"; }

@@ -210,7 +210,7 @@ namespace elvelia.FunctionClass
             Image img = null;
             try
             {
-                img = Image.FromFile(sfile);
+                img = Image.FromStream(new MemoryStream(File.ReadAllBytes(sfile)));
             }
             catch 
             {
