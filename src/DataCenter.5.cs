@@ -601,14 +601,15 @@ namespace elvelia
                 key = sitem.Value;
                 skey = GetStringByKeys(key, false);
                 // Unlike the menu loop, an unmatched name does not skip the entry. snode keeps the
-                // value from the previous entry and is written again.
+                // value from the previous entry and is written again. The names are the toolbar
+                // items' Tags, under which UCTreeView.SetShortKey reads the keys back.
                 switch (sitem.Key.Name)
                 {
                     case "tsbNew":
-                        snode = "page";
+                        snode = "pages";
                         break;
-                    case "tsbWindows":
-                        snode = "windows";
+                    case "tsbWins":
+                        snode = "program";
                         break;
                     case "tsbCopy":
                         snode = "copy";
@@ -620,10 +621,10 @@ namespace elvelia
                         snode = "remove";
                         break;
                     case "tsbUp":
-                        snode = "upsite";
+                        snode = "up";
                         break;
                     case "tsbDown":
-                        snode = "downsite";
+                        snode = "down";
                         break;
                     default:
                         break;

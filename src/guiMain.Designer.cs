@@ -43,6 +43,8 @@ namespace elvelia
             this.tsmiNext = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiLstPage = new System.Windows.Forms.ToolStripMenuItem();
             this.tssPlay2 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsmiSubtitle = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmiSport = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiPPTPlay = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiHostMenu = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiHost = new System.Windows.Forms.ToolStripMenuItem();
@@ -57,15 +59,21 @@ namespace elvelia
             this.tsmiPCTiming = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiRestart = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiLang = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmiShortcut = new System.Windows.Forms.ToolStripMenuItem();
             this.tssTool1 = new System.Windows.Forms.ToolStripSeparator();
             this.tsmiNetLink = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiLog = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiSysInfo = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmiDisplay = new System.Windows.Forms.ToolStripMenuItem();
             this.tssTool2 = new System.Windows.Forms.ToolStripSeparator();
             this.tsmiTop = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiHide = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiFront = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiRefresh = new System.Windows.Forms.ToolStripMenuItem();
+            this.tssTool3 = new System.Windows.Forms.ToolStripSeparator();
+            this.tsmiCreateDoc = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmiCreateXls = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmiCreatePpt = new System.Windows.Forms.ToolStripMenuItem();
             this.splMain = new System.Windows.Forms.SplitContainer();
             this.uiTree = new elvelia.UIForm.UCTreeView();
             this.uiProperty = new elvelia.UIForm.UCProperty();
@@ -220,6 +228,8 @@ namespace elvelia
             this.tsmiNext,
             this.tsmiLstPage,
             this.tssPlay2,
+            this.tsmiSubtitle,
+            this.tsmiSport,
             this.tsmiPPTPlay});
             this.tsmiPlayMenu.Name = "tsmiPlayMenu";
             this.tsmiPlayMenu.Text = "Play";
@@ -280,6 +290,20 @@ namespace elvelia
             // tssPlay2
             // 
             this.tssPlay2.Name = "tssPlay2";
+            // 
+            // tsmiSubtitle
+            // 
+            this.tsmiSubtitle.Name = "tsmiSubtitle";
+            this.tsmiSubtitle.Tag = "subtitle";
+            this.tsmiSubtitle.Text = "Subtitle";
+            this.tsmiSubtitle.Click += new System.EventHandler(this.tsmiSubtitle_Click);
+            // 
+            // tsmiSport
+            // 
+            this.tsmiSport.Name = "tsmiSport";
+            this.tsmiSport.Tag = "sport";
+            this.tsmiSport.Text = "Score";
+            this.tsmiSport.Click += new System.EventHandler(this.tsmiSport_Click);
             // 
             // tsmiPPTPlay
             // 
@@ -354,15 +378,21 @@ namespace elvelia
             this.tsmiPCTiming,
             this.tsmiRestart,
             this.tsmiLang,
+            this.tsmiShortcut,
             this.tssTool1,
             this.tsmiNetLink,
             this.tsmiLog,
             this.tsmiSysInfo,
+            this.tsmiDisplay,
             this.tssTool2,
             this.tsmiTop,
             this.tsmiHide,
             this.tsmiFront,
-            this.tsmiRefresh});
+            this.tsmiRefresh,
+            this.tssTool3,
+            this.tsmiCreateDoc,
+            this.tsmiCreateXls,
+            this.tsmiCreatePpt});
             this.tsmiToolMenu.Name = "tsmiToolMenu";
             this.tsmiToolMenu.Text = "Tools";
             // 
@@ -393,6 +423,13 @@ namespace elvelia
             this.tsmiLang.Tag = "lang";
             this.tsmiLang.Text = "Language";
             // 
+            // tsmiShortcut
+            // 
+            this.tsmiShortcut.Name = "tsmiShortcut";
+            this.tsmiShortcut.Tag = "shortset";
+            this.tsmiShortcut.Text = "Shortcut keys";
+            this.tsmiShortcut.Click += new System.EventHandler(this.tsmiShortcut_Click);
+            // 
             // tssTool1
             // 
             this.tssTool1.Name = "tssTool1";
@@ -417,6 +454,13 @@ namespace elvelia
             this.tsmiSysInfo.Tag = "sysinfo";
             this.tsmiSysInfo.Text = "System information";
             this.tsmiSysInfo.Click += new System.EventHandler(this.tsmiSysInfo_Click);
+            // 
+            // tsmiDisplay
+            // 
+            this.tsmiDisplay.Name = "tsmiDisplay";
+            this.tsmiDisplay.Tag = "showtest";
+            this.tsmiDisplay.Text = "Display test";
+            this.tsmiDisplay.Click += new System.EventHandler(this.tsmiDisplay_Click);
             // 
             // tssTool2
             // 
@@ -449,6 +493,31 @@ namespace elvelia
             this.tsmiRefresh.Tag = "refresh";
             this.tsmiRefresh.Text = "Refresh";
             this.tsmiRefresh.Click += new System.EventHandler(this.tsmiRefresh_Click);
+            // 
+            // tssTool3
+            // 
+            this.tssTool3.Name = "tssTool3";
+            // 
+            // tsmiCreateDoc
+            // 
+            this.tsmiCreateDoc.Name = "tsmiCreateDoc";
+            this.tsmiCreateDoc.Tag = "word";
+            this.tsmiCreateDoc.Text = "New Word document";
+            this.tsmiCreateDoc.Click += new System.EventHandler(this.tsmiCreateDoc_Click);
+            // 
+            // tsmiCreateXls
+            // 
+            this.tsmiCreateXls.Name = "tsmiCreateXls";
+            this.tsmiCreateXls.Tag = "excel";
+            this.tsmiCreateXls.Text = "New Excel workbook";
+            this.tsmiCreateXls.Click += new System.EventHandler(this.tsmiCreateXls_Click);
+            // 
+            // tsmiCreatePpt
+            // 
+            this.tsmiCreatePpt.Name = "tsmiCreatePpt";
+            this.tsmiCreatePpt.Tag = "ppt";
+            this.tsmiCreatePpt.Text = "New PowerPoint presentation";
+            this.tsmiCreatePpt.Click += new System.EventHandler(this.tsmiCreatePpt_Click);
             // 
             // splMain
             // 
@@ -579,6 +648,8 @@ namespace elvelia
         private System.Windows.Forms.ToolStripMenuItem tsmiNext;
         private System.Windows.Forms.ToolStripMenuItem tsmiLstPage;
         private System.Windows.Forms.ToolStripSeparator tssPlay2;
+        private System.Windows.Forms.ToolStripMenuItem tsmiSubtitle;
+        private System.Windows.Forms.ToolStripMenuItem tsmiSport;
         private System.Windows.Forms.ToolStripMenuItem tsmiPPTPlay;
         private System.Windows.Forms.ToolStripMenuItem tsmiHostMenu;
         private System.Windows.Forms.ToolStripMenuItem tsmiHost;
@@ -593,15 +664,21 @@ namespace elvelia
         private System.Windows.Forms.ToolStripMenuItem tsmiPCTiming;
         private System.Windows.Forms.ToolStripMenuItem tsmiRestart;
         private System.Windows.Forms.ToolStripMenuItem tsmiLang;
+        private System.Windows.Forms.ToolStripMenuItem tsmiShortcut;
         private System.Windows.Forms.ToolStripSeparator tssTool1;
         private System.Windows.Forms.ToolStripMenuItem tsmiNetLink;
         private System.Windows.Forms.ToolStripMenuItem tsmiLog;
         private System.Windows.Forms.ToolStripMenuItem tsmiSysInfo;
+        private System.Windows.Forms.ToolStripMenuItem tsmiDisplay;
         private System.Windows.Forms.ToolStripSeparator tssTool2;
         private System.Windows.Forms.ToolStripMenuItem tsmiTop;
         private System.Windows.Forms.ToolStripMenuItem tsmiHide;
         private System.Windows.Forms.ToolStripMenuItem tsmiFront;
         private System.Windows.Forms.ToolStripMenuItem tsmiRefresh;
+        private System.Windows.Forms.ToolStripSeparator tssTool3;
+        private System.Windows.Forms.ToolStripMenuItem tsmiCreateDoc;
+        private System.Windows.Forms.ToolStripMenuItem tsmiCreateXls;
+        private System.Windows.Forms.ToolStripMenuItem tsmiCreatePpt;
         private System.Windows.Forms.SplitContainer splMain;
         private elvelia.UIForm.UCTreeView uiTree;
         private elvelia.UIForm.UCProperty uiProperty;
