@@ -10,15 +10,11 @@ namespace elvelia.CControl
     /// Button with rounded ("fillet") corners. Unlike ccButton it keeps its size and draws its
     /// Text: the face is a soft gradient of BackColor inside a rounded frame, clipped to a
     /// rounded Region; lighter while the pointer is over it, darker while pressed, grey when
-    /// disabled.
+    /// disabled. The pointer and press states are flatButton's.
     /// </summary>
-    public class ccFilletButton : Button
+    public class ccFilletButton : flatButton
     {
         private IContainer components;
-
-        private bool mouseOver;
-
-        private bool pressed;
 
         private const float cornerRadius = 6f;
 
@@ -102,37 +98,6 @@ namespace elvelia.CControl
             Color fore = this.Enabled ? this.ForeColor : SystemColors.GrayText;
             TextRenderer.DrawText(g, this.Text, this.Font, rtext, fore,
                 TextFormatFlags.HorizontalCenter | TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine | TextFormatFlags.EndEllipsis);
-        }
-
-        protected override void OnMouseEnter(EventArgs e)
-        {
-            base.OnMouseEnter(e);
-            this.mouseOver = true;
-            this.Invalidate();
-        }
-
-        protected override void OnMouseLeave(EventArgs e)
-        {
-            base.OnMouseLeave(e);
-            this.mouseOver = false;
-            this.pressed = false;
-            this.Invalidate();
-        }
-
-        protected override void OnMouseDown(MouseEventArgs mevent)
-        {
-            base.OnMouseDown(mevent);
-            if (mevent.Button != MouseButtons.Left) return;
-            this.pressed = true;
-            this.Invalidate();
-        }
-
-        protected override void OnMouseUp(MouseEventArgs mevent)
-        {
-            base.OnMouseUp(mevent);
-            if (mevent.Button != MouseButtons.Left) return;
-            this.pressed = false;
-            this.Invalidate();
         }
 
         protected override void Dispose(bool disposing)

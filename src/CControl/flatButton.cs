@@ -19,9 +19,9 @@ namespace elvelia.CControl
 
         private bool bvis;
 
-        private bool mouseOver;
+        protected bool mouseOver;
 
-        private bool pressed;
+        protected bool pressed;
 
         [Category("vistext")]
         [Browsable(true)]

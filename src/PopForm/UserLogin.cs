@@ -6,7 +6,8 @@ namespace elvelia.PopForm
     /// <summary>
     /// The login dialog shown at start-up (DataCenter constructor, startWithLogin): user "admin"
     /// with the admin password sets DataCenter.adminLogin, user "operator" with the operator
-    /// password sets DataCenter.operatorLogin; anything else leaves both false.
+    /// password sets DataCenter.operatorLogin; anything else leaves both false. OK closes the dialog
+    /// either way, and the caller ends the program when neither flag is set.
     /// </summary>
     public class Main : Form
     {
@@ -50,16 +51,6 @@ namespace elvelia.PopForm
             {
                 DataCenter.operatorLogin = true;
             }
-            else
-            {
-                // A wrong entry leaves both flags false and the dialog open for another try;
-                // Cancel closes it with DialogResult.Cancel.
-                DataCenter.ShowDig(null, DataCenter.GetValueByKey("error", 3), 3, 1, this);
-                textBox2.Text = "";
-                return;
-            }
-            this.DialogResult = DialogResult.OK;
-            this.Close();
         }
 
         /// <summary>
@@ -119,6 +110,7 @@ namespace elvelia.PopForm
             cancelBut.TabIndex = 9;
             cancelBut.Text = "取消";
             cancelBut.UseVisualStyleBackColor = true;
+            okBut.DialogResult = DialogResult.Cancel;
             okBut.Font = new Font("Tahoma", 8f);
             okBut.Location = new Point(25, 92);
             okBut.Name = "okBut";
