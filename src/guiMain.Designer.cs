@@ -63,6 +63,7 @@ namespace elvelia
             this.tssTool1 = new System.Windows.Forms.ToolStripSeparator();
             this.tsmiNetLink = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiLog = new System.Windows.Forms.ToolStripMenuItem();
+            this.tsmiLogSet = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiSysInfo = new System.Windows.Forms.ToolStripMenuItem();
             this.tsmiDisplay = new System.Windows.Forms.ToolStripMenuItem();
             this.tssTool2 = new System.Windows.Forms.ToolStripSeparator();
@@ -382,6 +383,7 @@ namespace elvelia
             this.tssTool1,
             this.tsmiNetLink,
             this.tsmiLog,
+            this.tsmiLogSet,
             this.tsmiSysInfo,
             this.tsmiDisplay,
             this.tssTool2,
@@ -447,6 +449,13 @@ namespace elvelia
             this.tsmiLog.Tag = "logshow";
             this.tsmiLog.Text = "Log";
             this.tsmiLog.Click += new System.EventHandler(this.tsmiLog_Click);
+            // 
+            // tsmiLogSet
+            // 
+            this.tsmiLogSet.Name = "tsmiLogSet";
+            this.tsmiLogSet.Tag = "logset";
+            this.tsmiLogSet.Text = "Log settings";
+            this.tsmiLogSet.Click += new System.EventHandler(this.tsmiLogSet_Click);
             // 
             // tsmiSysInfo
             // 
@@ -668,6 +677,7 @@ namespace elvelia
         private System.Windows.Forms.ToolStripSeparator tssTool1;
         private System.Windows.Forms.ToolStripMenuItem tsmiNetLink;
         private System.Windows.Forms.ToolStripMenuItem tsmiLog;
+        private System.Windows.Forms.ToolStripMenuItem tsmiLogSet;
         private System.Windows.Forms.ToolStripMenuItem tsmiSysInfo;
         private System.Windows.Forms.ToolStripMenuItem tsmiDisplay;
         private System.Windows.Forms.ToolStripSeparator tssTool2;

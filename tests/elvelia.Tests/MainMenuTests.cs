@@ -62,7 +62,7 @@ namespace elvelia.Tests
                 new[] { "tsmiRemote", "PcwinCmd" }, new[] { "tsmiTiming", "PlanSet" },
                 new[] { "tsmiStartupSet", "Software" }, new[] { "tsmiPCTiming", "PCTiming" },
                 new[] { "tsmiRestart", "restartSet" }, new[] { "tsmiShortcut", "ShortKeySet" },
-                new[] { "tsmiNetLink", "NetLink" }, new[] { "tsmiLog", "LogView" },
+                new[] { "tsmiNetLink", "NetLink" }, new[] { "tsmiLog", "LogView" }, new[] { "tsmiLogSet", "LogSet" },
                 new[] { "tsmiSysInfo", "SysInfo" },
             };
             Form[] before = Shown();
