@@ -203,7 +203,7 @@ namespace elvelia.PopForm
                         }
                         try
                         {
-                            DateTime.TryParse(dr[0].ToString(), out dtex);
+                            dtex = DateTime.Parse(dr[0].ToString());
                         }
                         catch
                         {
