@@ -181,7 +181,10 @@ namespace elvelia
                 }
                 // Clearing the list makes the guard at the top stop a repeat load.
                 sScreens = null;
-                SetProgramUI(xeThePrograms);
+                // With no program loaded there is nothing to show (SetProgramFace needs one); the
+                // main window then gives the first screen a new program.
+                if (xeThePrograms != null)
+                    SetProgramUI(xeThePrograms);
                 StringOperate.CreateDir(sLocalAsynMedia, 1);
             }
         }

@@ -362,7 +362,8 @@ namespace elvelia.FunctionClass
                 code = "0x00504D42";
                 bitmap = new Bitmap(fromFile, width, height);
                 PngToBmp(bitmap);
-                bitmap.Save(snewfile, format);
+                // Through a stream: GDI+ itself opens the path without MONO_IOMAP, which misses the backslash folders.
+                using (FileStream fs = File.Create(snewfile)) bitmap.Save(fs, format);
                 bitmap.Dispose();
                 fromFile.Dispose();
                 return true;
@@ -413,7 +414,8 @@ namespace elvelia.FunctionClass
                 }
                 format = ImageFormat.Bmp;
                 code = "0x00504D42";
-                bitmap.Save(snewfile, format);
+                // Through a stream: GDI+ itself opens the path without MONO_IOMAP, which misses the backslash folders.
+                using (FileStream fs = File.Create(snewfile)) bitmap.Save(fs, format);
                 bitmap.Dispose();
                 fromFile.Dispose();
             }
