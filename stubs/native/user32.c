@@ -55,6 +55,7 @@ static void find_mono_post(void)
     static int looked_up;
     void *(*p_get_root_domain)(void);
     void *(*p_thread_attach)(void *);
+    void *(*p_domain_get)(void);
     void *(*p_image_loaded)(const char *);
     void *(*p_class_from_name)(void *, const char *, const char *);
     void *(*p_method_from_name)(void *, const char *, int);
@@ -72,7 +73,11 @@ static void find_mono_post(void)
     if (!p_get_root_domain || !p_thread_attach || !p_image_loaded || !p_class_from_name ||
         !p_method_from_name || !p_runtime_invoke || !p_object_unbox)
         return;
-    p_thread_attach(p_get_root_domain());
+    /* The caller is a managed thread already: it stays in its own domain (attaching it to the
+     * root domain would move it out of a test runner's domain, away from its forms). */
+    p_domain_get = (void *(*)(void))dlsym(RTLD_DEFAULT, "mono_domain_get");
+    if (p_domain_get == 0 || p_domain_get() == 0)
+        p_thread_attach(p_get_root_domain());
     image = p_image_loaded("System.Windows.Forms");
     klass = image ? p_class_from_name(image, "System.Windows.Forms", "XplatUI") : 0;
     mono_post_method = klass ? p_method_from_name(klass, "PostMessage", 4) : 0;

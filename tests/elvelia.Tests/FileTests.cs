@@ -1,0 +1,306 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using elvelia.UIForm;
+using Xunit;
+
+namespace elvelia.Tests
+{
+    /// <summary>
+    /// Program files from the File menu: save, save as, save with media, reopen from the recent
+    /// list, the error save and its restore, one file per screen.
+    /// </summary>
+    [Collection("program")]
+    public class FileTests
+    {
+        private readonly ProgramFixture p;
+        private static readonly string Home = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
+        public FileTests(ProgramFixture p) { this.p = p; }
+
+        private static T Field<T>(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo fi = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (fi != null)
+                    return (T)fi.GetValue(o);
+            }
+            throw new MissingFieldException(o.GetType().Name, name);
+        }
+
+        private static ToolStripMenuItem Menu(string name)
+        {
+            return Field<ToolStripMenuItem>(DataCenter.uiMain, name);
+        }
+
+        /// <summary>
+        /// Runs a step that opens modal dialogs, answering them as a user would: a message box
+        /// with answer, a file dialog with the path sfile.
+        /// </summary>
+        private void Run(Action a, string sfile = null, DialogResult answer = DialogResult.OK)
+        {
+            var done = new ManualResetEvent(false);
+            Exception err = null;
+            DataCenter.uiMain.BeginInvoke((Action)(() =>
+            {
+                try { a(); } catch (Exception ex) { err = ex; }
+                done.Set();
+            }));
+            DateTime end = DateTime.Now.AddSeconds(30);
+            while (!done.WaitOne(200))
+            {
+                Assert.True(DateTime.Now < end, "a step did not finish");
+                DataCenter.uiMain.BeginInvoke((Action)(() =>
+                {
+                    foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                    {
+                        if (!f.Visible || !f.Modal)
+                            continue;
+                        if (f.GetType().Name == "MsgTip")
+                            f.DialogResult = answer;
+                        else if (f.GetType().Name == "DialogForm" && sfile != null)
+                        {
+                            // Mono's file dialog: type the name and press Save, once.
+                            object fd = Field<object>(f, "owner");
+                            Field<ComboBox>(fd, "fileNameComboBox").Text = sfile;
+                            sfile = null;
+                            Field<Button>(fd, "openSaveButton").PerformClick();
+                        }
+                    }
+                }));
+            }
+            if (err != null)
+                throw err;
+        }
+
+        /// <summary>
+        /// A new program on the current screen with one scene and a files window holding two
+        /// pictures dropped on the tree.
+        /// </summary>
+        private void BuildProgramWithPictures()
+        {
+            string dir = Path.Combine(Home, "pics");
+            Directory.CreateDirectory(dir);
+            var files = new List<string>();
+            foreach (var c in new[] { Color.Red, Color.Blue })
+            {
+                string f = Path.Combine(dir, c.Name.ToLower() + ".png");
+                using (var b = new Bitmap(64, 48))
+                {
+                    using (var g = Graphics.FromImage(b)) g.Clear(c);
+                    b.Save(f, ImageFormat.Png);
+                }
+                files.Add(f);
+            }
+            Run(() => Menu("tsmiNew").PerformClick(), null, DialogResult.No);
+            NewSceneSelected();
+            p.Ui(() =>
+            {
+                var data = new DataObject(DataFormats.FileDrop, files.ToArray());
+                typeof(UCTreeView).GetMethod("tvXml_DragDrop", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(DataCenter.uiTree, new object[] { null, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
+            });
+        }
+
+        /// <summary>
+        /// A new scene from the tree's toolbar, then clicked in the tree so that it is the current
+        /// scene.
+        /// </summary>
+        private void NewSceneSelected()
+        {
+            XmlElement xescene = null;
+            p.Ui(() =>
+            {
+                DataCenter.uiTree.NewScene();
+                TreeView tv = Field<TreeView>(DataCenter.uiTree, "tvXml");
+                TreeNode tn = tv.Nodes[tv.Nodes.Count - 1];
+                xescene = (XmlElement)tn.Tag;
+                tv.SelectedNode = null;
+                tv.SelectedNode = tn;
+            });
+            for (int i = 0; i < 50 && !p.Ui(() => DataCenter.uiEditPlay.xeScene == xescene); i++)
+                Thread.Sleep(50);
+        }
+
+        private static List<XmlElement> Matters(XmlNode xn)
+        {
+            return ((XmlElement)xn).GetElementsByTagName("matter").Cast<XmlElement>().ToList();
+        }
+
+        private static List<string> TreeTexts()
+        {
+            TreeView tv = Field<TreeView>(DataCenter.uiTree, "tvXml");
+            var lst = new List<string>();
+            Action<TreeNodeCollection> walk = null;
+            walk = nodes => { foreach (TreeNode n in nodes) { lst.Add(n.Text); walk(n.Nodes); } };
+            walk(tv.Nodes);
+            return lst;
+        }
+
+        [Fact]
+        public void SaveAsThenReopenFromRecentListShowsTheSavedProgram()
+        {
+            BuildProgramWithPictures();
+            string sfile = Path.Combine(Home, "progs", "show.xmml");
+            Directory.CreateDirectory(Path.GetDirectoryName(sfile));
+            List<string> before = null;
+            p.Ui(() => before = TreeTexts());
+            Run(() => Menu("tsmiSaveAs").PerformClick(), sfile);
+            Run(() => Menu("tsmiNew").PerformClick(), null, DialogResult.No);
+            p.Ui(() => Assert.Empty(TreeTexts()));
+
+            p.Ui(() =>
+            {
+                Menu("tsmiFile").ShowDropDown();
+                ToolStripItem item = Menu("tsmiRecent").DropDownItems.Cast<ToolStripItem>().First();
+                Menu("tsmiFile").HideDropDown();
+                Assert.Equal(sfile, item.Tag);
+                item.PerformClick();
+                Assert.Equal(before, TreeTexts());
+                var doc = new XmlDocument();
+                doc.Load(sfile);
+                Assert.Equal(Matters(doc.DocumentElement).Select(x => x.GetAttribute("_id")),
+                             Matters(DataCenter.uiEditPlay.xeProgram).Select(x => x.GetAttribute("_id")));
+                Assert.EndsWith(sfile, DataCenter.uiMain.Text);
+            });
+        }
+
+        [Fact]
+        public void SaveWithMediaCopiesBothPicturesAndPointsTheFileAtThem()
+        {
+            BuildProgramWithPictures();
+            string sfile = Path.Combine(Home, "media", "pack.xmml");
+            Directory.CreateDirectory(Path.GetDirectoryName(sfile));
+            // The progress dialog has to close itself for this step to end.
+            Run(() => Menu("tsmiSaveAll").PerformClick(), sfile);
+            p.Ui(() => Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.GetType().Name == "Waiting"));
+
+            var doc = new XmlDocument();
+            doc.Load(sfile);
+            var sources = Matters(doc.DocumentElement).Select(x => x["source"].InnerText).ToList();
+            Assert.Equal(new[] { "pack_files\\red.bmp", "pack_files\\blue.bmp" }, sources);
+            foreach (string s in sources)
+                Assert.True(File.Exists(Path.Combine(Home, "media", s.Replace('\\', '/'))), s);
+        }
+
+        [Fact]
+        public void ErrorSaveFileIsRestoredByTheNextStart()
+        {
+            EditPlay saved = null;
+            int k = 0;
+            string sid = null;
+            p.Ui(() =>
+            {
+                saved = DataCenter.uiEditPlay;
+                k = DataCenter.DirScreens.Count;
+                DataCenter._ErrorSave = true;
+                // A second screen, edited: its autosave is Error\error<k>.xmml.
+                p.Dc.SetScreenNum(k + 1);
+                EditPlay edit = DataCenter.DirScreens.Keys.First(x => x.GetEditIndex() == k + 1);
+                p.Dc.SetProgramData(edit.xeProgram, k + 1);
+            });
+            NewSceneSelected();
+            p.Ui(() =>
+            {
+                sid = p.Dc.CreateWindow("clock", "Clock").GetAttribute("_id");
+                DataCenter.XmmlUpdate();
+            });
+            string serror = Path.Combine(Home, "PRIDERA", "xmplayer3", "Error", "error" + k + ".xmml");
+            for (int i = 0; i < 50 && !(File.Exists(serror) && File.ReadAllText(serror).Contains(sid)); i++)
+                Thread.Sleep(100);
+            Assert.Contains(sid, File.ReadAllText(serror));
+
+            p.Ui(() =>
+            {
+                // The screen is lost as in a crash; the next start reads the screen list.
+                p.Dc.SetScreenNum(k);
+                DataCenter._ErrorSave = false;
+                DataCenter.uiEditPlay = null;
+                typeof(DataCenter).GetField("sScreens", BindingFlags.Static | BindingFlags.NonPublic)
+                    .SetValue(null, new[] { "0,0,284,262,0,0,0,,0,,0,1,0,0,1" });
+                typeof(DataCenter).GetMethod("LoadScreens", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(p.Dc, null);
+                EditPlay restored = DataCenter.uiEditPlay;
+                Assert.NotSame(saved, restored);
+                Assert.Contains(restored.xeProgram.GetElementsByTagName("window").Cast<XmlElement>(), x => x.GetAttribute("_id") == sid);
+
+                p.Dc.SetScreenNum(k);
+                p.Dc.SetProgramData(saved.xeProgram, 1);
+            });
+        }
+
+        [Fact]
+        public void ScreenListWhoseProgramPathHoldsACommaStillStarts()
+        {
+            // "Open the last program at start-up" with a file whose name has a comma: the fields
+            // of the screen entry shift and no program loads.
+            string sfile = Path.Combine(Home, "a,b.xmml");
+            File.WriteAllText(sfile, "<xmml/>");
+            p.Ui(() =>
+            {
+                EditPlay saved = DataCenter.uiEditPlay;
+                int k = DataCenter.DirScreens.Count;
+                DataCenter.uiEditPlay = null;
+                typeof(DataCenter).GetField("sScreens", BindingFlags.Static | BindingFlags.NonPublic)
+                    .SetValue(null, new[] { "0,0,284,262,0,0,1," + sfile + ",0,,0,1,0,0,1" });
+                typeof(DataCenter).GetMethod("LoadScreens", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(p.Dc, null);
+                Assert.NotNull(DataCenter.uiEditPlay);
+
+                DataCenter.uiEditPlay.Close();
+                p.Dc.SetScreenNum(k);
+                DataCenter.uiEditPlay = saved;
+                p.Dc.SetProgramData(saved.xeProgram, 1);
+            });
+        }
+
+        [Fact]
+        public void EachScreenKeepsItsOwnFile()
+        {
+            string one = Path.Combine(Home, "screens", "one.xmml");
+            string two = Path.Combine(Home, "screens", "two.xmml");
+            Directory.CreateDirectory(Path.GetDirectoryName(one));
+            int k = 0;
+            p.Ui(() => { k = DataCenter.DirScreens.Count; p.Dc.SetScreenNum(k + 1); });
+            Run(() =>
+            {
+                DataCenter.uiTree.SetLedProgramIndex(0);
+            });
+            NewSceneSelected();
+            Run(() => Menu("tsmiSaveAs").PerformClick(), one);
+            Run(() => DataCenter.uiTree.SetLedProgramIndex(k));
+            Run(() => Menu("tsmiSaveAs").PerformClick(), two);
+            p.Ui(() =>
+            {
+                Assert.EndsWith(two, DataCenter.uiMain.Text);
+                DataCenter.uiTree.SetLedProgramIndex(0);
+                Assert.EndsWith(one, DataCenter.uiMain.Text);
+                DataCenter.uiTree.SetLedProgramIndex(k);
+                Assert.EndsWith(two, DataCenter.uiMain.Text);
+                DataCenter.uiTree.SetLedProgramIndex(0);
+                p.Dc.SetScreenNum(k);
+            });
+        }
+
+        [Fact]
+        public void RecentListPutsTheLatestFirstOnceAndKeepsTen()
+        {
+            p.Ui(() =>
+            {
+                for (int i = 0; i < 12; i++)
+                    p.Dc.AppendRecords("/r/" + i + ".xmml");
+                p.Dc.AppendRecords("/r/5.xmml");
+                List<string> lst = DataCenter.GetRecords();
+                Assert.Equal(10, lst.Count);
+                Assert.Equal("/r/5.xmml", lst[0]);
+                Assert.Single(lst, "/r/5.xmml");
+                Assert.Equal("/r/11.xmml", lst[1]);
+            });
+        }
+    }
+}
