@@ -211,6 +211,14 @@ static int copy_file(agent *a, const char *from, const char *to)
     return r < 0 ? -1 : 1;
 }
 
+/* A local path of the program may hold Windows separators ("...\\PRIDERA\\xmplayer3\\media/x.jpg"):
+ * netclient.dll takes them as they are, this stand-in turns them into '/'. */
+static void local_path(const char *in, char *out, size_t n)
+{
+    snprintf(out, n, "%s", in);
+    for (char *c = out; *c; c++) if (*c == '\\') *c = '/';
+}
+
 static int lscmp(const void *x, const void *y)
 {
     return strcmp(((const lsentry *)x)->name, ((const lsentry *)y)->name);
@@ -513,7 +521,8 @@ EXPORT int netagentcommand(void *h, unsigned int cmd, void *p1, void *p2, void *
     case 517: /* get: device p1 -> local p2 */
         if (!s1 || !s2) break;
         map_path(a, s1, path, sizeof path);
-        r = is_dir(path) ? -1 : copy_file(a, path, s2);
+        local_path(s2, path2, sizeof path2);
+        r = is_dir(path) ? -1 : copy_file(a, path, path2);
         break;
     case 518: /* list */
         if (!s1) break;
@@ -526,7 +535,8 @@ EXPORT int netagentcommand(void *h, unsigned int cmd, void *p1, void *p2, void *
         snprintf(path2, sizeof path2, "%s", path);
         if (strrchr(path2, '/')) *strrchr(path2, '/') = 0;
         if (mkdirs(path2) < 0) { a->lasterror = ERR_FILE_WRITE; break; }
-        r = copy_file(a, s1, path);
+        local_path(s1, path2, sizeof path2);
+        r = copy_file(a, path2, path);
         break;
     case 525: /* mkdir, also fine when it is there */
         if (!s1) break;
