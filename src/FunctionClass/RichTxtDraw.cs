@@ -112,7 +112,8 @@ namespace elvelia.FunctionClass
             {
                 if (!String.IsNullOrEmpty(strFile))
                 {
-                    bmPage.Save(strFile, ImageFormat.Bmp);
+                    // GDI+ outside Windows takes '\\' as part of a name; the run folder is written with it.
+                    bmPage.Save(strFile.Replace('\\', System.IO.Path.DirectorySeparatorChar), ImageFormat.Bmp);
                 }
             }
             catch (System.Exception e)
