@@ -19,7 +19,7 @@ using Xunit;
 namespace elvelia.Tests
 {
     /// <summary>
-    /// Publishing: a program with two pictures, a text and a video prepared as "Send other file" does
+    /// Publishing: a program with two pictures, a text, a video and a rich text prepared as "Send other file" does
     /// (File menu), then sent by agent (netclient stand-in host folder), by FTP (Debian's pyftpdlib on
     /// 127.0.0.1), packed for publishing (7za), and a plan deleted in the terminal's schedule list.
     /// </summary>
@@ -48,6 +48,7 @@ namespace elvelia.Tests
                 b.Save(Path.Combine(work, "f.png"), ImageFormat.Png);
             }
             File.WriteAllText(Path.Combine(work, "note.txt"), "Hello LED");
+            File.WriteAllText(Path.Combine(work, "note.rtf"), @"{\rtf1\ansi{\fonttbl\f0 Arial;}\f0\fs24 Hello \b rich\b0  text.\par}");
             Process.Start(new ProcessStartInfo("mencoder", "-really-quiet mf://" + work + "/f.png -mf fps=5:type=png -ovc lavc -o " + work + "/clip.avi")
                 { UseShellExecute = false, RedirectStandardOutput = true }).WaitForExit();
             string sfile = Path.Combine(work, "show.xmml");
@@ -57,7 +58,8 @@ namespace elvelia.Tests
                 + "<matter _designer=\"picture\" player=\"0x00504D42\"><source options=\"0x00000000\">red.png</source></matter></window>"
                 + "<window left=\"0\" top=\"168\" width=\"200\" height=\"60\"><matter _designer=\"text\"><source options=\"0x00000000\">note.txt</source></matter></window>"
                 + "<window left=\"200\" top=\"0\" width=\"84\" height=\"100\"><matter _designer=\"media\" player=\"0x00564F4D\"><source options=\"0x00000010\">clip.avi</source>"
-                + "<property name=\"_quality\" type=\"2\">1</property></matter></window></scene></program></xmedia></xmml>");
+                + "<property name=\"_quality\" type=\"2\">1</property></matter></window>"
+                + "<window left=\"200\" top=\"100\" width=\"84\" height=\"100\"><matter _designer=\"rtext\" _source=\"note.rtf\"><source options=\"0x00000000\">x</source></matter></window></scene></program></xmedia></xmml>");
             return sfile;
         }
 
@@ -123,9 +125,10 @@ namespace elvelia.Tests
             Assert.Equal(DialogResult.OK, send());
             string smedia = Path.Combine(shost, "mnt/sd/media");
             string[] files = Directory.GetFiles(smedia).Select(Path.GetFileName).ToArray();
-            Assert.Equal(4, files.Length);
+            Assert.Equal(5, files.Length);
             Assert.Equal(3, files.Count(s => s.EndsWith(".jpg") || s.EndsWith(".png") || s.EndsWith(".txt")));
             Assert.Single(files, s => s.EndsWith(".avi"));
+            Assert.Single(files, s => s.EndsWith(".bmp"));
             string slist = File.ReadAllText(Path.Combine(shost, "mnt/sd/media.list"));
             Assert.All(files, s => Assert.Contains("media/" + s, slist));
             Assert.Contains("media/", File.ReadAllText(Path.Combine(shost, "mnt/sd/media.xmml")));
@@ -164,7 +167,7 @@ namespace elvelia.Tests
                 });
 
                 Assert.Equal(DialogResult.OK, send(Host("FTPS", port, "led1")));
-                Assert.Equal(4, Directory.GetFiles(Path.Combine(sroot, "led1/media")).Length);
+                Assert.Equal(5, Directory.GetFiles(Path.Combine(sroot, "led1/media")).Length);
                 Assert.True(File.Exists(Path.Combine(sroot, "led1/media.xmml")));
                 Assert.True(File.Exists(Path.Combine(sroot, "led1/media.list")));
 
