@@ -3,7 +3,7 @@
 set -e
 cd "$(dirname "$0")"
 need=""
-for p in mono-devel libgdiplus xvfb xauth libx11-dev gcc make; do
+for p in mono-devel libgdiplus xvfb xauth libx11-dev gcc make p7zip-full mencoder python3-pyftpdlib; do
     dpkg -s "$p" >/dev/null 2>&1 || need="$need $p"
 done
 if [ -n "$need" ]; then
