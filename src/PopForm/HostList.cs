@@ -565,7 +565,7 @@ namespace elvelia.PopForm
                         XmlElement xeTemp = XmlOperate.GetXmlByName(xeCurrent, "network", 0);
                         if (xeTemp == null) return;
                         if (lviItem.SubItems.Count >= 2) lviItem.SubItems[1].Text = xeTemp.GetAttribute("ip");
-                        if (lviItem.SubItems.Count >= 3) lviItem.SubItems[2].Text = xeTemp.GetAttribute("name");
+                        if (lviItem.SubItems.Count >= 3) lviItem.SubItems[2].Text = xeCurrent.GetAttribute("name");
                     }
                 }
                 // Flags that host data changed, so other parts relying on DataCenter.bSearched
@@ -585,8 +585,8 @@ namespace elvelia.PopForm
             XmlElement xeItem = (XmlElement)lviItem.Tag;
             switch (xeItem.GetAttribute("category"))
             {
-                // FTP servers are edited with the host list passed in and their IP and name
-                // columns are refreshed; device hosts get a null list and no refresh.
+                // FTP servers are edited with the host list passed in, device hosts with a null
+                // list; the IP and name columns show the edited values.
                 case "FTPS":
                     {
                         HostInfo lstTil = new HostInfo(dataMain, xeHosts, (XmlElement)lviItem.Tag);
@@ -605,13 +605,17 @@ namespace elvelia.PopForm
                 case "SILVER":
                     {
                         HostInfo lstTil = new HostInfo(dataMain, null, (XmlElement)lviItem.Tag);
-                        lstTil.ShowDialog();
+                        if (lstTil.ShowDialog() != DialogResult.OK) return;
+                        lviItem.SubItems[1].Text = lstTil.xmlHost.GetAttribute("ip");
+                        lviItem.SubItems[2].Text = lstTil.xmlHost.GetAttribute("name");
                         break;
                     }
                 case "PCWIN":
                     {
                         HostInfo lstTil = new HostInfo(dataMain, null, (XmlElement)lviItem.Tag);
-                        lstTil.ShowDialog();
+                        if (lstTil.ShowDialog() != DialogResult.OK) return;
+                        lviItem.SubItems[1].Text = lstTil.xmlHost.GetAttribute("ip");
+                        lviItem.SubItems[2].Text = lstTil.xmlHost.GetAttribute("name");
                         break;
                     }
             }
@@ -746,7 +750,7 @@ namespace elvelia.PopForm
                     sType = xe.GetAttribute("category");
                     // Subitems are added in column order: index, ip, name, state, update time,
                     // category, id, then LED text and LED number.
-                    lstTil = lstHost.Items.Add("");
+                    lstTil = lstHost.Items.Add(iIndex.ToString());
                     lstTil.Checked = false;
                     lstTil.Tag = (object)xe;
                     sItem = xe.GetAttribute("ip");

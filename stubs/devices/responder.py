@@ -83,6 +83,9 @@ def answer(sender, verbose):
 def main():
     verbose = "-v" in sys.argv[1:]
     listener = socket.socket(socket.AF_INET, socket.SOCK_DGRAM)
+    # several responders (each with its own host root) may then share the port; each one gets
+    # every broadcast
+    listener.setsockopt(socket.SOL_SOCKET, socket.SO_REUSEADDR, 1)
     listener.bind(("0.0.0.0", LISTEN_PORT))
     print("responder listening on udp %d, hosts %s" % (LISTEN_PORT, hosts_root()), flush=True)
     while True:
