@@ -468,7 +468,11 @@ namespace elvelia.PopForm
                 XmlElement xeAdd = null;
                 string sItem;
                 HostInfo frmHostSetup = new HostInfo(dataMain, xeHosts, null);
-                if (frmHostSetup.ShowDialog() != DialogResult.OK || frmHostSetup.xmlHost == null) return;
+                // Each dialog is disposed when it closes: under Mono a dialog left to the finalizer
+                // detaches from its (by then disposed) owner on the finalizer thread and fails.
+                DialogResult dr = frmHostSetup.ShowDialog();
+                frmHostSetup.Dispose();
+                if (dr != DialogResult.OK || frmHostSetup.xmlHost == null) return;
                 // The previous guard value is kept and restored, because this may run while
                 // another guarded operation is in progress.
                 bool blTemp = blload;
@@ -551,6 +555,7 @@ namespace elvelia.PopForm
 
             HostSetup hsSetup = new HostSetup(lstCurs);
             hsSetup.ShowDialog();
+            hsSetup.Dispose();
             // The IP and name columns are refreshed only when a single terminal was configured and
             // its address changed.
             if (lstCurs.Count == 1 && hsSetup._bIP)
@@ -590,7 +595,9 @@ namespace elvelia.PopForm
                 case "FTPS":
                     {
                         HostInfo lstTil = new HostInfo(dataMain, xeHosts, (XmlElement)lviItem.Tag);
-                        if (lstTil.ShowDialog() != DialogResult.OK) return;
+                        DialogResult dr = lstTil.ShowDialog();
+                        lstTil.Dispose();
+                        if (dr != DialogResult.OK) return;
                         try
                         {
                             lviItem.SubItems[1].Text = lstTil.xmlHost.GetAttribute("ip");
@@ -605,7 +612,9 @@ namespace elvelia.PopForm
                 case "SILVER":
                     {
                         HostInfo lstTil = new HostInfo(dataMain, null, (XmlElement)lviItem.Tag);
-                        if (lstTil.ShowDialog() != DialogResult.OK) return;
+                        DialogResult dr = lstTil.ShowDialog();
+                        lstTil.Dispose();
+                        if (dr != DialogResult.OK) return;
                         lviItem.SubItems[1].Text = lstTil.xmlHost.GetAttribute("ip");
                         lviItem.SubItems[2].Text = lstTil.xmlHost.GetAttribute("name");
                         break;
@@ -613,7 +622,9 @@ namespace elvelia.PopForm
                 case "PCWIN":
                     {
                         HostInfo lstTil = new HostInfo(dataMain, null, (XmlElement)lviItem.Tag);
-                        if (lstTil.ShowDialog() != DialogResult.OK) return;
+                        DialogResult dr = lstTil.ShowDialog();
+                        lstTil.Dispose();
+                        if (dr != DialogResult.OK) return;
                         lviItem.SubItems[1].Text = lstTil.xmlHost.GetAttribute("ip");
                         lviItem.SubItems[2].Text = lstTil.xmlHost.GetAttribute("name");
                         break;
@@ -695,7 +706,7 @@ namespace elvelia.PopForm
             // was opened for.
             HostTimeSend hts = new HostTimeSend(xeCurrent, 1, "0", DataCenter.GetRunTemp());
             hts.ShowDialog();
-            hts.Close();
+            hts.Dispose();
             string sMessage = null;
             switch (hts.iError)
             {

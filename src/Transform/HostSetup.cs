@@ -522,7 +522,7 @@ namespace elvelia.Transform
             }
             thread.Join(100);
 
-            wait.Close();
+            wait.Dispose();
             SetControlState(false);
 
             // Set after every send attempt, whether or not it succeeded.
@@ -559,7 +559,7 @@ namespace elvelia.Transform
             }
             thread.Join(100);
 
-            wait.Close();
+            wait.Dispose();
             SetControlState(false);
 
             // Only a static-address send is reported through _bIP.
