@@ -117,7 +117,7 @@ namespace elvelia.PopForm
             // the thread is aborted.
             waitfrm.ShowDialog();
             bCancel = true;
-            waitfrm.Close(); thrd.Abort();
+            waitfrm.Dispose(); thrd.Abort();
         }
         private void SetHost()
         {

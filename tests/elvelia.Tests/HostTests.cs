@@ -273,6 +273,40 @@ namespace elvelia.Tests
         }
 
         [Fact]
+        public void FtpSyncSetupWritesSyncmediaAndScheduleAndRestartsThePlayer()
+        {
+            string dir = HostDir(29816);
+            XmlElement host = null;
+            p.Ui(() => { ClearHosts(); host = AddHost(29816, "sync", "ATOM"); });
+            HostList hl = OpenList();
+            p.Ui(() => Row(hl, host).Selected = true);
+            ClickLater(hl, "btnHostSet");
+            HostSetup setup = WaitForm<HostSetup>();
+            p.Ui(() =>
+            {
+                UserControl ftp = Field<UserControl>(setup, "ftpSet");
+                Field<CheckBox>(ftp, "chbFtp").Checked = true;
+                Field<TextBox>(ftp, "cnInval").Text = "5";
+                Field<TextBox>(ftp, "numTxt1").Text = "127";
+                Field<TextBox>(ftp, "numTxt4").Text = "1";
+                Field<TextBox>(ftp, "txtDir").Text = "pub";
+            });
+            ClickLater(setup, "btnSenFtp");
+            MsgTip done = WaitForm<MsgTip>();
+            p.Ui(() => Field<Button>(done, "btnOk").PerformClick());
+            p.Ui(() => setup.Close());
+            Until(() => setup.IsDisposed);
+            p.Ui(() => hl.Close());
+            Assert.Equal("ftp://anonymous:anonymous@mail.com@127.0.0.1:21/pub/media.list\nmedia", File.ReadAllText(Path.Combine(dir, "nand/setting/syncmedia.cfg")));
+            XmlDocument schedule = new XmlDocument();
+            schedule.Load(Path.Combine(dir, "nand/setting/schedule.conf"));
+            XmlElement plan = (XmlElement)schedule.SelectSingleNode("/xmml/xplay/schedule");
+            Assert.Equal("/nand/setting/syncmedia.cfg", plan.GetAttribute("access"));
+            Assert.Equal("300", plan.GetAttribute("againstep"));
+            Assert.Contains(" restart", File.ReadAllText(Path.Combine(dir, "agent.log")));
+        }
+
+        [Fact]
         public void TerminalProgramShowsTheVersionOfTheHostsBuildFile()
         {
             string dir = HostDir(29813);
@@ -301,6 +335,34 @@ namespace elvelia.Tests
                 Assert.Equal("2026-12-11 10:20:30", Field<Label>(info, "updateTimeIs").Text);
                 info.Close();
             });
+        }
+
+        [Fact]
+        public void RemoteCommandsPlayPauseAndStopAPcwinHost()
+        {
+            string log = Path.Combine(HostDir(29814), "agent.log");
+            p.Ui(() =>
+            {
+                ClearHosts();
+                AddHost(29814, "pc", "PCWIN");
+                AddHost(29815, "led");
+                DataCenter.uiMain.BeginInvoke((Action)(() => Field<ToolStripMenuItem>(DataCenter.uiMain, "tsmiRemote").PerformClick()));
+            });
+            PcwinCmd cmd = WaitForm<PcwinCmd>();
+            p.Ui(() =>
+            {
+                ListView lv = Field<ListView>(cmd, "lvPcwin");
+                Assert.Equal("pc", ((XmlElement)lv.Items.Cast<ListViewItem>().Single().Tag).GetAttribute("name"));
+                lv.Items[0].Checked = true;
+            });
+            foreach (string button in new[] { "rbtnPlay", "rbtnStay", "rbtnStop" })
+            {
+                p.Ui(() => Field<RadioButton>(cmd, button).Checked = true);
+                p.Ui(() => Field<Button>(cmd, "btnSend").PerformClick());
+            }
+            p.Ui(() => cmd.Close());
+            string[] sent = File.ReadAllLines(log).Select(l => l.Substring(20)).Where(c => c != "disconnect").ToArray();
+            Assert.Equal(new[] { "play", "stay", "stop" }, sent);
         }
 
         [Fact]
