@@ -306,33 +306,44 @@ namespace elvelia.Tests
             Assert.Contains(" restart", File.ReadAllText(Path.Combine(dir, "agent.log")));
         }
 
-        [Fact]
-        public void TerminalProgramShowsTheVersionOfTheHostsBuildFile()
+        /// <summary>Opens the host's item of Terminal > Terminal program and waits until a label reads the text.</summary>
+        private terminalProgramInfo ShowInfo(XmlElement host, string label, string text)
         {
-            string dir = HostDir(29813);
-            Directory.CreateDirectory(Path.Combine(dir, "brabedex"));
-            File.WriteAllText(Path.Combine(dir, "brabedex/build"), "2026-12-11,10:20:30,3.3.0");
-            XmlElement host = null;
             p.Ui(() =>
             {
-                ClearHosts();
-                host = AddHost(29813, "info");
                 guiMain main = DataCenter.uiMain;
                 typeof(guiMain).GetMethod("tsmiHostMenu_DropDownOpening", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(main, new object[] { null, EventArgs.Empty });
                 ToolStripItem item = Field<ToolStripMenuItem>(main, "tsmiTerminal").DropDownItems.Cast<ToolStripItem>().Single(i => i.Tag == host);
                 main.BeginInvoke((Action)(() => item.PerformClick()));
             });
             terminalProgramInfo info = WaitForm<terminalProgramInfo>();
-            string version = null;
-            for (int i = 0; i < 60 && version != "3.3.0"; i++)
-            {
+            for (int i = 0; i < 80 && p.Ui(() => Field<Label>(info, label).Text) != text; i++)
                 Thread.Sleep(100);
-                version = p.Ui(() => Field<Label>(info, "versionIs").Text);
-            }
+            return info;
+        }
+
+        [Fact]
+        public void TerminalProgramShowsTheVersionOfTheHostsBuildFile()
+        {
+            string dir = HostDir(29813);
+            Directory.CreateDirectory(Path.Combine(dir, "brabedex"));
+            File.WriteAllText(Path.Combine(dir, "brabedex/build"), "2026-12-11,10:20:30,3.3.0");
+            XmlElement host = null, missing = null;
+            p.Ui(() => { ClearHosts(); host = AddHost(29813, "info"); missing = AddHost(29817, "gone"); });
+            terminalProgramInfo info = ShowInfo(host, "versionIs", "3.3.0");
             p.Ui(() =>
             {
-                Assert.Equal("3.3.0", version);
+                Assert.Equal("3.3.0", Field<Label>(info, "versionIs").Text);
                 Assert.Equal("2026-12-11 10:20:30", Field<Label>(info, "updateTimeIs").Text);
+                info.Close();
+            });
+            // a host that does not answer: the dialog gives up after about 5 s
+            string failed = DataCenter.GetValueByKey("getFailed", 3);
+            info = ShowInfo(missing, "version", failed);
+            p.Ui(() =>
+            {
+                Assert.Equal(failed, Field<Label>(info, "version").Text);
+                Assert.Equal("", Field<Label>(info, "versionIs").Text);
                 info.Close();
             });
         }
