@@ -468,7 +468,11 @@ namespace elvelia.PopForm
                 XmlElement xeAdd = null;
                 string sItem;
                 HostInfo frmHostSetup = new HostInfo(dataMain, xeHosts, null);
-                if (frmHostSetup.ShowDialog() != DialogResult.OK || frmHostSetup.xmlHost == null) return;
+                // Each dialog is disposed when it closes: under Mono a dialog left to the finalizer
+                // detaches from its (by then disposed) owner on the finalizer thread and fails.
+                DialogResult dr = frmHostSetup.ShowDialog();
+                frmHostSetup.Dispose();
+                if (dr != DialogResult.OK || frmHostSetup.xmlHost == null) return;
                 // The previous guard value is kept and restored, because this may run while
                 // another guarded operation is in progress.
                 bool blTemp = blload;
@@ -551,6 +555,7 @@ namespace elvelia.PopForm
 
             HostSetup hsSetup = new HostSetup(lstCurs);
             hsSetup.ShowDialog();
+            hsSetup.Dispose();
             // The IP and name columns are refreshed only when a single terminal was configured and
             // its address changed.
             if (lstCurs.Count == 1 && hsSetup._bIP)
@@ -565,7 +570,7 @@ namespace elvelia.PopForm
                         XmlElement xeTemp = XmlOperate.GetXmlByName(xeCurrent, "network", 0);
                         if (xeTemp == null) return;
                         if (lviItem.SubItems.Count >= 2) lviItem.SubItems[1].Text = xeTemp.GetAttribute("ip");
-                        if (lviItem.SubItems.Count >= 3) lviItem.SubItems[2].Text = xeTemp.GetAttribute("name");
+                        if (lviItem.SubItems.Count >= 3) lviItem.SubItems[2].Text = xeCurrent.GetAttribute("name");
                     }
                 }
                 // Flags that host data changed, so other parts relying on DataCenter.bSearched
@@ -585,12 +590,14 @@ namespace elvelia.PopForm
             XmlElement xeItem = (XmlElement)lviItem.Tag;
             switch (xeItem.GetAttribute("category"))
             {
-                // FTP servers are edited with the host list passed in and their IP and name
-                // columns are refreshed; device hosts get a null list and no refresh.
+                // FTP servers are edited with the host list passed in, device hosts with a null
+                // list; the IP and name columns show the edited values.
                 case "FTPS":
                     {
                         HostInfo lstTil = new HostInfo(dataMain, xeHosts, (XmlElement)lviItem.Tag);
-                        if (lstTil.ShowDialog() != DialogResult.OK) return;
+                        DialogResult dr = lstTil.ShowDialog();
+                        lstTil.Dispose();
+                        if (dr != DialogResult.OK) return;
                         try
                         {
                             lviItem.SubItems[1].Text = lstTil.xmlHost.GetAttribute("ip");
@@ -605,13 +612,21 @@ namespace elvelia.PopForm
                 case "SILVER":
                     {
                         HostInfo lstTil = new HostInfo(dataMain, null, (XmlElement)lviItem.Tag);
-                        lstTil.ShowDialog();
+                        DialogResult dr = lstTil.ShowDialog();
+                        lstTil.Dispose();
+                        if (dr != DialogResult.OK) return;
+                        lviItem.SubItems[1].Text = lstTil.xmlHost.GetAttribute("ip");
+                        lviItem.SubItems[2].Text = lstTil.xmlHost.GetAttribute("name");
                         break;
                     }
                 case "PCWIN":
                     {
                         HostInfo lstTil = new HostInfo(dataMain, null, (XmlElement)lviItem.Tag);
-                        lstTil.ShowDialog();
+                        DialogResult dr = lstTil.ShowDialog();
+                        lstTil.Dispose();
+                        if (dr != DialogResult.OK) return;
+                        lviItem.SubItems[1].Text = lstTil.xmlHost.GetAttribute("ip");
+                        lviItem.SubItems[2].Text = lstTil.xmlHost.GetAttribute("name");
                         break;
                     }
             }
@@ -691,7 +706,7 @@ namespace elvelia.PopForm
             // was opened for.
             HostTimeSend hts = new HostTimeSend(xeCurrent, 1, "0", DataCenter.GetRunTemp());
             hts.ShowDialog();
-            hts.Close();
+            hts.Dispose();
             string sMessage = null;
             switch (hts.iError)
             {
@@ -746,7 +761,7 @@ namespace elvelia.PopForm
                     sType = xe.GetAttribute("category");
                     // Subitems are added in column order: index, ip, name, state, update time,
                     // category, id, then LED text and LED number.
-                    lstTil = lstHost.Items.Add("");
+                    lstTil = lstHost.Items.Add(iIndex.ToString());
                     lstTil.Checked = false;
                     lstTil.Tag = (object)xe;
                     sItem = xe.GetAttribute("ip");
