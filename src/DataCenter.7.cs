@@ -707,6 +707,8 @@ namespace elvelia
                 string sfile = xetask.GetAttribute("access");
                 if (sfile != uiEditPlay.sLoadLastXmml && File.Exists(sfile))
                 {
+                    // A program still playing is stopped, so the one due is played in its place.
+                    uiMain.PlayState("stop", uiEditPlay, false);
                     bTimingXmmlSynSend = true;
                     try
                     {

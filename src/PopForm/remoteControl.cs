@@ -8,7 +8,9 @@ namespace elvelia.PopForm
 {
 	/// <summary>
 	/// The software lock: shown (minimised) while locked playback runs. Only the lock password,
-	/// config "adminPassword" (DataCenter.adminPassword), unlocks it; a wrong entry keeps it locked.
+	/// config "adminPassword" (DataCenter.adminPassword), unlocks it; while none is set (a new user)
+	/// it is the admin's password (DataCenter.m_adminPassword, 888888 at first). A wrong entry
+	/// keeps it locked.
 	/// </summary>
 	public class adminPasswordIn : Form
 	{
@@ -53,7 +55,8 @@ namespace elvelia.PopForm
 
 		private void okBut_Click(object sender, EventArgs e)
 		{
-			if (textBox1.Text != DataCenter.adminPassword)
+			string spass = string.IsNullOrEmpty(DataCenter.adminPassword) ? DataCenter.m_adminPassword : DataCenter.adminPassword;
+			if (textBox1.Text != spass)
 			{
 				DataCenter.ShowDig(null, DataCenter.GetValueByKey("error", 3), 3, 1, this);
 				textBox1.Text = "";
