@@ -148,6 +148,12 @@ namespace elvelia.Tests
                     "PlayerDoLoad " + Painter(edit),
                     "PlayerDoWait", "PlayerDoGoon", "PlayerWindowClose",
                 }, Calls(edit, mark));
+                DataCenter.uiMain.Hide();
+                Key(edit, Keys.T);
+                Assert.True(DataCenter.uiMain.Visible);
+                Key(edit, Keys.Back);
+                Assert.False(edit.KeyPreview);
+                DataCenter.bShortcut = true;
             });
         }
 
