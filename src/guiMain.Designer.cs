@@ -340,7 +340,6 @@ namespace elvelia
             this.tsmiTiming.Name = "tsmiTiming";
             this.tsmiTiming.Tag = "timer";
             this.tsmiTiming.Text = "Schedule";
-            this.tsmiTiming.Click += new System.EventHandler(this.tsmiTiming_Click);
             // 
             // tsmiTerminal
             // 

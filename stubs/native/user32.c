@@ -12,7 +12,10 @@
  * - RegisterHotKey / UnregisterHotKey: succeed without a global hotkey (no WM_HOTKEY comes).
  * - Clipboard functions: there is no Windows clipboard here; OpenClipboard fails, so callers
  *   take their own "no clipboard data" path.
- * - SendMessage, SetWindowPos, ShowWindow, GetWindowLong, SetWindowLong: Mono owns its windows,
+ * - SetWindowPos: a window of this program (Control.FromHandle finds it) is moved and sized through
+ *   Control.SetBounds, called through the Mono embedding API; SWP_NOSIZE and SWP_NOMOVE are kept.
+ *   Other windows are left alone.
+ * - SendMessage, ShowWindow, GetWindowLong, SetWindowLong: Mono owns its windows,
  *   so these change nothing and answer as a call that had no effect. EM_FORMATRANGE (rich edit
  *   page rendering) draws nothing and answers that the whole remaining text was formatted, so
  *   page loops end after one page.
@@ -45,6 +48,7 @@ static int post_error_handler(Display *d, XErrorEvent *e)
 
 /* Mono embedding API, looked up in the running process. */
 static void *mono_post_method;
+static void *mono_from_handle, *mono_set_bounds;
 static void *(*p_runtime_invoke)(void *method, void *obj, void **params, void **exc);
 static void *(*p_object_unbox)(void *obj);
 
@@ -76,6 +80,9 @@ static void find_mono_post(void)
     image = p_image_loaded("System.Windows.Forms");
     klass = image ? p_class_from_name(image, "System.Windows.Forms", "XplatUI") : 0;
     mono_post_method = klass ? p_method_from_name(klass, "PostMessage", 4) : 0;
+    klass = image ? p_class_from_name(image, "System.Windows.Forms", "Control") : 0;
+    mono_from_handle = klass ? p_method_from_name(klass, "FromHandle", 1) : 0;
+    mono_set_bounds = klass ? p_method_from_name(klass, "SetBounds", 5) : 0;
     /* Windows Forms not loaded yet: look again on the next call. */
     if (mono_post_method == 0)
         looked_up = 0;
@@ -157,9 +164,27 @@ intptr_t SendMessage(void *hWnd, unsigned int Msg, intptr_t wParam, intptr_t lPa
     return 0;
 }
 
+#define SWP_NOSIZE 0x1
+#define SWP_NOMOVE 0x2
+
 BOOL SetWindowPos(void *hWnd, void *hWndInsertAfter, int X, int Y, int cx, int cy, unsigned int uFlags)
 {
-    return 1;
+    void *exc = 0, *control;
+    void *args[1] = { &hWnd };
+    /* BoundsSpecified: X 1, Y 2, Width 4, Height 8. */
+    int32_t specified = ((uFlags & SWP_NOMOVE) ? 0 : 3) | ((uFlags & SWP_NOSIZE) ? 0 : 12);
+    int32_t x = X, y = Y, w = cx, h = cy;
+    void *bounds[5] = { &x, &y, &w, &h, &specified };
+    pthread_mutex_lock(&post_lock);
+    find_mono_post();
+    pthread_mutex_unlock(&post_lock);
+    if (mono_from_handle == 0 || mono_set_bounds == 0 || hWnd == 0)
+        return 1;
+    control = p_runtime_invoke(mono_from_handle, 0, args, &exc);
+    if (exc != 0 || control == 0)
+        return 1;
+    p_runtime_invoke(mono_set_bounds, control, bounds, &exc);
+    return exc == 0;
 }
 
 /* Returns the previous visibility, which Win32 gives as nonzero for "was visible". */
