@@ -112,7 +112,7 @@ namespace elvelia.PopForm
             // the action switches.
             if (buttonRestart.Enabled)
             {
-                dateTimePickerOperate.Text = System.DateTime.Now.ToString("HH:mm:ss");
+                dateTimePickerOperate.Value = DateTime.Parse(System.DateTime.Now.ToString("HH:mm:ss"));
                 labelTitle.Text = DataCenter.GetValueByKey("shutdown", 3) + DataCenter.GetValueByKey("dt", 3);
                 buttonShutDown.Enabled = false;
                 buttonOK.Visible = true;
@@ -134,7 +134,7 @@ namespace elvelia.PopForm
             buttonClear.Text = DataCenter.GetValueByKey("cancelSet", 3);
             if (buttonShutDown.Enabled)
             {
-                dateTimePickerOperate.Text = System.DateTime.Now.ToString("HH:mm:ss");
+                dateTimePickerOperate.Value = DateTime.Parse(System.DateTime.Now.ToString("HH:mm:ss"));
                 labelTitle.Text = DataCenter.GetValueByKey("restart", 3) + DataCenter.GetValueByKey("dt", 3);
                 buttonRestart.Enabled = false;
                 buttonOK.Visible = true;
