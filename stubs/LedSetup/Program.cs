@@ -84,7 +84,10 @@ namespace LedSetup
             string line = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " " + cmd + Environment.NewLine;
             try
             {
-                File.AppendAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "LedSetup.log"), line);
+                // The program starts this as sRunDll + "LedSetup.exe", whose last separator is a
+                // backslash, so the folder is taken from the path with '/' for '\\'.
+                string exe = typeof(Program).Assembly.Location.Replace('\\', '/');
+                File.AppendAllText(Path.Combine(Path.GetDirectoryName(exe), "LedSetup.log"), line);
             }
             catch (Exception)
             {

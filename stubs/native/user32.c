@@ -58,6 +58,7 @@ static void find_mono_post(void)
 {
     static int looked_up;
     void *(*p_get_root_domain)(void);
+    void *(*p_domain_get)(void);
     void *(*p_thread_attach)(void *);
     void *(*p_image_loaded)(const char *);
     void *(*p_class_from_name)(void *, const char *, const char *);
@@ -67,16 +68,20 @@ static void find_mono_post(void)
         return;
     looked_up = 1;
     p_get_root_domain = (void *(*)(void))dlsym(RTLD_DEFAULT, "mono_get_root_domain");
+    p_domain_get = (void *(*)(void))dlsym(RTLD_DEFAULT, "mono_domain_get");
     p_thread_attach = (void *(*)(void *))dlsym(RTLD_DEFAULT, "mono_thread_attach");
     p_image_loaded = (void *(*)(const char *))dlsym(RTLD_DEFAULT, "mono_image_loaded");
     p_class_from_name = (void *(*)(void *, const char *, const char *))dlsym(RTLD_DEFAULT, "mono_class_from_name");
     p_method_from_name = (void *(*)(void *, const char *, int))dlsym(RTLD_DEFAULT, "mono_class_get_method_from_name");
     p_runtime_invoke = (void *(*)(void *, void *, void **, void **))dlsym(RTLD_DEFAULT, "mono_runtime_invoke");
     p_object_unbox = (void *(*)(void *))dlsym(RTLD_DEFAULT, "mono_object_unbox");
-    if (!p_get_root_domain || !p_thread_attach || !p_image_loaded || !p_class_from_name ||
+    if (!p_get_root_domain || !p_domain_get || !p_thread_attach || !p_image_loaded || !p_class_from_name ||
         !p_method_from_name || !p_runtime_invoke || !p_object_unbox)
         return;
-    p_thread_attach(p_get_root_domain());
+    /* A managed caller is attached already; attaching it again would move it into the root
+     * domain, away from the domain its program runs in (e.g. under the xunit runner). */
+    if (p_domain_get() == 0)
+        p_thread_attach(p_get_root_domain());
     image = p_image_loaded("System.Windows.Forms");
     klass = image ? p_class_from_name(image, "System.Windows.Forms", "XplatUI") : 0;
     mono_post_method = klass ? p_method_from_name(klass, "PostMessage", 4) : 0;

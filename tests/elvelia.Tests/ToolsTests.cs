@@ -1,0 +1,285 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Reflection;
+using System.Text;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using elvelia.CControl;
+using elvelia.PopForm;
+using elvelia.SetupForm;
+using Xunit;
+
+namespace elvelia.Tests
+{
+    /// <summary>
+    /// The Tools menu and its settings: software settings, timing plans, PC timing, restart advice,
+    /// LED screen names, the net link test and Office conversion.
+    /// </summary>
+    [Collection("program")]
+    public class ToolsTests
+    {
+        private readonly ProgramFixture p;
+        public ToolsTests(ProgramFixture p) { this.p = p; }
+
+        private static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        private static void Click(object form, string button)
+        {
+            Field<Button>(form, button).PerformClick();
+        }
+
+        /// <summary>Writes configAsyn.xml as closing the program does and returns one key's text.</summary>
+        private static string SavedConfig(string key)
+        {
+            typeof(DataCenter).GetMethod("SaveConfig", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null);
+            XmlDocument xd = new XmlDocument();
+            xd.Load(DataCenter.GetRunDir() + "configAsyn.xml");
+            XmlNode xn = xd.GetElementsByTagName(key).Cast<XmlNode>().FirstOrDefault();
+            return xn == null ? null : xn.InnerText;
+        }
+
+        /// <summary>What opening the Terminal menu does: its items are filled in.</summary>
+        private static void MenuOpening(Form guiMain)
+        {
+            guiMain.GetType().GetMethod("tsmiHostMenu_DropDownOpening", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(guiMain, new object[] { null, EventArgs.Empty });
+        }
+
+        /// <summary>A message box's text (Mono's MessageBoxForm keeps it in a field).</summary>
+        private static bool IsBox(Form f, string text)
+        {
+            return f.GetType().Name == "MessageBoxForm" && f.GetType().GetFields(BindingFlags.Instance | BindingFlags.NonPublic)
+                .Any(fi => fi.FieldType == typeof(string) && (string)fi.GetValue(f) == text);
+        }
+
+        /// <summary>Waits for an open form that matches, outside the UI thread.</summary>
+        private Form WaitForm(Func<Form, bool> match)
+        {
+            for (int i = 0; i < 100; i++)
+            {
+                Form f = p.Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(match));
+                if (f != null)
+                    return f;
+                Thread.Sleep(100);
+            }
+            return null;
+        }
+
+        [Fact]
+        public void ScreenCountTwoGivesTwoScreenWindowsKeptInConfig()
+        {
+            int before = p.Ui(() => DataCenter.DirScreens.Count);
+            p.Ui(() =>
+            {
+                Software frm = new Software(p.Dc);
+                frm.Show();
+                Field<NumericUpDown>(frm, "nupdNum").Value = before + 1;
+                Click(frm, "btnUpdate");
+                Assert.Equal(before + 1, DataCenter.DirScreens.Count);
+                Assert.Equal(before + 1, Field<TabControl>(frm, "tabcScreen").TabCount);
+                Assert.All(DataCenter.DirScreens.Keys, e => Assert.True(e.Visible));
+                frm.Close();
+            });
+            string screens = p.Ui(() => SavedConfig("Screens"));
+            Assert.Equal(before + 1, screens.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Length);
+            p.Ui(() => p.Dc.SetScreenNum(before));
+            Assert.Equal(before, p.Ui(() => DataCenter.DirScreens.Count));
+        }
+
+        [Fact]
+        public void SchedulePlanAddedIsSavedInTimingsAndRemovedAgain()
+        {
+            Form guiMain = DataCenter.uiMain;
+            ToolStripMenuItem tsmiTiming = Field<ToolStripMenuItem>(guiMain, "tsmiTiming");
+            p.Ui(() => MenuOpening(guiMain));
+            p.Ui(() => guiMain.BeginInvoke(new Action(() => tsmiTiming.DropDownItems[0].PerformClick())));
+            PlanSet plan = (PlanSet)WaitForm(f => f is PlanSet);
+            Assert.NotNull(plan);
+            int count = p.Ui(() => DataCenter.GetXmlTiming().ChildNodes.Count);
+            p.Ui(() =>
+            {
+                Field<ComboBox>(plan, "cboInstruct").SelectedIndex = 3;
+                Field<NumericUpDown>(plan, "instructnum").Value = 128;
+                Click(plan, "bok");
+            });
+            XmlElement xe = p.Ui(() => (XmlElement)DataCenter.GetXmlTiming().LastChild);
+            Assert.Equal(count + 1, p.Ui(() => DataCenter.GetXmlTiming().ChildNodes.Count));
+            Assert.Equal("0x04", xe.GetAttribute("type"));
+            Assert.Equal("128", xe.GetAttribute("access"));
+            string id = xe.GetAttribute("_id");
+            Assert.Contains(id, p.Ui(() => SavedConfig("Timings")));
+
+            // The menu lists the job, and its remove item opens the list it is removed from.
+            p.Ui(() => MenuOpening(guiMain));
+            Assert.Contains(p.Ui(() => tsmiTiming.DropDownItems.Cast<ToolStripItem>().ToList()), i => i.Tag == xe);
+            p.Ui(() => guiMain.BeginInvoke(new Action(() => tsmiTiming.DropDownItems[tsmiTiming.DropDownItems.Count - 1].PerformClick())));
+            PlanTermi list = (PlanTermi)WaitForm(f => f is PlanTermi);
+            Assert.NotNull(list);
+            p.Ui(() =>
+            {
+                Field<ListView>(list, "lvPlan").Items.Cast<ListViewItem>().First(i => i.Tag == xe).Checked = true;
+                Click(list, "btnRemove");
+                Click(list, "btnSure");
+            });
+            Assert.DoesNotContain(id, p.Ui(() => SavedConfig("Timings")));
+        }
+
+        [Fact]
+        public void PcTimingRestartTaskIsSavedAndShownAgain()
+        {
+            p.Ui(() =>
+            {
+                PCTiming frm = new PCTiming();
+                frm.Show();
+                Application.DoEvents();
+                Click(frm, "buttonRestart");
+                DateTime at = DateTime.Now.AddHours(1);
+                Field<DateTimePicker>(frm, "dateTimePickerOperate").Value = at;
+                Click(frm, "buttonOK");
+                frm.Close();
+                Assert.Equal(0, DataCenter.shutDownComputer);
+                Assert.InRange(DataCenter.restartCompuetr, TimeSpan.FromMinutes(59).Ticks, TimeSpan.FromMinutes(61).Ticks);
+                Assert.Contains(at.ToString("yyyy-MM-dd HH:mm:ss"), DataCenter.currentTimingTask);
+            });
+            Assert.Equal(p.Ui(() => DataCenter.restartCompuetr.ToString()), p.Ui(() => SavedConfig("restartCompuetr")));
+            p.Ui(() =>
+            {
+                PCTiming frm = new PCTiming();
+                frm.Show();
+                Application.DoEvents();
+                Assert.Equal(DataCenter.currentTimingTask, Field<Label>(frm, "currentTaskLable").Text);
+                // Cancel task clears it.
+                Click(frm, "buttonClear");
+                frm.Close();
+                Assert.Equal(0, DataCenter.restartCompuetr);
+            });
+        }
+
+        [Fact]
+        public void RestartAdviceValuesAreShownAgainAndSaved()
+        {
+            p.Ui(() =>
+            {
+                restartSet frm = new restartSet(0, 3 * 3600 + 5, 1);
+                frm.Show();
+                Application.DoEvents();
+                Assert.True(Field<CheckBox>(frm, "cbTimingRestart").Checked);
+                Assert.False(Field<CheckBox>(frm, "cbIntervalRestart").Checked);
+                Assert.True(Field<CheckBox>(frm, "cbRestartAfterBreakdown").Checked);
+                Assert.Equal(new TimeSpan(3, 0, 5), Field<DateTimePicker>(frm, "dtpoTiming").Value.TimeOfDay);
+                Field<CheckBox>(frm, "cbIntervalRestart").Checked = true;
+                Field<DateTimePicker>(frm, "dtpoInterval").Value = new DateTime(2012, 1, 1, 0, 30, 0);
+                Click(frm, "okBut");
+                Assert.Equal(1800u, frm.intervalRestart);
+                Assert.Equal(3u * 3600 + 5, frm.timingRestart);
+                Assert.Equal(1u, frm.breakdownRestart);
+                frm.Close();
+                DataCenter.intervalRestart = frm.intervalRestart;
+                DataCenter.timingRestart = frm.timingRestart;
+            });
+            Assert.Equal("1800", p.Ui(() => SavedConfig("intervalRestart")));
+            Assert.Equal("10805", p.Ui(() => SavedConfig("timingRestart")));
+            p.Ui(() => { DataCenter.intervalRestart = 0; DataCenter.timingRestart = 0; });
+        }
+
+        [Fact]
+        public void RenamingAnLedScreenSendsTheRenameLine()
+        {
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 32435);
+            listener.Start();
+            string received = null;
+            Thread server = new Thread(() =>
+            {
+                using (TcpClient c = listener.AcceptTcpClient())
+                {
+                    byte[] buf = new byte[8192];
+                    int n = c.GetStream().Read(buf, 0, buf.Length);
+                    received = Encoding.Default.GetString(buf, 0, n);
+                    byte[] reply = Encoding.Default.GetBytes("LED_Rename,OK");
+                    c.GetStream().Write(reply, 0, reply.Length);
+                }
+            });
+            server.IsBackground = true;
+            server.Start();
+            try
+            {
+                p.Ui(() =>
+                {
+                    LedList frm = new LedList(new List<string[]> { new[] { "LED 1", "1" }, new[] { "LED 2", "2" } }, false);
+                    frm.Show();
+                    ListViewItem item = Field<ListView>(frm, "listViewHost").Items[1];
+                    frm.GetType().GetField("lviGet", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(frm, item);
+                    Field<ToolStripMenuItem>(frm, "renameMenuItem").PerformClick();
+                    Field<TextBox>(frm, "RenameTextBox").Text = "Hall";
+                    Click(frm, "sure");
+                    Assert.Equal("Hall", item.Text);
+                    frm.Close();
+                });
+                Assert.True(server.Join(20000));
+                Assert.Equal("LED_Rename,20,0,0,0,LED 2,Hall ", received);
+            }
+            finally
+            {
+                listener.Stop();
+            }
+        }
+
+        [Fact]
+        public void NetLinkReachesLoopbackAndRejectsMalformedAddress()
+        {
+            string success = DataCenter.GetValueByKey("connsuccess", 3);
+            NetLink frm = p.Ui(() =>
+            {
+                NetLink f = new NetLink(p.Dc);
+                f.Show();
+                Field<RadioButton>(f, "radBIp").Checked = true;
+                Field<ccNumTxt>(f, "numTxt1").Text = "127";
+                Field<ccNumTxt>(f, "numTxt2").Text = "0";
+                Field<ccNumTxt>(f, "numTxt3").Text = "0";
+                Field<ccNumTxt>(f, "numTxt4").Text = "1";
+                Click(f, "btnTest");
+                return f;
+            });
+            // Success is shown in the form and in a message box of the test thread.
+            Form box = WaitForm(f => IsBox(f, success));
+            Assert.NotNull(box);
+            Assert.Equal(success, p.Ui(() => Field<Label>(frm, "labInfo").Text));
+            box.Invoke(new Action(box.Close));
+
+            p.Ui(() =>
+            {
+                Field<ccNumTxt>(frm, "numTxt4").Text = "";
+                Field<Label>(frm, "labInfo").Text = "";
+                frm.BeginInvoke(new Action(() => Click(frm, "btnTest")));
+            });
+            string fail = DataCenter.GetValueByKey("ipformatfail", 3);
+            Form msg = WaitForm(f => IsBox(f, fail));
+            Assert.NotNull(msg);
+            p.Ui(() =>
+            {
+                msg.Close();
+                Assert.Equal("", Field<Label>(frm, "labInfo").Text);
+                frm.Close();
+            });
+        }
+
+        [Fact]
+        public void WordToRtfEndsWithNoFileWhenOfficeCannotOpen()
+        {
+            string doc = Path.Combine(DataCenter.GetRunDir(), "tools-test.doc");
+            File.WriteAllText(doc, "not a document");
+            Type t = typeof(DataCenter).Assembly.GetType("elvelia.FunClass.WordToRtf");
+            string res = (string)t.GetMethod("GetRef").Invoke(null, new object[] { doc, "tt" });
+            Assert.Equal("", res);
+        }
+    }
+}
