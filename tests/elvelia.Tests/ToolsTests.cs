@@ -273,6 +273,45 @@ namespace elvelia.Tests
         }
 
         [Fact]
+        public void LanguageItemSwitchesAndReloadsCaptions()
+        {
+            p.Ui(() =>
+            {
+                Form guiMain = DataCenter.uiMain;
+                ToolStripMenuItem tsmiLang = Field<ToolStripMenuItem>(guiMain, "tsmiLang");
+                ToolStripMenuItem tsmiToolMenu = Field<ToolStripMenuItem>(guiMain, "tsmiToolMenu");
+                tsmiToolMenu.Text = "";
+                tsmiLang.DropDownItems[0].PerformClick();
+                Assert.Equal((int)tsmiLang.DropDownItems[0].Tag, DataCenter.GetLangID());
+                Assert.True(((ToolStripMenuItem)tsmiLang.DropDownItems[0]).Checked);
+                Assert.Equal(DataCenter.GetValueByKey("menutool", 3), tsmiToolMenu.Text);
+            });
+        }
+
+        [Fact]
+        public void SlideShowWithoutOfficeEndsWithItsOwnMessage()
+        {
+            string show = Path.Combine(DataCenter.GetRunDir(), "tools-test.pptx");
+            File.WriteAllText(show, "not a presentation");
+            PPTPlay frm = p.Ui(() =>
+            {
+                PPTPlay f = new PPTPlay(p.Dc);
+                f.Show();
+                Field<TextBox>(f, "tbSource").Text = show;
+                Field<Button>(f, "btnPlay").Enabled = true;
+                f.BeginInvoke(new Action(() => Click(f, "btnPlay")));
+                return f;
+            });
+            Form box = WaitForm(f => IsBox(f, "系统没有安装该版本的office，无法打开"));
+            Assert.NotNull(box);
+            p.Ui(() =>
+            {
+                box.Close();
+                frm.Close();
+            });
+        }
+
+        [Fact]
         public void WordToRtfEndsWithNoFileWhenOfficeCannotOpen()
         {
             string doc = Path.Combine(DataCenter.GetRunDir(), "tools-test.doc");
