@@ -12,10 +12,7 @@
  * - RegisterHotKey / UnregisterHotKey: succeed without a global hotkey (no WM_HOTKEY comes).
  * - Clipboard functions: there is no Windows clipboard here; OpenClipboard fails, so callers
  *   take their own "no clipboard data" path.
- * - SetWindowPos: a window of this program (Control.FromHandle finds it) is moved and sized through
- *   Control.SetBounds, called through the Mono embedding API; SWP_NOSIZE and SWP_NOMOVE are kept.
- *   Other windows are left alone.
- * - SendMessage, ShowWindow, GetWindowLong, SetWindowLong: Mono owns its windows,
+ * - SendMessage, SetWindowPos, ShowWindow, GetWindowLong, SetWindowLong: Mono owns its windows,
  *   so these change nothing and answer as a call that had no effect. EM_FORMATRANGE (rich edit
  *   page rendering) draws nothing and answers that the whole remaining text was formatted, so
  *   page loops end after one page.
@@ -48,7 +45,6 @@ static int post_error_handler(Display *d, XErrorEvent *e)
 
 /* Mono embedding API, looked up in the running process. */
 static void *mono_post_method;
-static void *mono_from_handle, *mono_set_bounds;
 static void *(*p_runtime_invoke)(void *method, void *obj, void **params, void **exc);
 static void *(*p_object_unbox)(void *obj);
 
@@ -58,7 +54,6 @@ static void find_mono_post(void)
 {
     static int looked_up;
     void *(*p_get_root_domain)(void);
-    void *(*p_domain_get)(void);
     void *(*p_thread_attach)(void *);
     void *(*p_image_loaded)(const char *);
     void *(*p_class_from_name)(void *, const char *, const char *);
@@ -68,26 +63,19 @@ static void find_mono_post(void)
         return;
     looked_up = 1;
     p_get_root_domain = (void *(*)(void))dlsym(RTLD_DEFAULT, "mono_get_root_domain");
-    p_domain_get = (void *(*)(void))dlsym(RTLD_DEFAULT, "mono_domain_get");
     p_thread_attach = (void *(*)(void *))dlsym(RTLD_DEFAULT, "mono_thread_attach");
     p_image_loaded = (void *(*)(const char *))dlsym(RTLD_DEFAULT, "mono_image_loaded");
     p_class_from_name = (void *(*)(void *, const char *, const char *))dlsym(RTLD_DEFAULT, "mono_class_from_name");
     p_method_from_name = (void *(*)(void *, const char *, int))dlsym(RTLD_DEFAULT, "mono_class_get_method_from_name");
     p_runtime_invoke = (void *(*)(void *, void *, void **, void **))dlsym(RTLD_DEFAULT, "mono_runtime_invoke");
     p_object_unbox = (void *(*)(void *))dlsym(RTLD_DEFAULT, "mono_object_unbox");
-    if (!p_get_root_domain || !p_domain_get || !p_thread_attach || !p_image_loaded || !p_class_from_name ||
+    if (!p_get_root_domain || !p_thread_attach || !p_image_loaded || !p_class_from_name ||
         !p_method_from_name || !p_runtime_invoke || !p_object_unbox)
         return;
-    /* A managed caller is attached already; attaching it again would move it into the root
-     * domain, away from the domain its program runs in (e.g. under the xunit runner). */
-    if (p_domain_get() == 0)
-        p_thread_attach(p_get_root_domain());
+    p_thread_attach(p_get_root_domain());
     image = p_image_loaded("System.Windows.Forms");
     klass = image ? p_class_from_name(image, "System.Windows.Forms", "XplatUI") : 0;
     mono_post_method = klass ? p_method_from_name(klass, "PostMessage", 4) : 0;
-    klass = image ? p_class_from_name(image, "System.Windows.Forms", "Control") : 0;
-    mono_from_handle = klass ? p_method_from_name(klass, "FromHandle", 1) : 0;
-    mono_set_bounds = klass ? p_method_from_name(klass, "SetBounds", 5) : 0;
     /* Windows Forms not loaded yet: look again on the next call. */
     if (mono_post_method == 0)
         looked_up = 0;
@@ -169,27 +157,9 @@ intptr_t SendMessage(void *hWnd, unsigned int Msg, intptr_t wParam, intptr_t lPa
     return 0;
 }
 
-#define SWP_NOSIZE 0x1
-#define SWP_NOMOVE 0x2
-
 BOOL SetWindowPos(void *hWnd, void *hWndInsertAfter, int X, int Y, int cx, int cy, unsigned int uFlags)
 {
-    void *exc = 0, *control;
-    void *args[1] = { &hWnd };
-    /* BoundsSpecified: X 1, Y 2, Width 4, Height 8. */
-    int32_t specified = ((uFlags & SWP_NOMOVE) ? 0 : 3) | ((uFlags & SWP_NOSIZE) ? 0 : 12);
-    int32_t x = X, y = Y, w = cx, h = cy;
-    void *bounds[5] = { &x, &y, &w, &h, &specified };
-    pthread_mutex_lock(&post_lock);
-    find_mono_post();
-    pthread_mutex_unlock(&post_lock);
-    if (mono_from_handle == 0 || mono_set_bounds == 0 || hWnd == 0)
-        return 1;
-    control = p_runtime_invoke(mono_from_handle, 0, args, &exc);
-    if (exc != 0 || control == 0)
-        return 1;
-    p_runtime_invoke(mono_set_bounds, control, bounds, &exc);
-    return exc == 0;
+    return 1;
 }
 
 /* Returns the previous visibility, which Win32 gives as nonzero for "was visible". */
