@@ -287,7 +287,7 @@ namespace elvelia.FunctionClass
             Image fromFile = null;
             try
             {
-                fromFile = Image.FromFile(soldfile);
+                fromFile = Image.FromStream(new MemoryStream(File.ReadAllBytes(soldfile)));
             }
             catch (Exception)
             {
@@ -362,7 +362,7 @@ namespace elvelia.FunctionClass
                 code = "0x00504D42";
                 bitmap = new Bitmap(fromFile, width, height);
                 PngToBmp(bitmap);
-                bitmap.Save(snewfile, format);
+                using (FileStream fs = File.Create(snewfile)) bitmap.Save(fs, format);
                 bitmap.Dispose();
                 fromFile.Dispose();
                 return true;
@@ -413,7 +413,7 @@ namespace elvelia.FunctionClass
                 }
                 format = ImageFormat.Bmp;
                 code = "0x00504D42";
-                bitmap.Save(snewfile, format);
+                using (FileStream fs = File.Create(snewfile)) bitmap.Save(fs, format);
                 bitmap.Dispose();
                 fromFile.Dispose();
             }

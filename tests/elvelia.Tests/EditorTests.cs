@@ -1,0 +1,197 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using elvelia.UIForm;
+using Xunit;
+
+namespace elvelia.Tests
+{
+    /// <summary>
+    /// Editing a program through the tree, the screen window and the property panels.
+    /// </summary>
+    [Collection("program")]
+    public class EditorTests
+    {
+        private readonly ProgramFixture p;
+        public EditorTests(ProgramFixture p) { this.p = p; }
+
+        private static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        private static void Call(object o, string name, params object[] args)
+        {
+            o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
+        }
+
+        private TreeView Tree { get { return Field<TreeView>(DataCenter.uiTree, "tvXml"); } }
+
+        /// <summary>
+        /// A new, empty program on the screen, as File > New gives it.
+        /// </summary>
+        private void NewProgram()
+        {
+            p.Ui(() =>
+            {
+                DataCenter.uiEditPlay.XmmlUpdate(false);
+                Call(DataCenter.uiMain, "tsmiNew_Click", null, EventArgs.Empty);
+            });
+        }
+
+        /// <summary>
+        /// Selects a tree node as a click does and waits until the editors show its element.
+        /// </summary>
+        private void Select(Func<TreeNode> node)
+        {
+            XmlElement xe = null;
+            p.Ui(() => { TreeNode tn = node(); xe = (XmlElement)tn.Tag; Tree.SelectedNode = tn; });
+            for (int i = 0; i < 100; i++)
+            {
+                Thread.Sleep(50);
+                if (p.Ui(() => DataCenter.GetXmlScene() == xe || DataCenter.GetXmlWindow() == xe || DataCenter.GetXmlMatter() == xe))
+                    return;
+            }
+            throw new Exception("selection not shown: " + xe.GetAttribute("_name"));
+        }
+
+        /// <summary>
+        /// Runs a step that shows a modal message box and answers it with its OK button.
+        /// </summary>
+        private void AnswerOk(Action step)
+        {
+            bool stepDone = false;
+            DataCenter.uiMain.BeginInvoke((Action)(() => { try { step(); } finally { stepDone = true; } }));
+            for (int i = 0; i < 200 && !stepDone; i++)
+            {
+                Thread.Sleep(50);
+                bool done = p.Ui(() =>
+                {
+                    Form tip = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is elvelia.PopForm.MsgTip && f.Visible);
+                    if (tip == null)
+                        return false;
+                    Field<Button>(tip, "btnOk").PerformClick();
+                    return true;
+                });
+                if (done)
+                {
+                    while (!stepDone)
+                        Thread.Sleep(50);
+                    return;
+                }
+            }
+            throw new Exception("no message box");
+        }
+
+        private static string Picture(string name, ImageFormat format)
+        {
+            string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), name);
+            using (Bitmap bmp = new Bitmap(32, 16))
+            {
+                using (Graphics g = Graphics.FromImage(bmp))
+                    g.Clear(Color.Red);
+                bmp.Save(file, format);
+            }
+            return file;
+        }
+
+        private void ClickMenu(string item)
+        {
+            p.Ui(() => Field<ToolStripMenuItem>(DataCenter.uiTree, item).PerformClick());
+        }
+
+        private void ClickButton(string item)
+        {
+            p.Ui(() => Field<ToolStripButton>(DataCenter.uiTree, item).PerformClick());
+        }
+
+        [Fact]
+        public void ProgramBuiltThroughTheEditorIsSavedAsBuilt()
+        {
+            string png = Picture("one.png", ImageFormat.Png);
+            string jpg = Picture("two.jpg", ImageFormat.Jpeg);
+            string txt = Path.Combine(Path.GetDirectoryName(png), "gone.png");
+            File.Copy(png, txt, true);
+            NewProgram();
+            Assert.Equal(0, p.Ui(() => Tree.Nodes.Count));
+
+            // Two scenes from the tree's toolbar.
+            ClickButton("tsbNew");
+            ClickButton("tsbNew");
+            Assert.Equal(2, p.Ui(() => Tree.Nodes.Count));
+
+            // Scene 1: a files window with three pictures dropped on the tree.
+            Select(() => Tree.Nodes[0]);
+            ClickMenu("cmFile");
+            Select(() => Tree.Nodes[0].Nodes[0]);
+            p.Ui(() =>
+            {
+                DataObject data = new DataObject(DataFormats.FileDrop, new string[] { png, jpg, txt });
+                Call(DataCenter.uiTree, "tvXml_DragDrop", Tree, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move));
+            });
+            Assert.Equal(3, p.Ui(() => Tree.Nodes[0].Nodes[0].Nodes.Count));
+            // Its name and place from the window panel's boxes.
+            p.Ui(() =>
+            {
+                ucWindow uw = DataCenter.GetWindowUI();
+                Field<TextBox>(uw, "txtName").Text = "pictures";
+                Control x = Field<Control>(uw, "ccTxtX");
+                x.Text = "8";
+                Call(uw, "ccTxt_textModifyEvent", x);
+            });
+
+            // One of the pictures deleted after the confirmation.
+            Select(() => Tree.Nodes[0].Nodes[0].Nodes[2]);
+            AnswerOk(() => DataCenter.uiTree.RemoveTreeNode(-1));
+            Assert.Equal(2, p.Ui(() => Tree.Nodes[0].Nodes[0].Nodes.Count));
+
+            // A static text window and a clock window in scene 1.
+            Select(() => Tree.Nodes[0]);
+            ClickMenu("cmStatic");
+            Select(() => Tree.Nodes[0]);
+            ClickMenu("cmClock");
+            Assert.Equal(3, p.Ui(() => Tree.Nodes[0].Nodes.Count));
+
+            // The clock window copied into scene 2.
+            Select(() => Tree.Nodes[0].Nodes[2]);
+            ClickButton("tsbCopy");
+            Select(() => Tree.Nodes[1]);
+            ClickButton("tsbPaste");
+            Assert.Equal(1, p.Ui(() => Tree.Nodes[1].Nodes.Count));
+
+            // Scene 2 moved up.
+            Select(() => Tree.Nodes[1]);
+            ClickButton("tsbUp");
+
+            string file = Path.Combine(Path.GetDirectoryName(png), "built.xmml");
+            File.WriteAllText(file, "");
+            bool saved = false;
+            AnswerOk(() => saved = p.Dc.SaveXmmlByPath(file, DataCenter.uiEditPlay));
+            Assert.True(saved);
+
+            XmlDocument doc = new XmlDocument();
+            doc.Load(file);
+            XmlElement[] scenes = doc.GetElementsByTagName("scene").Cast<XmlElement>().ToArray();
+            Assert.Equal(2, scenes.Length);
+            string Shape(XmlElement scene) => string.Join(",", scene.ChildNodes.OfType<XmlElement>().Where(w => w.Name == "window")
+                .Select(w => w.GetAttribute("_designer") + ":" + w.ChildNodes.OfType<XmlElement>().Count(m => m.Name == "matter")));
+            Assert.Equal("clock:1", Shape(scenes[0]));
+            Assert.Equal("files:2,static:1,clock:1", Shape(scenes[1]));
+            XmlElement pictures = (XmlElement)scenes[1].SelectSingleNode("window");
+            Assert.Equal("pictures", pictures.GetAttribute("_name"));
+            Assert.Equal("8", pictures.GetAttribute("left"));
+            Assert.NotEqual(((XmlElement)scenes[0].SelectSingleNode("window")).GetAttribute("_id"),
+                ((XmlElement)scenes[1].SelectNodes("window")[2]).GetAttribute("_id"));
+            p.Ui(() =>
+            {
+                Assert.Equal(scenes.Select(s => s.GetAttribute("_name")), Tree.Nodes.Cast<TreeNode>().Select(t => t.Text));
+            });
+        }
+    }
+}
