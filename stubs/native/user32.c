@@ -9,20 +9,32 @@
  *   The X wire carries 32 bits per value, so a message whose wParam or lParam does not fit in
  *   32 bits (a pointer to a text) is handed instead to Mono's own message queue, the internal
  *   System.Windows.Forms.XplatUI.PostMessage, called through the Mono embedding API.
- * - RegisterHotKey / UnregisterHotKey: succeed without a global hotkey (no WM_HOTKEY comes).
+ * - RegisterHotKey / UnregisterHotKey: a global hot key is an X key grab on the root window
+ *   (with and without Caps Lock / Num Lock), on a display connection of its own. A thread reads
+ *   the grabbed key presses and posts WM_HOTKEY (0x312) to the registering window as Windows
+ *   does: wParam = id, lParam = modifiers | virtual key << 16. Keys mapped: F1-F24, A-Z, 0-9,
+ *   Return, Escape, Space, Delete; any other key fails to register.
+ * - SetWindowPos / ShowWindow: the window is a Mono control; its Control.SetBounds (with
+ *   SWP_NOMOVE / SWP_NOSIZE leaving position / size as they are) or Control.Visible is called
+ *   through the Mono embedding API, so Mono's own idea of the window stays right. Z-order
+ *   (HWND_TOPMOST ...) is not changed.
+ * - SendMessage WM_NCLBUTTONDOWN (161) with a hit-test code (2 caption, 10-17 edges and corners)
+ *   runs the move / size loop Windows runs: until the left button is let go, the control follows
+ *   the pointer (read with XQueryPointer) through Control.SetBounds; then the call returns.
  * - Clipboard functions: there is no Windows clipboard here; OpenClipboard fails, so callers
  *   take their own "no clipboard data" path.
- * - SendMessage, SetWindowPos, ShowWindow, GetWindowLong, SetWindowLong: Mono owns its windows,
- *   so these change nothing and answer as a call that had no effect. EM_FORMATRANGE (rich edit
- *   page rendering) draws nothing and answers that the whole remaining text was formatted, so
- *   page loops end after one page.
+ * - Other SendMessage messages, GetWindowLong, SetWindowLong: change nothing and answer as a
+ *   call that had no effect. EM_FORMATRANGE (rich edit page rendering) draws nothing and
+ *   answers that the whole remaining text was formatted, so page loops end after one page.
  */
 #define _GNU_SOURCE
 #include <dlfcn.h>
 #include <stdint.h>
 #include <limits.h>
 #include <pthread.h>
+#include <unistd.h>
 #include <X11/Xlib.h>
+#include <X11/keysym.h>
 
 typedef int BOOL;
 
@@ -139,6 +151,156 @@ BOOL PostMessage(void *hWnd, unsigned int Msg, intptr_t wParam, intptr_t lParam)
     return ok;
 }
 
+
+/* Mono Control methods used to move, size and show windows, looked up once Windows Forms is
+ * loaded (called with post_lock held). */
+static void *m_from_handle, *m_set_bounds, *m_set_visible, *m_get_left, *m_get_top, *m_get_width, *m_get_height;
+
+static int find_control_methods(void)
+{
+    void *(*p_get_root_domain)(void);
+    void *(*p_thread_attach)(void *);
+    void *(*p_image_loaded)(const char *);
+    void *(*p_class_from_name)(void *, const char *, const char *);
+    void *(*p_method_from_name)(void *, const char *, int);
+    void *image, *klass;
+    if (m_from_handle)
+        return 1;
+    find_mono_post();
+    if (!p_runtime_invoke)
+        return 0;
+    p_get_root_domain = (void *(*)(void))dlsym(RTLD_DEFAULT, "mono_get_root_domain");
+    p_thread_attach = (void *(*)(void *))dlsym(RTLD_DEFAULT, "mono_thread_attach");
+    p_image_loaded = (void *(*)(const char *))dlsym(RTLD_DEFAULT, "mono_image_loaded");
+    p_class_from_name = (void *(*)(void *, const char *, const char *))dlsym(RTLD_DEFAULT, "mono_class_from_name");
+    p_method_from_name = (void *(*)(void *, const char *, int))dlsym(RTLD_DEFAULT, "mono_class_get_method_from_name");
+    p_thread_attach(p_get_root_domain());
+    image = p_image_loaded("System.Windows.Forms");
+    klass = image ? p_class_from_name(image, "System.Windows.Forms", "Control") : 0;
+    if (!klass)
+        return 0;
+    m_set_bounds = p_method_from_name(klass, "SetBounds", 5);
+    m_set_visible = p_method_from_name(klass, "set_Visible", 1);
+    m_get_left = p_method_from_name(klass, "get_Left", 0);
+    m_get_top = p_method_from_name(klass, "get_Top", 0);
+    m_get_width = p_method_from_name(klass, "get_Width", 0);
+    m_get_height = p_method_from_name(klass, "get_Height", 0);
+    m_from_handle = p_method_from_name(klass, "FromHandle", 1);
+    return m_from_handle != 0;
+}
+
+/* The Mono control of a window handle, or 0. */
+static void *control_of(void *hWnd)
+{
+    void *args[1] = { &hWnd };
+    void *exc = 0, *obj;
+    int ok;
+    pthread_mutex_lock(&post_lock);
+    ok = find_control_methods();
+    pthread_mutex_unlock(&post_lock);
+    if (!ok || hWnd == 0)
+        return 0;
+    obj = p_runtime_invoke(m_from_handle, 0, args, &exc);
+    return exc ? 0 : obj;
+}
+
+static int control_int(void *ctl, void *method)
+{
+    void *exc = 0;
+    void *r = p_runtime_invoke(method, ctl, 0, &exc);
+    return (exc || !r) ? 0 : *(int32_t *)p_object_unbox(r);
+}
+
+#define BOUNDS_LOCATION 3   /* BoundsSpecified.X | Y */
+#define BOUNDS_SIZE 12      /* BoundsSpecified.Width | Height */
+
+static int control_set_bounds(void *ctl, int x, int y, int w, int h, int32_t specified)
+{
+    void *exc = 0;
+    void *args[5] = { &x, &y, &w, &h, &specified };
+    p_runtime_invoke(m_set_bounds, ctl, args, &exc);
+    return exc == 0;
+}
+
+#define SWP_NOSIZE 0x1
+#define SWP_NOMOVE 0x2
+
+BOOL SetWindowPos(void *hWnd, void *hWndInsertAfter, int X, int Y, int cx, int cy, unsigned int uFlags)
+{
+    int32_t specified = 0;
+    void *ctl = control_of(hWnd);
+    if (ctl == 0)
+        return 0;
+    if (!(uFlags & SWP_NOMOVE))
+        specified |= BOUNDS_LOCATION;
+    if (!(uFlags & SWP_NOSIZE))
+        specified |= BOUNDS_SIZE;
+    if (specified == 0)
+        return 1;
+    return control_set_bounds(ctl, X, Y, cx, cy, specified);
+}
+
+/* Returns the previous visibility, which Win32 gives as nonzero for "was visible". */
+BOOL ShowWindow(void *hWnd, int nCmdShow)
+{
+    void *exc = 0;
+    unsigned char visible = nCmdShow != 0;   /* SW_HIDE is 0; every other command shows */
+    void *args[1] = { &visible };
+    void *ctl = control_of(hWnd);
+    if (ctl == 0 || m_set_visible == 0)
+        return 0;
+    p_runtime_invoke(m_set_visible, ctl, args, &exc);
+    return 1;
+}
+
+#define WM_NCLBUTTONDOWN 161
+
+/* The move / size loop of a left button press on a caption (2) or border (10-17). */
+static void move_size_loop(void *hWnd, int hit)
+{
+    Display *d;
+    Window root, child;
+    int rx, ry, wx, wy, sx, sy;
+    unsigned int mask;
+    int left, top, width, height;
+    void *ctl = control_of(hWnd);
+    if (ctl == 0)
+        return;
+    d = XOpenDisplay(0);
+    if (d == 0)
+        return;
+    left = control_int(ctl, m_get_left);
+    top = control_int(ctl, m_get_top);
+    width = control_int(ctl, m_get_width);
+    height = control_int(ctl, m_get_height);
+    root = DefaultRootWindow(d);
+    XQueryPointer(d, root, &root, &child, &sx, &sy, &wx, &wy, &mask);
+    while (mask & Button1Mask) {
+        int dx, dy, x = left, y = top, w = width, h = height;
+        usleep(15000);
+        if (!XQueryPointer(d, root, &root, &child, &rx, &ry, &wx, &wy, &mask))
+            break;
+        dx = rx - sx;
+        dy = ry - sy;
+        switch (hit) {
+        case 2: x += dx; y += dy; break;
+        case 10: x += dx; w -= dx; break;                      /* left */
+        case 11: w += dx; break;                               /* right */
+        case 12: y += dy; h -= dy; break;                      /* top */
+        case 13: x += dx; w -= dx; y += dy; h -= dy; break;    /* top left */
+        case 14: w += dx; y += dy; h -= dy; break;             /* top right */
+        case 15: h += dy; break;                               /* bottom */
+        case 16: x += dx; w -= dx; h += dy; break;             /* bottom left */
+        case 17: w += dx; h += dy; break;                      /* bottom right */
+        default: break;
+        }
+        if (w < 1) w = 1;
+        if (h < 1) h = 1;
+        control_set_bounds(ctl, x, y, w, h, BOUNDS_LOCATION | BOUNDS_SIZE);
+    }
+    XCloseDisplay(d);
+}
+
 #define EM_FORMATRANGE 0x439
 
 struct char_range { int32_t cpMin, cpMax; };
@@ -154,18 +316,9 @@ intptr_t SendMessage(void *hWnd, unsigned int Msg, intptr_t wParam, intptr_t lPa
         const struct format_range *fr = (const struct format_range *)lParam;
         return fr->chrg.cpMax >= 0 ? fr->chrg.cpMax : INT_MAX;
     }
+    if ((Msg & 0xffffffffu) == WM_NCLBUTTONDOWN)
+        move_size_loop(hWnd, (int)wParam);
     return 0;
-}
-
-BOOL SetWindowPos(void *hWnd, void *hWndInsertAfter, int X, int Y, int cx, int cy, unsigned int uFlags)
-{
-    return 1;
-}
-
-/* Returns the previous visibility, which Win32 gives as nonzero for "was visible". */
-BOOL ShowWindow(void *hWnd, int nCmdShow)
-{
-    return 1;
 }
 
 long GetWindowLong(void *hWnd, int nIndex)
@@ -178,14 +331,145 @@ long SetWindowLong(void *hWnd, int nIndex, long dwNewLong)
     return 0;
 }
 
+
+/* Global hot keys: grabs on the root window of a display connection of their own. */
+struct hotkey { void *hwnd; int id; unsigned int mods, vk; KeyCode code; unsigned int xmods; };
+static pthread_mutex_t hot_lock = PTHREAD_MUTEX_INITIALIZER;
+static Display *hot_display;
+static struct hotkey hotkeys[64];
+static int hotkey_count;
+static int hot_failed;
+static int (*hot_previous_handler)(Display *, XErrorEvent *);
+
+static int hot_error_handler(Display *d, XErrorEvent *e)
+{
+    if (d == hot_display) {
+        hot_failed = 1;
+        return 0;
+    }
+    return hot_previous_handler ? hot_previous_handler(d, e) : 0;
+}
+
+static KeySym keysym_of(unsigned int vk)
+{
+    if (vk >= 0x70 && vk <= 0x87) return XK_F1 + (vk - 0x70);
+    if (vk >= 'A' && vk <= 'Z') return XK_a + (vk - 'A');
+    if (vk >= '0' && vk <= '9') return XK_0 + (vk - '0');
+    switch (vk) {
+    case 0x0D: return XK_Return;
+    case 0x1B: return XK_Escape;
+    case 0x20: return XK_space;
+    case 0x2E: return XK_Delete;
+    default: return NoSymbol;
+    }
+}
+
+/* MOD_ALT 1, MOD_CONTROL 2, MOD_SHIFT 4, MOD_WIN 8 */
+static unsigned int xmods_of(unsigned int mods)
+{
+    return ((mods & 1) ? Mod1Mask : 0) | ((mods & 2) ? ControlMask : 0) |
+           ((mods & 4) ? ShiftMask : 0) | ((mods & 8) ? Mod4Mask : 0);
+}
+
+static const unsigned int lock_variants[4] = { 0, LockMask, Mod2Mask, LockMask | Mod2Mask };
+
+static void *hot_thread(void *arg)
+{
+    for (;;) {
+        XEvent ev;
+        int i, have = 0;
+        struct hotkey hit;
+        pthread_mutex_lock(&hot_lock);
+        while (XPending(hot_display)) {
+            XNextEvent(hot_display, &ev);
+            if (ev.type != KeyPress)
+                continue;
+            for (i = 0; i < hotkey_count; i++) {
+                unsigned int state = ev.xkey.state & (ShiftMask | ControlMask | Mod1Mask | Mod4Mask);
+                if (hotkeys[i].code == ev.xkey.keycode && hotkeys[i].xmods == state) {
+                    hit = hotkeys[i];
+                    have = 1;
+                    break;
+                }
+            }
+            if (have)
+                break;
+        }
+        pthread_mutex_unlock(&hot_lock);
+        if (have)
+            PostMessage(hit.hwnd, 0x312, hit.id, (intptr_t)(hit.mods | (hit.vk << 16)));
+        else
+            usleep(20000);
+    }
+    return arg;
+}
+
+static void grab_hotkey(struct hotkey *k, int grab)
+{
+    int i;
+    Window root = DefaultRootWindow(hot_display);
+    for (i = 0; i < 4; i++) {
+        if (grab)
+            XGrabKey(hot_display, k->code, k->xmods | lock_variants[i], root, False, GrabModeAsync, GrabModeAsync);
+        else
+            XUngrabKey(hot_display, k->code, k->xmods | lock_variants[i], root);
+    }
+}
+
 BOOL RegisterHotKey(void *hWnd, int id, unsigned int fsModifiers, unsigned int vk)
 {
-    return 1;
+    BOOL ok = 0;
+    KeySym sym = keysym_of(vk);
+    pthread_mutex_lock(&hot_lock);
+    if (hot_display == 0) {
+        pthread_t t;
+        hot_display = XOpenDisplay(0);
+        if (hot_display != 0) {
+            hot_previous_handler = XSetErrorHandler(hot_error_handler);
+            pthread_create(&t, 0, hot_thread, 0);
+            pthread_detach(t);
+        }
+    }
+    if (hot_display != 0 && sym != NoSymbol && hotkey_count < 64) {
+        struct hotkey *k = &hotkeys[hotkey_count];
+        k->hwnd = hWnd;
+        k->id = id;
+        k->mods = fsModifiers & 0xF;
+        k->vk = vk;
+        k->code = XKeysymToKeycode(hot_display, sym);
+        k->xmods = xmods_of(fsModifiers);
+        hot_failed = 0;
+        if (k->code != 0) {
+            grab_hotkey(k, 1);
+            XSync(hot_display, False);
+            if (!hot_failed) {
+                hotkey_count++;
+                ok = 1;
+            } else {
+                grab_hotkey(k, 0);
+            }
+        }
+    }
+    pthread_mutex_unlock(&hot_lock);
+    return ok;
 }
 
 BOOL UnregisterHotKey(void *hWnd, int id)
 {
-    return 1;
+    int i;
+    BOOL ok = 0;
+    pthread_mutex_lock(&hot_lock);
+    for (i = 0; i < hotkey_count; i++) {
+        if (hotkeys[i].hwnd == hWnd && hotkeys[i].id == id) {
+            grab_hotkey(&hotkeys[i], 0);
+            XSync(hot_display, False);
+            hotkeys[i] = hotkeys[--hotkey_count];
+            ok = 1;
+            break;
+        }
+    }
+    pthread_mutex_unlock(&hot_lock);
+    return ok;
 }
 
 BOOL OpenClipboard(void *hWndNewOwner)
