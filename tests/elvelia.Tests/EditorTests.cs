@@ -146,6 +146,10 @@ namespace elvelia.Tests
                 Call(uw, "ccTxt_textModifyEvent", x);
             });
 
+            // The first picture comes in with another effect, chosen in the effect panel.
+            Select(() => Tree.Nodes[0].Nodes[0].Nodes[0]);
+            p.Ui(() => Field<ComboBox>(Field<ucEffect>(DataCenter.uiProperty, "uiEffect"), "effectentersel").SelectedIndex = 5);
+
             // One of the pictures deleted after the confirmation.
             Select(() => Tree.Nodes[0].Nodes[0].Nodes[2]);
             AnswerOk(() => DataCenter.uiTree.RemoveTreeNode(-1));
@@ -154,9 +158,22 @@ namespace elvelia.Tests
             // A static text window and a clock window in scene 1.
             Select(() => Tree.Nodes[0]);
             ClickMenu("cmStatic");
+            Select(() => Tree.Nodes[0].Nodes[1]);
+            p.Ui(() =>
+            {
+                RichTextBox rtxt = Field<RichTextBox>(DataCenter.uiProperty.uiSubtitles, "rtxt");
+                rtxt.Text = "Hello LED";
+                rtxt.Modified = true;
+                Call(DataCenter.uiProperty.uiSubtitles, "rtxt_TextChanged", rtxt, EventArgs.Empty);
+            });
             Select(() => Tree.Nodes[0]);
             ClickMenu("cmClock");
             Assert.Equal(3, p.Ui(() => Tree.Nodes[0].Nodes.Count));
+            Select(() => Tree.Nodes[0].Nodes[2]);
+            p.Ui(() => Field<TextBox>(Field<ucClock>(DataCenter.uiProperty, "uiClock"), "txtWord").Text = "Lobby");
+            // Scene 1 renamed in the scene panel.
+            Select(() => Tree.Nodes[0]);
+            p.Ui(() => Field<TextBox>(UCProperty.GetSceneUI(), "txtName").Text = "Morning");
 
             // The clock window copied into scene 2.
             Select(() => Tree.Nodes[0].Nodes[2]);
@@ -186,8 +203,17 @@ namespace elvelia.Tests
             XmlElement pictures = (XmlElement)scenes[1].SelectSingleNode("window");
             Assert.Equal("pictures", pictures.GetAttribute("_name"));
             Assert.Equal("8", pictures.GetAttribute("left"));
+            Assert.Equal("Morning", scenes[1].GetAttribute("_name"));
+            Assert.Equal("0x00000003", ((XmlElement)pictures.SelectSingleNode("matter/effect")).GetAttribute("enterid"));
+            XmlElement text = (XmlElement)scenes[1].SelectSingleNode("window[@_designer='static']/matter");
+            Assert.Contains("Hello LED", File.ReadAllText(Path.Combine(Path.GetDirectoryName(file), text.GetAttribute("sub_rtf_path").Replace('\\', '/'))));
+            Assert.Equal("Lobby", ((XmlElement)scenes[1].SelectSingleNode("window[@_designer='clock']/matter")).GetAttribute("_wrdtxt"));
+            Assert.Equal("Lobby", ((XmlElement)scenes[0].SelectSingleNode("window/matter")).GetAttribute("_wrdtxt"));
+            // The copied clock window and its matter have ids of their own.
             Assert.NotEqual(((XmlElement)scenes[0].SelectSingleNode("window")).GetAttribute("_id"),
                 ((XmlElement)scenes[1].SelectNodes("window")[2]).GetAttribute("_id"));
+            Assert.NotEqual(((XmlElement)scenes[0].SelectSingleNode("window/matter")).GetAttribute("_id"),
+                ((XmlElement)scenes[1].SelectSingleNode("window[@_designer='clock']/matter")).GetAttribute("_id"));
             p.Ui(() =>
             {
                 Assert.Equal(scenes.Select(s => s.GetAttribute("_name")), Tree.Nodes.Cast<TreeNode>().Select(t => t.Text));
