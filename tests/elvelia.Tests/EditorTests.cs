@@ -31,6 +31,9 @@ namespace elvelia.Tests
             o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
         }
 
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern bool PostMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
+
         private TreeView Tree { get { return Field<TreeView>(DataCenter.uiTree, "tvXml"); } }
 
         /// <summary>
@@ -217,6 +220,82 @@ namespace elvelia.Tests
             p.Ui(() =>
             {
                 Assert.Equal(scenes.Select(s => s.GetAttribute("_name")), Tree.Nodes.Cast<TreeNode>().Select(t => t.Text));
+            });
+        }
+
+        private string[] SceneNames()
+        {
+            return p.Ui(() => DataCenter.uiEditPlay.xeProgram.ChildNodes.OfType<XmlElement>().Select(x => x.GetAttribute("_name")).ToArray());
+        }
+
+        [Fact]
+        public void SceneMovedDownSwapsWithTheNextAndLastStays()
+        {
+            NewProgram();
+            ClickButton("tsbNew");
+            ClickButton("tsbNew");
+            ClickButton("tsbNew");
+            string[] before = SceneNames();
+            Select(() => Tree.Nodes[0]);
+            ClickButton("tsbDown");
+            Assert.Equal(new[] { before[1], before[0], before[2] }, SceneNames());
+            Assert.Equal(SceneNames(), p.Ui(() => Tree.Nodes.Cast<TreeNode>().Select(t => t.Text).ToArray()));
+            // The last scene has no next one: nothing moves.
+            Select(() => Tree.Nodes[2]);
+            ClickButton("tsbDown");
+            Assert.Equal(new[] { before[1], before[0], before[2] }, SceneNames());
+        }
+
+        [Fact]
+        public void CopiedSceneIsPastedAtTheEndWithNewIdsEachTime()
+        {
+            NewProgram();
+            ClickButton("tsbNew");
+            Select(() => Tree.Nodes[0]);
+            ClickMenu("cmClock");
+            Select(() => Tree.Nodes[0]);
+            ClickButton("tsbCopy");
+            ClickButton("tsbPaste");
+            ClickButton("tsbPaste");
+            p.Ui(() =>
+            {
+                XmlElement[] scenes = DataCenter.uiEditPlay.xeProgram.ChildNodes.OfType<XmlElement>().ToArray();
+                Assert.Equal(3, scenes.Length);
+                Assert.Equal(3, Tree.Nodes.Count);
+                string[] ids = scenes.SelectMany(sc => sc.SelectNodes("descendant-or-self::*[@_id]").Cast<XmlElement>()).Select(x => x.GetAttribute("_id")).ToArray();
+                Assert.Equal(9, ids.Length);
+                Assert.Equal(9, ids.Distinct().Count());
+            });
+        }
+
+        [Fact]
+        public void F3FiltersTheTreeToMatchingItemsAndBack()
+        {
+            string png = Picture("filter.png", ImageFormat.Png);
+            NewProgram();
+            ClickButton("tsbNew");
+            Select(() => Tree.Nodes[0]);
+            ClickMenu("cmFile");
+            Select(() => Tree.Nodes[0].Nodes[0]);
+            p.Ui(() => Call(DataCenter.uiTree, "tvXml_DragDrop", Tree, new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { png }), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move)));
+            Select(() => Tree.Nodes[0]);
+            ClickMenu("cmClock");
+            // F3 as the hot key brings it: WM_HOTKEY with F3 in the high word.
+            p.Ui(() => PostMessage(DataCenter.uiTree.Handle, 0x312, (IntPtr)50203, (IntPtr)((int)Keys.F3 << 16)));
+            for (int i = 0; i < 100 && !p.Ui(() => Field<TextBox>(DataCenter.uiTree, "tbFilter").Visible); i++)
+                Thread.Sleep(50);
+            p.Ui(() =>
+            {
+                Field<TextBox>(DataCenter.uiTree, "tbFilter").Text = "filter";
+                Assert.Equal(new[] { "filter.png" }, Tree.Nodes.Cast<TreeNode>().Select(t => t.Text).ToArray());
+            });
+            p.Ui(() => PostMessage(DataCenter.uiTree.Handle, 0x312, (IntPtr)50203, (IntPtr)((int)Keys.F3 << 16)));
+            for (int i = 0; i < 100 && p.Ui(() => Field<TextBox>(DataCenter.uiTree, "tbFilter").Visible); i++)
+                Thread.Sleep(50);
+            p.Ui(() =>
+            {
+                Assert.Equal(1, Tree.Nodes.Count);
+                Assert.Equal(2, Tree.Nodes[0].Nodes.Count);
             });
         }
     }
