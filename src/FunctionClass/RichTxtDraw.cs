@@ -112,7 +112,7 @@ namespace elvelia.FunctionClass
             {
                 if (!String.IsNullOrEmpty(strFile))
                 {
-                    bmPage.Save(strFile, ImageFormat.Bmp);
+                    using (System.IO.FileStream fs = System.IO.File.Create(strFile)) bmPage.Save(fs, ImageFormat.Bmp);
                 }
             }
             catch (System.Exception e)
@@ -159,7 +159,7 @@ namespace elvelia.FunctionClass
             Int32 res = SafeNativeMethods.SendMessage(ipRich, EM_FORMATRANGE, fRepaint, ptrMemFmtRange);
             Marshal.FreeCoTaskMem(ptrMemFmtRange);
             grapPage.ReleaseHdc(hdc);
-            bmPage.Save(strFile, ImageFormat.Bmp);
+            using (System.IO.FileStream fs = System.IO.File.Create(strFile)) bmPage.Save(fs, ImageFormat.Bmp);
             return res;
         }
         #endregion

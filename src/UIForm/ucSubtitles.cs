@@ -558,7 +558,7 @@ namespace elvelia.UIForm
             Bitmap bit = null;
             try
             {
-                bit = (Bitmap)Bitmap.FromFile(fileName);
+                bit = (Bitmap)Bitmap.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(fileName)));
             }catch{
             
                 MessageBox.Show("内存不足，建议您使用文本进行编辑");
@@ -650,7 +650,7 @@ namespace elvelia.UIForm
             Graphics name = Graphics.FromImage(bit2);
             name.DrawImage(bit, new Point(0, 0));
             bit.Dispose();
-            bit2.Save(fileName, System.Drawing.Imaging.ImageFormat.Bmp);
+            using (System.IO.FileStream fs = System.IO.File.Create(fileName)) bit2.Save(fs, System.Drawing.Imaging.ImageFormat.Bmp);
             bit2.Dispose();
             return true;
         }
@@ -663,7 +663,7 @@ namespace elvelia.UIForm
         private void castRedundancy(string fileName,int spaceWidth)
         {
             Bitmap bit2;
-            Bitmap bit = (Bitmap)Bitmap.FromFile(fileName);
+            Bitmap bit = (Bitmap)Bitmap.FromStream(new System.IO.MemoryStream(System.IO.File.ReadAllBytes(fileName)));
 
             Color thePiexlColor = new Color();
             int tmp = 0;
@@ -718,7 +718,7 @@ namespace elvelia.UIForm
             Graphics name = Graphics.FromImage(bit2);
             name.DrawImage(bit, new Point(0, 0));
             bit.Dispose();
-            bit2.Save(fileName, System.Drawing.Imaging.ImageFormat.Bmp);
+            using (System.IO.FileStream fs = System.IO.File.Create(fileName)) bit2.Save(fs, System.Drawing.Imaging.ImageFormat.Bmp);
             bit2.Dispose();
             return;
         }

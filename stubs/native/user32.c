@@ -23,9 +23,11 @@
  *   the pointer (read with XQueryPointer) through Control.SetBounds; then the call returns.
  * - Clipboard functions: there is no Windows clipboard here; OpenClipboard fails, so callers
  *   take their own "no clipboard data" path.
+ * - SendMessage EM_FORMATRANGE (rich edit page rendering): draws the box's plain text (see
+ *   draw_format_range) and answers that the whole remaining text was formatted, so page loops
+ *   end after one page.
  * - Other SendMessage messages, GetWindowLong, SetWindowLong: change nothing and answer as a
- *   call that had no effect. EM_FORMATRANGE (rich edit page rendering) draws nothing and
- *   answers that the whole remaining text was formatted, so page loops end after one page.
+ *   call that had no effect.
  */
 #define _GNU_SOURCE
 #include <dlfcn.h>
@@ -155,6 +157,7 @@ BOOL PostMessage(void *hWnd, unsigned int Msg, intptr_t wParam, intptr_t lParam)
 /* Mono Control methods used to move, size and show windows, looked up once Windows Forms is
  * loaded (called with post_lock held). */
 static void *m_from_handle, *m_set_bounds, *m_set_visible, *m_get_left, *m_get_top, *m_get_width, *m_get_height;
+static void *control_class;
 
 static int find_control_methods(void)
 {
@@ -179,6 +182,7 @@ static int find_control_methods(void)
     klass = image ? p_class_from_name(image, "System.Windows.Forms", "Control") : 0;
     if (!klass)
         return 0;
+    control_class = klass;
     m_set_bounds = p_method_from_name(klass, "SetBounds", 5);
     m_set_visible = p_method_from_name(klass, "set_Visible", 1);
     m_get_left = p_method_from_name(klass, "get_Left", 0);
@@ -303,6 +307,11 @@ static void move_size_loop(void *hWnd, int hit)
 
 #define EM_FORMATRANGE 0x439
 
+/* EM_FORMATRANGE: the rich edit box's text from cpMin to cpMax (-1 = end) is drawn in one piece,
+ * in the box's font and fore colour, into the rectangle rc (twips, 15 to a pixel as the callers
+ * count) of the device context, which is a System.Drawing Graphics' GetHdc (libgdiplus gives the
+ * Graphics itself, and Graphics.FromHdc draws on the same bitmap). Formatting within the text is
+ * not kept. The answer is the end of the range, so page loops end after one page. */
 struct char_range { int32_t cpMin, cpMax; };
 struct format_range {
     void *hdc, *hdcTarget;
@@ -310,10 +319,103 @@ struct format_range {
     struct char_range chrg;
 };
 
+static void *method_of(void *klass, const char *desc)
+{
+    void *(*p_desc_new)(const char *, int) = (void *(*)(const char *, int))dlsym(RTLD_DEFAULT, "mono_method_desc_new");
+    void *(*p_desc_search)(void *, void *) = (void *(*)(void *, void *))dlsym(RTLD_DEFAULT, "mono_method_desc_search_in_class");
+    void (*p_desc_free)(void *) = (void (*)(void *))dlsym(RTLD_DEFAULT, "mono_method_desc_free");
+    void *d, *m;
+    if (!p_desc_new || !p_desc_search || !p_desc_free || !klass)
+        return 0;
+    d = p_desc_new(desc, 1);
+    if (!d)
+        return 0;
+    m = p_desc_search(d, klass);
+    p_desc_free(d);
+    return m;
+}
+
+static int draw_format_range(void *hWnd, const struct format_range *fr)
+{
+    static void *get_text, *get_font, *get_fore, *from_hdc, *draw_string, *brush_ctor, *g_dispose, *b_dispose, *brush_class;
+    void *(*p_virtual)(void *, void *) = (void *(*)(void *, void *))dlsym(RTLD_DEFAULT, "mono_object_get_virtual_method");
+    void *(*p_domain_get)(void) = (void *(*)(void))dlsym(RTLD_DEFAULT, "mono_domain_get");
+    void *(*p_object_new)(void *, void *) = (void *(*)(void *, void *))dlsym(RTLD_DEFAULT, "mono_object_new");
+    int (*p_string_length)(void *) = (int (*)(void *))dlsym(RTLD_DEFAULT, "mono_string_length");
+    uint16_t *(*p_string_chars)(void *) = (uint16_t *(*)(void *))dlsym(RTLD_DEFAULT, "mono_string_chars");
+    void *(*p_string_new_utf16)(void *, const uint16_t *, int) = (void *(*)(void *, const uint16_t *, int))dlsym(RTLD_DEFAULT, "mono_string_new_utf16");
+    void *(*p_image_loaded)(const char *) = (void *(*)(const char *))dlsym(RTLD_DEFAULT, "mono_image_loaded");
+    void *(*p_class_from_name)(void *, const char *, const char *) = (void *(*)(void *, const char *, const char *))dlsym(RTLD_DEFAULT, "mono_class_from_name");
+    void *ctl, *exc = 0, *text, *sub, *font, *fore, *g, *brush, *domain;
+    int len, from, to;
+    float rect[4];
+    void *args[4];
+    ctl = control_of(hWnd);
+    if (!ctl || !p_virtual || !p_domain_get || !p_object_new || !p_string_length || !p_string_chars ||
+        !p_string_new_utf16 || !p_image_loaded || !p_class_from_name)
+        return -1;
+    if (!draw_string) {
+        void *drawing = p_image_loaded("System.Drawing");
+        void *graphics = drawing ? p_class_from_name(drawing, "System.Drawing", "Graphics") : 0;
+        brush_class = drawing ? p_class_from_name(drawing, "System.Drawing", "SolidBrush") : 0;
+        get_text = method_of(control_class, "System.Windows.Forms.Control:get_Text()");
+        get_font = method_of(control_class, "System.Windows.Forms.Control:get_Font()");
+        get_fore = method_of(control_class, "System.Windows.Forms.Control:get_ForeColor()");
+        from_hdc = method_of(graphics, "System.Drawing.Graphics:FromHdc(intptr)");
+        g_dispose = method_of(graphics, "System.Drawing.Graphics:Dispose()");
+        brush_ctor = method_of(brush_class, "System.Drawing.SolidBrush:.ctor(System.Drawing.Color)");
+        b_dispose = method_of(brush_class, "System.Drawing.Brush:Dispose()");
+        draw_string = method_of(graphics, "System.Drawing.Graphics:DrawString(string,System.Drawing.Font,System.Drawing.Brush,System.Drawing.RectangleF)");
+        if (!get_text || !get_font || !get_fore || !from_hdc || !g_dispose || !brush_ctor || !draw_string) {
+            draw_string = 0;
+            return -1;
+        }
+    }
+    domain = p_domain_get();
+    text = p_runtime_invoke(p_virtual(ctl, get_text), ctl, 0, &exc);
+    if (exc || !text)
+        return -1;
+    len = p_string_length(text);
+    from = fr->chrg.cpMin < 0 ? 0 : fr->chrg.cpMin;
+    to = (fr->chrg.cpMax < 0 || fr->chrg.cpMax > len) ? len : fr->chrg.cpMax;
+    if (from > to)
+        from = to;
+    sub = p_string_new_utf16(domain, p_string_chars(text) + from, to - from);
+    font = p_runtime_invoke(p_virtual(ctl, get_font), ctl, 0, &exc);
+    fore = exc ? 0 : p_runtime_invoke(p_virtual(ctl, get_fore), ctl, 0, &exc);
+    if (exc || !font || !fore)
+        return -1;
+    args[0] = (void *)&fr->hdc;
+    g = p_runtime_invoke(from_hdc, 0, args, &exc);
+    if (exc || !g)
+        return -1;
+    brush = p_object_new(domain, brush_class);
+    args[0] = p_object_unbox(fore);
+    p_runtime_invoke(brush_ctor, brush, args, &exc);
+    rect[0] = fr->rc[0] / 15.0f;
+    rect[1] = fr->rc[1] / 15.0f;
+    rect[2] = (fr->rc[2] - fr->rc[0]) / 15.0f;
+    rect[3] = (fr->rc[3] - fr->rc[1]) / 15.0f;
+    args[0] = sub;
+    args[1] = font;
+    args[2] = brush;
+    args[3] = rect;
+    if (!exc)
+        p_runtime_invoke(draw_string, g, args, &exc);
+    exc = 0;
+    p_runtime_invoke(g_dispose, g, 0, &exc);
+    exc = 0;
+    if (b_dispose)
+        p_runtime_invoke(b_dispose, brush, 0, &exc);
+    return to;
+}
+
 intptr_t SendMessage(void *hWnd, unsigned int Msg, intptr_t wParam, intptr_t lParam)
 {
     if ((Msg & 0xffffffffu) == EM_FORMATRANGE && lParam != 0) {
         const struct format_range *fr = (const struct format_range *)lParam;
+        if (wParam != 0 && draw_format_range(hWnd, fr) >= 0)
+            return INT_MAX;
         return fr->chrg.cpMax >= 0 ? fr->chrg.cpMax : INT_MAX;
     }
     if ((Msg & 0xffffffffu) == WM_NCLBUTTONDOWN)

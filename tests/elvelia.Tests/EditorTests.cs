@@ -169,6 +169,9 @@ namespace elvelia.Tests
                 rtxt.Modified = true;
                 Call(DataCenter.uiProperty.uiSubtitles, "rtxt_TextChanged", rtxt, EventArgs.Empty);
             });
+            // The text is drawn into its page pictures a moment later.
+            for (int i = 0; i < 100 && p.Ui(() => ((XmlElement)Tree.Nodes[0].Nodes[1].Tag).SelectSingleNode("matter/source[normalize-space(.)!='']") == null); i++)
+                Thread.Sleep(50);
             Select(() => Tree.Nodes[0]);
             ClickMenu("cmClock");
             Assert.Equal(3, p.Ui(() => Tree.Nodes[0].Nodes.Count));
@@ -209,6 +212,9 @@ namespace elvelia.Tests
             Assert.Equal("Morning", scenes[1].GetAttribute("_name"));
             Assert.Equal("0x00000003", ((XmlElement)pictures.SelectSingleNode("matter/effect")).GetAttribute("enterid"));
             XmlElement text = (XmlElement)scenes[1].SelectSingleNode("window[@_designer='static']/matter");
+            string page = Path.Combine(Path.GetDirectoryName(file), text.SelectSingleNode("source").InnerText.Replace('\\', '/'));
+            using (Bitmap bmp = new Bitmap(page))
+                Assert.True(bmp.Height > 0);
             Assert.Contains("Hello LED", File.ReadAllText(Path.Combine(Path.GetDirectoryName(file), text.GetAttribute("sub_rtf_path").Replace('\\', '/'))));
             Assert.Equal("Lobby", ((XmlElement)scenes[1].SelectSingleNode("window[@_designer='clock']/matter")).GetAttribute("_wrdtxt"));
             Assert.Equal("Lobby", ((XmlElement)scenes[0].SelectSingleNode("window/matter")).GetAttribute("_wrdtxt"));
