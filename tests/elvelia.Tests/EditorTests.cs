@@ -304,5 +304,32 @@ namespace elvelia.Tests
                 Assert.Equal(2, Tree.Nodes[0].Nodes.Count);
             });
         }
+
+        [Fact]
+        public void WindowPlacedFromTheScreenMenuLandsInItsAttributes()
+        {
+            NewProgram();
+            ClickButton("tsbNew");
+            Select(() => Tree.Nodes[0]);
+            ClickMenu("cmStatic");
+            Select(() => Tree.Nodes[0]);
+            ClickMenu("cmClock");
+            Select(() => Tree.Nodes[0].Nodes[1]);
+            p.Ui(() =>
+            {
+                EditPlay edit = DataCenter.uiEditPlay;
+                object design = Field<object>(edit, "uiDesg");
+                XmlElement clock = DataCenter.GetXmlWindow();
+                Field<ToolStripMenuItem>(design, "tsmiMid").PerformClick();
+                Assert.Equal((edit.Width - 150) / 2, int.Parse(clock.GetAttribute("left")));
+                Assert.Equal((edit.Height - 150) / 2, int.Parse(clock.GetAttribute("top")));
+                Assert.Equal(clock.GetAttribute("left"), Field<Control>(DataCenter.GetWindowUI(), "ccTxtX").Text);
+                // Arranged side by side: each window takes half of the screen's width.
+                Field<ToolStripMenuItem>(design, "tsmiHoriz").PerformClick();
+                XmlElement[] windows = clock.ParentNode.ChildNodes.OfType<XmlElement>().ToArray();
+                Assert.Equal(new[] { "0", (edit.Width / 2).ToString() }, windows.Select(w => w.GetAttribute("left")).ToArray());
+                Assert.All(windows, w => Assert.Equal((edit.Width / 2).ToString(), w.GetAttribute("width")));
+            });
+        }
     }
 }
