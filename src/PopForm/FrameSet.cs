@@ -663,7 +663,7 @@ namespace elvelia.PopForm
             {
                 bmp = new Bitmap(img, img.Width, 8);
                 sfile = DataCenter.GetRunTemp() + Guid.NewGuid().ToString("N") + ".bmp";
-                bmp.Save(sfile, System.Drawing.Imaging.ImageFormat.Bmp);
+                using (FileStream fs = File.Create(sfile)) bmp.Save(fs, System.Drawing.Imaging.ImageFormat.Bmp);
                 bmp.Dispose();
             }
             this.txtImg.Text = sfile;

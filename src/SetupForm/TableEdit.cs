@@ -698,7 +698,7 @@ namespace elvelia.SetupForm
                     tempWidth1 += perWidths[j];
                     //保存图片
                     _sImgFile = DataCenter.GetRunTemp() + guid + picnum + ".bmp";
-                    bit.Save(_sImgFile, System.Drawing.Imaging.ImageFormat.Bmp);
+                    using (FileStream fsImg = File.Create(_sImgFile)) bit.Save(fsImg, System.Drawing.Imaging.ImageFormat.Bmp);
                     picnum++;
                 }
                 //记录高度偏移量
@@ -907,7 +907,7 @@ namespace elvelia.SetupForm
                     // One file per page, numbered 0, 1, 2 and so on across each row of pages and
                     // then down. picnum must advance in step with this loop so the files match
                     // picCount.
-                    bit.Save(_sImgFile, System.Drawing.Imaging.ImageFormat.Bmp);
+                    using (FileStream fsImg = File.Create(_sImgFile)) bit.Save(fsImg, System.Drawing.Imaging.ImageFormat.Bmp);
                 }
                 //记录高度偏移量
                 tempHeight1 += perHeights[i];
