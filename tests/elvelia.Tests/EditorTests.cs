@@ -331,5 +331,31 @@ namespace elvelia.Tests
                 Assert.All(windows, w => Assert.Equal((edit.Width / 2).ToString(), w.GetAttribute("width")));
             });
         }
+
+        [Fact]
+        public void TextFontChosenInTheFontPanelLandsInTheMatter()
+        {
+            string txt = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "words.txt");
+            File.WriteAllText(txt, "Welcome");
+            NewProgram();
+            ClickButton("tsbNew");
+            Select(() => Tree.Nodes[0]);
+            ClickMenu("cmFile");
+            Select(() => Tree.Nodes[0].Nodes[0]);
+            p.Ui(() => Call(DataCenter.uiTree, "tvXml_DragDrop", Tree, new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { txt }), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move)));
+            Select(() => Tree.Nodes[0].Nodes[0].Nodes[0]);
+            p.Ui(() =>
+            {
+                object font = Field<object>(DataCenter.uiProperty, "uiFont");
+                ComboBox faces = Field<ComboBox>(font, "cboFont");
+                Field<ComboBox>(font, "cboSize").Text = "24";
+                faces.SelectedIndex = 1;
+                XmlElement xe = (XmlElement)DataCenter.GetXmlMatter().SelectSingleNode("format/font");
+                Assert.Equal("text", DataCenter.GetXmlMatter().GetAttribute("_designer"));
+                Assert.Equal("24", xe.GetAttribute("height"));
+                Assert.Equal(faces.SelectedItem.ToString().Split('/').Last(), xe.GetAttribute("face"));
+                Assert.True(File.Exists(xe.GetAttribute("file")));
+            });
+        }
     }
 }
