@@ -357,5 +357,22 @@ namespace elvelia.Tests
                 Assert.True(File.Exists(xe.GetAttribute("file")));
             });
         }
+
+        [Fact]
+        public void ScreenSizedFromTheScenePanelResizesTheScreenWindow()
+        {
+            NewProgram();
+            ClickButton("tsbNew");
+            Select(() => Tree.Nodes[0]);
+            p.Ui(() =>
+            {
+                ucScene scene = UCProperty.GetSceneUI();
+                Control w = Field<Control>(scene, "cntxtW");
+                w.Text = "400";
+                Call(scene, "cntxt_textModifyEvent", w);
+                Assert.Equal(400, DataCenter.uiEditPlay.Width);
+                Assert.Equal("400", DataCenter.GetXmlProgram().GetAttribute("_w"));
+            });
+        }
     }
 }
