@@ -287,7 +287,7 @@ namespace elvelia.FunctionClass
             Image fromFile = null;
             try
             {
-                fromFile = Image.FromFile(soldfile);
+                fromFile = Image.FromStream(new MemoryStream(File.ReadAllBytes(soldfile)));
             }
             catch (Exception)
             {

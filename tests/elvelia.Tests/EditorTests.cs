@@ -1,0 +1,378 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using elvelia.UIForm;
+using Xunit;
+
+namespace elvelia.Tests
+{
+    /// <summary>
+    /// Editing a program through the tree, the screen window and the property panels.
+    /// </summary>
+    [Collection("program")]
+    public class EditorTests
+    {
+        private readonly ProgramFixture p;
+        public EditorTests(ProgramFixture p) { this.p = p; }
+
+        private static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
+        }
+
+        private static void Call(object o, string name, params object[] args)
+        {
+            o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(o, args);
+        }
+
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern bool PostMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
+
+        private TreeView Tree { get { return Field<TreeView>(DataCenter.uiTree, "tvXml"); } }
+
+        /// <summary>
+        /// A new, empty program on the screen, as File > New gives it.
+        /// </summary>
+        private void NewProgram()
+        {
+            p.Ui(() =>
+            {
+                DataCenter.uiEditPlay.XmmlUpdate(false);
+                Call(DataCenter.uiMain, "tsmiNew_Click", null, EventArgs.Empty);
+            });
+        }
+
+        /// <summary>
+        /// Selects a tree node as a click does and waits until the editors show its element.
+        /// </summary>
+        private void Select(Func<TreeNode> node)
+        {
+            XmlElement xe = null;
+            p.Ui(() => { TreeNode tn = node(); xe = (XmlElement)tn.Tag; Tree.SelectedNode = tn; });
+            for (int i = 0; i < 100; i++)
+            {
+                Thread.Sleep(50);
+                if (p.Ui(() => DataCenter.GetXmlScene() == xe || DataCenter.GetXmlWindow() == xe || DataCenter.GetXmlMatter() == xe))
+                    return;
+            }
+            throw new Exception("selection not shown: " + xe.GetAttribute("_name"));
+        }
+
+        /// <summary>
+        /// Runs a step that shows a modal message box and answers it with its OK button.
+        /// </summary>
+        private void AnswerOk(Action step)
+        {
+            bool stepDone = false;
+            DataCenter.uiMain.BeginInvoke((Action)(() => { try { step(); } finally { stepDone = true; } }));
+            for (int i = 0; i < 200 && !stepDone; i++)
+            {
+                Thread.Sleep(50);
+                bool done = p.Ui(() =>
+                {
+                    Form tip = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is elvelia.PopForm.MsgTip && f.Visible);
+                    if (tip == null)
+                        return false;
+                    Field<Button>(tip, "btnOk").PerformClick();
+                    return true;
+                });
+                if (done)
+                {
+                    while (!stepDone)
+                        Thread.Sleep(50);
+                    return;
+                }
+            }
+            throw new Exception("no message box");
+        }
+
+        private static string Picture(string name, ImageFormat format)
+        {
+            string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), name);
+            using (Bitmap bmp = new Bitmap(32, 16))
+            {
+                using (Graphics g = Graphics.FromImage(bmp))
+                    g.Clear(Color.Red);
+                bmp.Save(file, format);
+            }
+            return file;
+        }
+
+        private void ClickMenu(string item)
+        {
+            p.Ui(() => Field<ToolStripMenuItem>(DataCenter.uiTree, item).PerformClick());
+        }
+
+        private void ClickButton(string item)
+        {
+            p.Ui(() => Field<ToolStripButton>(DataCenter.uiTree, item).PerformClick());
+        }
+
+        [Fact]
+        public void ProgramBuiltThroughTheEditorIsSavedAsBuilt()
+        {
+            string png = Picture("one.png", ImageFormat.Png);
+            string jpg = Picture("two.jpg", ImageFormat.Jpeg);
+            string txt = Path.Combine(Path.GetDirectoryName(png), "gone.png");
+            File.Copy(png, txt, true);
+            NewProgram();
+            Assert.Equal(0, p.Ui(() => Tree.Nodes.Count));
+
+            // Two scenes from the tree's toolbar.
+            ClickButton("tsbNew");
+            ClickButton("tsbNew");
+            Assert.Equal(2, p.Ui(() => Tree.Nodes.Count));
+
+            // Scene 1: a files window with three pictures dropped on the tree.
+            Select(() => Tree.Nodes[0]);
+            ClickMenu("cmFile");
+            Select(() => Tree.Nodes[0].Nodes[0]);
+            p.Ui(() =>
+            {
+                DataObject data = new DataObject(DataFormats.FileDrop, new string[] { png, jpg, txt });
+                Call(DataCenter.uiTree, "tvXml_DragDrop", Tree, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move));
+            });
+            Assert.Equal(3, p.Ui(() => Tree.Nodes[0].Nodes[0].Nodes.Count));
+            // Its name and place from the window panel's boxes.
+            p.Ui(() =>
+            {
+                ucWindow uw = DataCenter.GetWindowUI();
+                Field<TextBox>(uw, "txtName").Text = "pictures";
+                Control x = Field<Control>(uw, "ccTxtX");
+                x.Text = "8";
+                Call(uw, "ccTxt_textModifyEvent", x);
+            });
+
+            // The first picture comes in with another effect, chosen in the effect panel.
+            Select(() => Tree.Nodes[0].Nodes[0].Nodes[0]);
+            p.Ui(() => Field<ComboBox>(Field<ucEffect>(DataCenter.uiProperty, "uiEffect"), "effectentersel").SelectedIndex = 5);
+
+            // One of the pictures deleted after the confirmation.
+            Select(() => Tree.Nodes[0].Nodes[0].Nodes[2]);
+            AnswerOk(() => DataCenter.uiTree.RemoveTreeNode(-1));
+            Assert.Equal(2, p.Ui(() => Tree.Nodes[0].Nodes[0].Nodes.Count));
+
+            // A static text window and a clock window in scene 1.
+            Select(() => Tree.Nodes[0]);
+            ClickMenu("cmStatic");
+            Select(() => Tree.Nodes[0].Nodes[1]);
+            p.Ui(() =>
+            {
+                RichTextBox rtxt = Field<RichTextBox>(DataCenter.uiProperty.uiSubtitles, "rtxt");
+                rtxt.Text = "Hello LED";
+                rtxt.Modified = true;
+                Call(DataCenter.uiProperty.uiSubtitles, "rtxt_TextChanged", rtxt, EventArgs.Empty);
+            });
+            // The text is drawn into its page pictures a moment later.
+            for (int i = 0; i < 100 && p.Ui(() => ((XmlElement)Tree.Nodes[0].Nodes[1].Tag).SelectSingleNode("matter/source[normalize-space(.)!='']") == null); i++)
+                Thread.Sleep(50);
+            Select(() => Tree.Nodes[0]);
+            ClickMenu("cmClock");
+            Assert.Equal(3, p.Ui(() => Tree.Nodes[0].Nodes.Count));
+            Select(() => Tree.Nodes[0].Nodes[2]);
+            p.Ui(() => Field<TextBox>(Field<ucClock>(DataCenter.uiProperty, "uiClock"), "txtWord").Text = "Lobby");
+            // Scene 1 renamed in the scene panel.
+            Select(() => Tree.Nodes[0]);
+            p.Ui(() => Field<TextBox>(UCProperty.GetSceneUI(), "txtName").Text = "Morning");
+
+            // The clock window copied into scene 2.
+            Select(() => Tree.Nodes[0].Nodes[2]);
+            ClickButton("tsbCopy");
+            Select(() => Tree.Nodes[1]);
+            ClickButton("tsbPaste");
+            Assert.Equal(1, p.Ui(() => Tree.Nodes[1].Nodes.Count));
+
+            // Scene 2 moved up.
+            Select(() => Tree.Nodes[1]);
+            ClickButton("tsbUp");
+
+            string file = Path.Combine(Path.GetDirectoryName(png), "built.xmml");
+            File.WriteAllText(file, "");
+            bool saved = false;
+            AnswerOk(() => saved = p.Dc.SaveXmmlByPath(file, DataCenter.uiEditPlay));
+            Assert.True(saved);
+
+            XmlDocument doc = new XmlDocument();
+            doc.Load(file);
+            XmlElement[] scenes = doc.GetElementsByTagName("scene").Cast<XmlElement>().ToArray();
+            Assert.Equal(2, scenes.Length);
+            string Shape(XmlElement scene) => string.Join(",", scene.ChildNodes.OfType<XmlElement>().Where(w => w.Name == "window")
+                .Select(w => w.GetAttribute("_designer") + ":" + w.ChildNodes.OfType<XmlElement>().Count(m => m.Name == "matter")));
+            Assert.Equal("clock:1", Shape(scenes[0]));
+            Assert.Equal("files:2,static:1,clock:1", Shape(scenes[1]));
+            XmlElement pictures = (XmlElement)scenes[1].SelectSingleNode("window");
+            Assert.Equal("pictures", pictures.GetAttribute("_name"));
+            Assert.Equal("8", pictures.GetAttribute("left"));
+            Assert.Equal("Morning", scenes[1].GetAttribute("_name"));
+            Assert.Equal("0x00000003", ((XmlElement)pictures.SelectSingleNode("matter/effect")).GetAttribute("enterid"));
+            XmlElement text = (XmlElement)scenes[1].SelectSingleNode("window[@_designer='static']/matter");
+            string page = Path.Combine(Path.GetDirectoryName(file), text.SelectSingleNode("source").InnerText.Replace('\\', '/'));
+            using (Bitmap bmp = new Bitmap(page))
+                Assert.True(bmp.Height > 0);
+            Assert.Contains("Hello LED", File.ReadAllText(Path.Combine(Path.GetDirectoryName(file), text.GetAttribute("sub_rtf_path").Replace('\\', '/'))));
+            Assert.Equal("Lobby", ((XmlElement)scenes[1].SelectSingleNode("window[@_designer='clock']/matter")).GetAttribute("_wrdtxt"));
+            Assert.Equal("Lobby", ((XmlElement)scenes[0].SelectSingleNode("window/matter")).GetAttribute("_wrdtxt"));
+            // The copied clock window and its matter have ids of their own.
+            Assert.NotEqual(((XmlElement)scenes[0].SelectSingleNode("window")).GetAttribute("_id"),
+                ((XmlElement)scenes[1].SelectNodes("window")[2]).GetAttribute("_id"));
+            Assert.NotEqual(((XmlElement)scenes[0].SelectSingleNode("window/matter")).GetAttribute("_id"),
+                ((XmlElement)scenes[1].SelectSingleNode("window[@_designer='clock']/matter")).GetAttribute("_id"));
+            p.Ui(() =>
+            {
+                Assert.Equal(scenes.Select(s => s.GetAttribute("_name")), Tree.Nodes.Cast<TreeNode>().Select(t => t.Text));
+            });
+        }
+
+        private string[] SceneNames()
+        {
+            return p.Ui(() => DataCenter.uiEditPlay.xeProgram.ChildNodes.OfType<XmlElement>().Select(x => x.GetAttribute("_name")).ToArray());
+        }
+
+        [Fact]
+        public void SceneMovedDownSwapsWithTheNextAndLastStays()
+        {
+            NewProgram();
+            ClickButton("tsbNew");
+            ClickButton("tsbNew");
+            ClickButton("tsbNew");
+            string[] before = SceneNames();
+            Select(() => Tree.Nodes[0]);
+            ClickButton("tsbDown");
+            Assert.Equal(new[] { before[1], before[0], before[2] }, SceneNames());
+            Assert.Equal(SceneNames(), p.Ui(() => Tree.Nodes.Cast<TreeNode>().Select(t => t.Text).ToArray()));
+            // The last scene has no next one: nothing moves.
+            Select(() => Tree.Nodes[2]);
+            ClickButton("tsbDown");
+            Assert.Equal(new[] { before[1], before[0], before[2] }, SceneNames());
+        }
+
+        [Fact]
+        public void CopiedSceneIsPastedAtTheEndWithNewIdsEachTime()
+        {
+            NewProgram();
+            ClickButton("tsbNew");
+            Select(() => Tree.Nodes[0]);
+            ClickMenu("cmClock");
+            Select(() => Tree.Nodes[0]);
+            ClickButton("tsbCopy");
+            ClickButton("tsbPaste");
+            ClickButton("tsbPaste");
+            p.Ui(() =>
+            {
+                XmlElement[] scenes = DataCenter.uiEditPlay.xeProgram.ChildNodes.OfType<XmlElement>().ToArray();
+                Assert.Equal(3, scenes.Length);
+                Assert.Equal(3, Tree.Nodes.Count);
+                string[] ids = scenes.SelectMany(sc => sc.SelectNodes("descendant-or-self::*[@_id]").Cast<XmlElement>()).Select(x => x.GetAttribute("_id")).ToArray();
+                Assert.Equal(9, ids.Length);
+                Assert.Equal(9, ids.Distinct().Count());
+            });
+        }
+
+        [Fact]
+        public void F3FiltersTheTreeToMatchingItemsAndBack()
+        {
+            string png = Picture("filter.png", ImageFormat.Png);
+            NewProgram();
+            ClickButton("tsbNew");
+            Select(() => Tree.Nodes[0]);
+            ClickMenu("cmFile");
+            Select(() => Tree.Nodes[0].Nodes[0]);
+            p.Ui(() => Call(DataCenter.uiTree, "tvXml_DragDrop", Tree, new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { png }), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move)));
+            Select(() => Tree.Nodes[0]);
+            ClickMenu("cmClock");
+            // F3 as the hot key brings it: WM_HOTKEY with F3 in the high word.
+            p.Ui(() => PostMessage(DataCenter.uiTree.Handle, 0x312, (IntPtr)50203, (IntPtr)((int)Keys.F3 << 16)));
+            for (int i = 0; i < 100 && !p.Ui(() => Field<TextBox>(DataCenter.uiTree, "tbFilter").Visible); i++)
+                Thread.Sleep(50);
+            p.Ui(() =>
+            {
+                Field<TextBox>(DataCenter.uiTree, "tbFilter").Text = "filter";
+                Assert.Equal(new[] { "filter.png" }, Tree.Nodes.Cast<TreeNode>().Select(t => t.Text).ToArray());
+            });
+            p.Ui(() => PostMessage(DataCenter.uiTree.Handle, 0x312, (IntPtr)50203, (IntPtr)((int)Keys.F3 << 16)));
+            for (int i = 0; i < 100 && p.Ui(() => Field<TextBox>(DataCenter.uiTree, "tbFilter").Visible); i++)
+                Thread.Sleep(50);
+            p.Ui(() =>
+            {
+                Assert.Equal(1, Tree.Nodes.Count);
+                Assert.Equal(2, Tree.Nodes[0].Nodes.Count);
+            });
+        }
+
+        [Fact]
+        public void WindowPlacedFromTheScreenMenuLandsInItsAttributes()
+        {
+            NewProgram();
+            ClickButton("tsbNew");
+            Select(() => Tree.Nodes[0]);
+            ClickMenu("cmStatic");
+            Select(() => Tree.Nodes[0]);
+            ClickMenu("cmClock");
+            Select(() => Tree.Nodes[0].Nodes[1]);
+            p.Ui(() =>
+            {
+                EditPlay edit = DataCenter.uiEditPlay;
+                object design = Field<object>(edit, "uiDesg");
+                XmlElement clock = DataCenter.GetXmlWindow();
+                Field<ToolStripMenuItem>(design, "tsmiMid").PerformClick();
+                Assert.Equal((edit.Width - 150) / 2, int.Parse(clock.GetAttribute("left")));
+                Assert.Equal((edit.Height - 150) / 2, int.Parse(clock.GetAttribute("top")));
+                Assert.Equal(clock.GetAttribute("left"), Field<Control>(DataCenter.GetWindowUI(), "ccTxtX").Text);
+                // Arranged side by side: each window takes half of the screen's width.
+                Field<ToolStripMenuItem>(design, "tsmiHoriz").PerformClick();
+                XmlElement[] windows = clock.ParentNode.ChildNodes.OfType<XmlElement>().ToArray();
+                Assert.Equal(new[] { "0", (edit.Width / 2).ToString() }, windows.Select(w => w.GetAttribute("left")).ToArray());
+                Assert.All(windows, w => Assert.Equal((edit.Width / 2).ToString(), w.GetAttribute("width")));
+            });
+        }
+
+        [Fact]
+        public void TextFontChosenInTheFontPanelLandsInTheMatter()
+        {
+            string txt = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "words.txt");
+            File.WriteAllText(txt, "Welcome");
+            NewProgram();
+            ClickButton("tsbNew");
+            Select(() => Tree.Nodes[0]);
+            ClickMenu("cmFile");
+            Select(() => Tree.Nodes[0].Nodes[0]);
+            p.Ui(() => Call(DataCenter.uiTree, "tvXml_DragDrop", Tree, new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { txt }), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move)));
+            Select(() => Tree.Nodes[0].Nodes[0].Nodes[0]);
+            p.Ui(() =>
+            {
+                object font = Field<object>(DataCenter.uiProperty, "uiFont");
+                ComboBox faces = Field<ComboBox>(font, "cboFont");
+                Field<ComboBox>(font, "cboSize").Text = "24";
+                faces.SelectedIndex = 1;
+                XmlElement xe = (XmlElement)DataCenter.GetXmlMatter().SelectSingleNode("format/font");
+                Assert.Equal("text", DataCenter.GetXmlMatter().GetAttribute("_designer"));
+                Assert.Equal("24", xe.GetAttribute("height"));
+                Assert.Equal(faces.SelectedItem.ToString().Split('/').Last(), xe.GetAttribute("face"));
+                Assert.True(File.Exists(xe.GetAttribute("file")));
+            });
+        }
+
+        [Fact]
+        public void ScreenSizedFromTheScenePanelResizesTheScreenWindow()
+        {
+            NewProgram();
+            ClickButton("tsbNew");
+            Select(() => Tree.Nodes[0]);
+            p.Ui(() =>
+            {
+                ucScene scene = UCProperty.GetSceneUI();
+                Control w = Field<Control>(scene, "cntxtW");
+                w.Text = "400";
+                Call(scene, "cntxt_textModifyEvent", w);
+                Assert.Equal(400, DataCenter.uiEditPlay.Width);
+                Assert.Equal("400", DataCenter.GetXmlProgram().GetAttribute("_w"));
+            });
+        }
+    }
+}
