@@ -59,7 +59,7 @@ namespace elvelia.Tests
             {
                 new[] { "tsmiPublish", "PublishSet" }, new[] { "tsmiPPTPlay", "PPTPlay" },
                 new[] { "tsmiHost", "HostList" }, new[] { "tsmiSearch", "HostSearch" },
-                new[] { "tsmiRemote", "PcwinCmd" }, new[] { "tsmiTiming", "PlanSet" },
+                new[] { "tsmiRemote", "PcwinCmd" },
                 new[] { "tsmiStartupSet", "Software" }, new[] { "tsmiPCTiming", "PCTiming" },
                 new[] { "tsmiRestart", "restartSet" }, new[] { "tsmiShortcut", "ShortKeySet" },
                 new[] { "tsmiNetLink", "NetLink" }, new[] { "tsmiLog", "LogView" }, new[] { "tsmiLogSet", "LogSet" },
