@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using System.Xml;
 using elvelia.UIForm;
 using Xunit;
+using static elvelia.Tests.ProgramFixture;
 
 namespace elvelia.Tests
 {
@@ -21,10 +22,6 @@ namespace elvelia.Tests
         private readonly ProgramFixture p;
         public EditorTests(ProgramFixture p) { this.p = p; }
 
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
-        }
 
         private static void Call(object o, string name, params object[] args)
         {

@@ -10,6 +10,7 @@ using System.Windows.Forms;
 using System.Xml;
 using elvelia.UIForm;
 using Xunit;
+using static elvelia.Tests.ProgramFixture;
 
 namespace elvelia.Tests
 {
@@ -24,21 +25,7 @@ namespace elvelia.Tests
         private static readonly string Home = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
         public FileTests(ProgramFixture p) { this.p = p; }
 
-        private static T Field<T>(object o, string name)
-        {
-            for (Type t = o.GetType(); t != null; t = t.BaseType)
-            {
-                FieldInfo fi = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
-                if (fi != null)
-                    return (T)fi.GetValue(o);
-            }
-            throw new MissingFieldException(o.GetType().Name, name);
-        }
 
-        private static ToolStripMenuItem Menu(string name)
-        {
-            return Field<ToolStripMenuItem>(DataCenter.uiMain, name);
-        }
 
         /// <summary>
         /// Runs a step that opens modal dialogs, answering them as a user would: a message box

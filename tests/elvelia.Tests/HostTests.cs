@@ -10,6 +10,7 @@ using elvelia.PopForm;
 using elvelia.SetupForm;
 using elvelia.Transform;
 using Xunit;
+using static elvelia.Tests.ProgramFixture;
 
 namespace elvelia.Tests
 {
@@ -51,10 +52,6 @@ namespace elvelia.Tests
                 hosts.RemoveChild(hosts.FirstChild);
         }
 
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
-        }
 
         /// <summary>Clicks a button of the form later, so that a dialog it opens does not block the step.</summary>
         private void ClickLater(Form f, string button)

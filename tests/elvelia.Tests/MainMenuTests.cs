@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static elvelia.Tests.ProgramFixture;
 
 namespace elvelia.Tests
 {
@@ -17,10 +18,6 @@ namespace elvelia.Tests
         private readonly ProgramFixture p;
         public MainMenuTests(ProgramFixture p) { this.p = p; }
 
-        private static ToolStripMenuItem Item(string name)
-        {
-            return (ToolStripMenuItem)typeof(guiMain).GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(DataCenter.uiMain);
-        }
 
         private Form[] Shown()
         {
@@ -68,7 +65,7 @@ namespace elvelia.Tests
             Form[] before = Shown();
             foreach (string[] f in forms)
             {
-                ToolStripMenuItem item = Item(f[0]);
+                ToolStripMenuItem item = Menu(f[0]);
                 DataCenter.uiMain.BeginInvoke(new Action(() => item.PerformClick()));
                 Form opened = WaitFor(f[1]);
                 Assert.True(opened != null, f[0] + " opened no " + f[1] + "; shown: " + string.Join(", ", Shown().Select(x => x.GetType().Name)));
@@ -83,20 +80,20 @@ namespace elvelia.Tests
                 "tsmiCreateDoc", "tsmiCreateXls", "tsmiCreatePpt", "tsmiTop", "tsmiTop", "tsmiHide", "tsmiFront", "tsmiRefresh" };
             foreach (string name in jobs)
             {
-                DataCenter.uiMain.BeginInvoke(new Action(() => Item(name).PerformClick()));
+                DataCenter.uiMain.BeginInvoke(new Action(() => Menu(name).PerformClick()));
                 Form[] extra = Shown().Except(before).ToArray();
                 foreach (Form f in extra)
                     CloseAndWait(f);
                 Assert.True(extra.Length == 0, name + " left " + string.Join(", ", extra.Select(x => x.GetType().Name + " " + x.Text)));
             }
-            Assert.False(p.Ui(() => Item("tsmiSubtitle").Checked || Item("tsmiSport").Checked));
+            Assert.False(p.Ui(() => Menu("tsmiSubtitle").Checked || Menu("tsmiSport").Checked));
         }
 
         [Fact]
         public void KeysDialogChangesAKeyThatWorksAndIsReadBackFromShortCutSet()
         {
-            ToolStripMenuItem log = Item("tsmiLog");
-            DataCenter.uiMain.BeginInvoke(new Action(() => Item("tsmiShortcut").PerformClick()));
+            ToolStripMenuItem log = Menu("tsmiLog");
+            DataCenter.uiMain.BeginInvoke(new Action(() => Menu("tsmiShortcut").PerformClick()));
             Form dlg = WaitFor("ShortKeySet");
             Assert.NotNull(dlg);
             Keys key = Keys.Control | Keys.Shift | Keys.L;

@@ -9,6 +9,7 @@ using System.Xml;
 using elvelia.PopForm;
 using elvelia.UIForm;
 using Xunit;
+using static elvelia.Tests.ProgramFixture;
 
 namespace elvelia.Tests
 {
@@ -22,15 +23,7 @@ namespace elvelia.Tests
         private readonly ProgramFixture p;
         public PlayTests(ProgramFixture p) { this.p = p; }
 
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
 
-        private static ToolStripMenuItem Menu(string name)
-        {
-            return Field<ToolStripMenuItem>(DataCenter.uiMain, name);
-        }
 
         private static string LogFile(EditPlay edit)
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -52,6 +53,24 @@ namespace elvelia.Tests
 
         public void Dispose()
         {
+        }
+
+        /// <summary>A field of a form or control, declared on its class or a base class.</summary>
+        public static T Field<T>(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo fi = t.GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly);
+                if (fi != null)
+                    return (T)fi.GetValue(o);
+            }
+            throw new MissingFieldException(o.GetType().Name, name);
+        }
+
+        /// <summary>An item of the main window's menu.</summary>
+        public static ToolStripMenuItem Menu(string name)
+        {
+            return Field<ToolStripMenuItem>(DataCenter.uiMain, name);
         }
     }
 

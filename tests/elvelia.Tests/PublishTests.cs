@@ -15,6 +15,7 @@ using elvelia.PopForm;
 using elvelia.SetupForm;
 using elvelia.Transform;
 using Xunit;
+using static elvelia.Tests.ProgramFixture;
 
 namespace elvelia.Tests
 {
@@ -100,10 +101,6 @@ namespace elvelia.Tests
             return sdir;
         }
 
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
 
         [Fact]
         public void SentProgramLandsOnAgentHostAndIsLoaded_SendingAgainSkipsItsFiles()

@@ -14,6 +14,7 @@ using elvelia.CControl;
 using elvelia.PopForm;
 using elvelia.SetupForm;
 using Xunit;
+using static elvelia.Tests.ProgramFixture;
 
 namespace elvelia.Tests
 {
@@ -27,10 +28,6 @@ namespace elvelia.Tests
         private readonly ProgramFixture p;
         public ToolsTests(ProgramFixture p) { this.p = p; }
 
-        private static T Field<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(o);
-        }
 
         private static void Click(object form, string button)
         {
