@@ -14,11 +14,20 @@ out=tests/elvelia.Tests/bin/Release/net48
 # The runner sits beside the tests, so that the program's Application.StartupPath is the folder that
 # holds elvelia.exe and its data files.
 cp -r "$HOME"/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/. "$out"/
-home=$(mktemp -d)
 set +e
-HOME="$home" MONO_IOMAP=all ELVELIA_HOSTS="$home/hosts" xvfb-run -a -s "-screen 0 1280x1024x24" \
-    mono "$out/xunit.console.exe" "$out/elvelia.Tests.dll" -parallel none -noshadow -xml "$home/result.xml" | tee "$home/result.txt"
-rc=${PIPESTATUS[0]}
+run() {
+    home=$(mktemp -d)
+    HOME="$home" MONO_IOMAP=all ELVELIA_HOSTS="$home/hosts" xvfb-run -a -s "-screen 0 1280x1024x24" \
+        timeout -k 10 1200 mono "$out/xunit.console.exe" "$out/elvelia.Tests.dll" -parallel none -noshadow -xml "$home/result.xml" | tee "$home/result.txt"
+    rc=${PIPESTATUS[0]}
+}
+run
+# Mono's X11 driver now and then dies by a signal inside libX11 (XFilterEvent); a failed test
+# exits 1 and is not run again, a run that the runtime itself ended is.
+if [ "$rc" -ge 128 ]; then
+    echo "the test runner ended by signal (exit $rc): running the tests once more"
+    run
+fi
 sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' "$home/result.txt" |
     tail -1 | { read t e f s; [ -n "$t" ] && echo "$((t-f-s)) passed, $((f+e)) failed, $s skipped"; }
 exit $rc
