@@ -599,6 +599,7 @@ namespace elvelia.UIForm
             tbFilter.Visible = false;
             this.setNameText = new SetNameText(this.SetNodeText);
             this.LoadMainIocn();
+            this.sScene = DataCenter.GetValueByKey("scenexmml", 3) + " ";
             this.RefreshLang(0);
             this.LoadIcon();
         }
