@@ -77,8 +77,7 @@ namespace elvelia.SetupForm
                 this.lblCellBack.Text = DataCenter.GetValueByKey("backcolor", 3);
                 this.lblCellFore.Text = DataCenter.GetValueByKey("forecolor", 3);
 
-                this.numCellWidth.Value = (decimal)DataCenter.GetControlValue(this.numCellWidth, ivals[1]);
-                // Height is seeded from ivals[1], the same element as width.
+                this.numCellWidth.Value = (decimal)DataCenter.GetControlValue(this.numCellWidth, ivals[0]);
                 this.numCellHeight.Value = (decimal)DataCenter.GetControlValue(this.numCellHeight, ivals[1]);
                 this.btnCellfColor.BackColor = Color.FromArgb(ivals[2]);
                 this.btnCellBcColor.BackColor = Color.FromArgb(ivals[3]);
