@@ -374,5 +374,61 @@ namespace elvelia.Tests
                 Assert.Equal("400", DataCenter.GetXmlProgram().GetAttribute("_w"));
             });
         }
+
+        [Fact]
+        public void FirstSceneOfANewTreeIsNamedWithTheSceneCaption()
+        {
+            p.Ui(() =>
+            {
+                // As at a first start: the tree gets its data and makes the first scene at once,
+                // before its language timer has ticked.
+                UCTreeView tree = new UCTreeView();
+                try
+                {
+                    tree.SetData(p.Dc);
+                    XmlElement scene = DataCenter.GetXmlProgram().OwnerDocument.CreateElement("scene");
+                    tree.CreateScene(scene);
+                    Assert.Equal(DataCenter.GetValueByKey("scenexmml", 3) + "  1", scene.GetAttribute("_name"));
+                }
+                finally
+                {
+                    tree.Dispose();
+                }
+            });
+        }
+
+        [Fact]
+        public void CellDialogLeftAsItOpensKeepsTheColumnWidth()
+        {
+            elvelia.SetupForm.TableEdit table = null;
+            p.Ui(() =>
+            {
+                table = new elvelia.SetupForm.TableEdit(null, null, null, null, null);
+                table.Show();
+                Field<System.Collections.Generic.List<int>>(table, "selectColumn").Add(0);
+            });
+            try
+            {
+                int width = p.Ui(() => Field<System.Collections.Generic.List<int>>(table, "widths")[0]);
+                bool stepDone = false;
+                DataCenter.uiMain.BeginInvoke((Action)(() => { try { Field<ToolStripButton>(table, "fbtnCellEdit").PerformClick(); } finally { stepDone = true; } }));
+                for (int i = 0; i < 100 && !stepDone; i++)
+                {
+                    Thread.Sleep(50);
+                    p.Ui(() =>
+                    {
+                        Form dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is elvelia.SetupForm.TableProperty && f.Visible);
+                        if (dlg != null)
+                            Field<Button>(dlg, "btnSure").PerformClick();
+                    });
+                }
+                Assert.True(stepDone);
+                Assert.Equal(width, p.Ui(() => Field<System.Collections.Generic.List<int>>(table, "widths")[0]));
+            }
+            finally
+            {
+                p.Ui(() => table.Dispose());
+            }
+        }
     }
 }
