@@ -156,6 +156,7 @@ namespace elvelia.Tests
                     Field<TextBox>(add, "ip3edit").Text = "1";
                     Field<Button>(add, "optsubmit").PerformClick();
                 });
+                Until(() => add.IsDisposed);
             }
             XmlElement keep = null, drop = null;
             p.Ui(() =>
@@ -185,6 +186,7 @@ namespace elvelia.Tests
             ClickLater(hl, "btnRemove");
             MsgTip confirm = WaitForm<MsgTip>();
             p.Ui(() => Field<Button>(confirm, "btnOk").PerformClick());
+            Until(() => Row(hl, drop) == null);
             p.Ui(() =>
             {
                 Assert.Null(Row(hl, drop));
