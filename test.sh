@@ -18,16 +18,25 @@ set +e
 run() {
     home=$(mktemp -d)
     HOME="$home" MONO_IOMAP=all ELVELIA_HOSTS="$home/hosts" xvfb-run -a -s "-screen 0 1280x1024x24" \
-        timeout -k 10 1200 mono "$out/xunit.console.exe" "$out/elvelia.Tests.dll" -parallel none -noshadow -xml "$home/result.xml" | tee "$home/result.txt"
+        timeout -k 10 1200 mono "$out/xunit.console.exe" "$out/elvelia.Tests.dll" -parallel none -noshadow | tee "$home/result.txt"
     rc=${PIPESTATUS[0]}
 }
+summary() {
+    sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' "$home/result.txt" | tail -1
+}
 run
-# Mono's X11 driver now and then dies by a signal inside libX11 (XFilterEvent); a failed test
-# exits 1 and is not run again, a run that the runtime itself ended is.
-if [ "$rc" -ge 128 ]; then
-    echo "the test runner ended by signal (exit $rc): running the tests once more"
+# Mono's X11 driver now and then dies by a signal inside libX11 (XFilterEvent), or at exit once the
+# tests are done. A run that ended by a signal before its summary runs once more; one that printed
+# its summary is judged by it. A failed test is never run again.
+if [ "$rc" -ge 128 ] && [ -z "$(summary)" ]; then
+    echo "the test runner ended by signal (exit $rc) before its summary: running the tests once more"
     run
 fi
-sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' "$home/result.txt" |
-    tail -1 | { read t e f s; [ -n "$t" ] && echo "$((t-f-s)) passed, $((f+e)) failed, $s skipped"; }
-exit $rc
+read t e f s <<< "$(summary)"
+if [ -z "$t" ]; then
+    echo "no test summary (exit $rc)"
+    exit 1
+fi
+[ "$rc" -ge 128 ] && echo "(the runner ended by signal $((rc-128)) after its summary)"
+echo "$((t-f-s)) passed, $((f+e)) failed, $s skipped"
+[ $((f+e)) -eq 0 ] && [ "$rc" -ne 124 ]
