@@ -45,17 +45,8 @@ static Display *post_display;
 static Atom post_atom;
 static int post_failed;
 static int (*previous_handler)(Display *, XErrorEvent *);
-
-/* Errors on our own connection (e.g. a window that is gone) are only noted; others go on to the
- * handler that was installed before (Mono's). */
-static int post_error_handler(Display *d, XErrorEvent *e)
-{
-    if (d == post_display) {
-        post_failed = 1;
-        return 0;
-    }
-    return previous_handler ? previous_handler(d, e) : 0;
-}
+static pthread_once_t handler_once = PTHREAD_ONCE_INIT;
+static void install_error_handler(void);
 
 /* Mono embedding API, looked up in the running process. */
 static void *mono_post_method;
@@ -134,7 +125,7 @@ BOOL PostMessage(void *hWnd, unsigned int Msg, intptr_t wParam, intptr_t lParam)
         post_display = XOpenDisplay(0);
         if (post_display != 0) {
             post_atom = XInternAtom(post_display, "_SWF_PostMessageAtom", False);
-            previous_handler = XSetErrorHandler(post_error_handler);
+            pthread_once(&handler_once, install_error_handler);
         }
     }
     if (post_display != 0) {
@@ -450,15 +441,26 @@ static Display *hot_display;
 static struct hotkey hotkeys[64];
 static int hotkey_count;
 static int hot_failed;
-static int (*hot_previous_handler)(Display *, XErrorEvent *);
 
-static int hot_error_handler(Display *d, XErrorEvent *e)
+/* Errors on our own connections (e.g. a window that is gone, a key another client grabs) are only
+ * noted; others go on to the handler that was installed before (Mono's). The Xlib handler is one for
+ * the whole process, so it is installed once for both connections. */
+static int error_handler(Display *d, XErrorEvent *e)
 {
+    if (d == post_display) {
+        post_failed = 1;
+        return 0;
+    }
     if (d == hot_display) {
         hot_failed = 1;
         return 0;
     }
-    return hot_previous_handler ? hot_previous_handler(d, e) : 0;
+    return previous_handler ? previous_handler(d, e) : 0;
+}
+
+static void install_error_handler(void)
+{
+    previous_handler = XSetErrorHandler(error_handler);
 }
 
 static KeySym keysym_of(unsigned int vk)
@@ -536,7 +538,7 @@ BOOL RegisterHotKey(void *hWnd, int id, unsigned int fsModifiers, unsigned int v
         pthread_t t;
         hot_display = XOpenDisplay(0);
         if (hot_display != 0) {
-            hot_previous_handler = XSetErrorHandler(hot_error_handler);
+            pthread_once(&handler_once, install_error_handler);
             pthread_create(&t, 0, hot_thread, 0);
             pthread_detach(t);
         }
