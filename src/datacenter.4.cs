@@ -208,8 +208,15 @@ namespace elvelia {
                                                 case "subtitle":
                                                 case "static": {
                                                                 string srtf = xeWinattr.GetAttribute("sub_rtf_path");
+                                                                if(!Path.IsPathRooted(srtf)) {
+                                                                        srtf = StringOperate.GetAbsolutePath(srtf, DataCenter.sAbsDir);
+                                                                }
                                                                 if(File.Exists(srtf)) {
                                                                         newobj = stemp + Path.GetFileName(srtf);
+                                                                        // A copy from an earlier save holds the text as it was then.
+                                                                        if(File.Exists(newobj) && File.ReadAllText(newobj) != File.ReadAllText(srtf)) {
+                                                                                File.Delete(newobj);
+                                                                        }
                                                                         DataCenter.CopyFile(newobj, srtf);
                                                                         xeWinattr.SetAttribute("sub_rtf_path", mfileheader + Path.GetFileName(srtf));
                                                                         foreach(XmlElement xePropertys in xeWinattr.ChildNodes) {

@@ -116,6 +116,70 @@ namespace elvelia.Tests
                 Thread.Sleep(50);
         }
 
+        /// <summary>
+        /// A new program whose scene holds a static text window, with text typed into its box.
+        /// </summary>
+        private void BuildProgramWithStaticText(string text)
+        {
+            Run(() => Menu("tsmiNew").PerformClick(), null, DialogResult.No);
+            NewSceneSelected();
+            p.Ui(() => Field<ToolStripMenuItem>(DataCenter.uiTree, "cmStatic").PerformClick());
+            StaticText(text);
+        }
+
+        /// <summary>
+        /// Selects the static text window of the program's last scene and, with text given, types
+        /// it into the box; gives the box's text.
+        /// </summary>
+        private string StaticText(string text = null)
+        {
+            XmlElement xewin = null;
+            p.Ui(() =>
+            {
+                TreeView tv = Field<TreeView>(DataCenter.uiTree, "tvXml");
+                TreeNode tn = tv.Nodes[tv.Nodes.Count - 1].Nodes[0];
+                xewin = (XmlElement)tn.Tag;
+                tv.SelectedNode = null;
+                tv.SelectedNode = tn;
+            });
+            for (int i = 0; i < 50 && !p.Ui(() => DataCenter.GetXmlWindow() == xewin); i++)
+                Thread.Sleep(50);
+            return p.Ui(() =>
+            {
+                RichTextBox rtxt = Field<RichTextBox>(DataCenter.uiProperty.uiSubtitles, "rtxt");
+                if (text != null)
+                {
+                    rtxt.Text = text;
+                    rtxt.Modified = true;
+                    typeof(ucSubtitles).GetMethod("rtxt_TextChanged", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(DataCenter.uiProperty.uiSubtitles, new object[] { rtxt, EventArgs.Empty });
+                }
+                return rtxt.Text.Trim();
+            });
+        }
+
+        /// <summary>Opens a program file from the top of the recent list.</summary>
+        private void OpenRecent(string sfile)
+        {
+            Run(() => Menu("tsmiNew").PerformClick(), null, DialogResult.No);
+            p.Ui(() =>
+            {
+                Menu("tsmiFile").ShowDropDown();
+                ToolStripItem item = Menu("tsmiRecent").DropDownItems.Cast<ToolStripItem>().First(x => (string)x.Tag == sfile);
+                Menu("tsmiFile").HideDropDown();
+                item.PerformClick();
+            });
+        }
+
+        /// <summary>The text of the static text's rtf that a saved program file points at.</summary>
+        private static string SavedStaticText(string sfile)
+        {
+            var doc = new XmlDocument();
+            doc.Load(sfile);
+            string srtf = Matters(doc.DocumentElement).Single().GetAttribute("sub_rtf_path");
+            Assert.StartsWith(Path.GetFileNameWithoutExtension(sfile) + "_files\\", srtf);
+            return File.ReadAllText(Path.Combine(Path.GetDirectoryName(sfile), srtf.Replace('\\', '/')));
+        }
+
         private static List<XmlElement> Matters(XmlNode xn)
         {
             return ((XmlElement)xn).GetElementsByTagName("matter").Cast<XmlElement>().ToList();
@@ -175,6 +239,36 @@ namespace elvelia.Tests
             Assert.Equal(new[] { "pack_files\\red.bmp", "pack_files\\blue.bmp" }, sources);
             foreach (string s in sources)
                 Assert.True(File.Exists(Path.Combine(Home, "media", s.Replace('\\', '/'))), s);
+        }
+
+        [Fact]
+        public void StaticTextOfAnOpenedProgramGoesWithItsSaveAs()
+        {
+            BuildProgramWithStaticText("HELLO");
+            string one = Path.Combine(Home, "texts", "one.xmml");
+            string two = Path.Combine(Home, "texts2", "two.xmml");
+            Directory.CreateDirectory(Path.GetDirectoryName(one));
+            Directory.CreateDirectory(Path.GetDirectoryName(two));
+            Run(() => Menu("tsmiSaveAs").PerformClick(), one);
+            OpenRecent(one);
+            Run(() => Menu("tsmiSaveAs").PerformClick(), two);
+            Assert.Contains("HELLO", SavedStaticText(two));
+            OpenRecent(two);
+            Assert.Equal("HELLO", StaticText());
+        }
+
+        [Fact]
+        public void StaticTextEditedAfterASaveIsInTheSecondSave()
+        {
+            BuildProgramWithStaticText("HELLO");
+            string sfile = Path.Combine(Home, "texts", "again.xmml");
+            Directory.CreateDirectory(Path.GetDirectoryName(sfile));
+            Run(() => Menu("tsmiSaveAs").PerformClick(), sfile);
+            StaticText("HELLO CHG");
+            Run(() => Menu("tsmiSave").PerformClick());
+            Assert.Contains("HELLO CHG", SavedStaticText(sfile));
+            OpenRecent(sfile);
+            Assert.Equal("HELLO CHG", StaticText());
         }
 
         [Fact]
