@@ -4,9 +4,12 @@
 // active sheet one row a line, tab between cells. It can open only a file it has saved
 // itself while this program runs. That is enough for the play-log export
 // (PopForm/LogView.cs), which saves a workbook, opens it again, fills a new sheet and saves it.
-// Any other file (a real .xls/.xlsx, as FunctionClass/MSExcel.cs opens to render it) and every
-// rendering call (CopyPicture) throw a COMException "Office is not installed (stand-in)", which
-// the callers catch as a failed open or output.
+// The application can be made, shown and quit, and Workbooks.Add makes a new workbook
+// (FunctionClass/MSExcel.cs); no window opens, and the application and workbook calls are
+// noted in office.log beside the exe (Core's StandIn). Any other file (a real .xls/.xlsx, as
+// FunctionClass/MSExcel.cs opens to render it) and every rendering call (CopyPicture) throw a
+// COMException "Office is not installed (stand-in)", which the callers catch as a failed open
+// or output.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -44,6 +47,7 @@ namespace Microsoft.Office.Interop.Excel
         public ApplicationClass()
         {
             workbooks = new Workbooks(this);
+            StandIn.Note("Excel Application");
         }
 
         public Application Application
@@ -71,8 +75,7 @@ namespace Microsoft.Office.Interop.Excel
             get { return visible; }
             set
             {
-                if (value)
-                    throw StandIn.NotInstalled("Excel has no window to show");
+                StandIn.Note("Excel Visible = {0}", value);
                 visible = value;
             }
         }
@@ -83,6 +86,7 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>Drops every open workbook unsaved.</summary>
         public void Quit()
         {
+            StandIn.Note("Excel Quit");
             Books.Clear();
             ActiveBook = null;
         }
@@ -114,6 +118,7 @@ namespace Microsoft.Office.Interop.Excel
         /// <summary>A new workbook with one empty sheet, made the active one.</summary>
         public Workbook Add(object Template)
         {
+            StandIn.Note("Excel Workbooks.Add");
             WorkbookClass book = new WorkbookClass(app, null);
             book.AddSheet();
             app.Activate(book);
@@ -129,6 +134,7 @@ namespace Microsoft.Office.Interop.Excel
             object Delimiter, object Editable, object Notify, object Converter, object AddToMru,
             object Local, object CorruptLoad)
         {
+            StandIn.Note("Excel Workbooks.Open {0}", Filename);
             string full = TextBook.FullPath(Filename);
             if (full == null || !File.Exists(full))
                 throw new COMException("'" + Filename + "' could not be found.", unchecked((int)0x800A03EC));
@@ -196,6 +202,7 @@ namespace Microsoft.Office.Interop.Excel
 
         public void Activate()
         {
+            StandIn.Note("Excel Workbook.Activate");
             app.Activate(this);
         }
 

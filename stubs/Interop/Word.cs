@@ -1,9 +1,11 @@
 // Stand-in for Microsoft Word's automation interface (Microsoft.Office.Interop.Word): Word is a
-// host program that cannot be installed on this machine. The application object can be made and
-// quit, but it can neither open nor create a document: Documents.Open and Documents.Add throw a
-// COMException "Office is not installed (stand-in)", which the callers (FunctionClass/MSWord.cs,
-// FunClass/WordToRtf.cs) catch as a failed open. The document-side types are interfaces only,
-// holding exactly the members those callers use; no object of them is ever handed out.
+// host program that cannot be installed on this machine. The application object can be made,
+// shown and quit, and Documents.Add gives a new document whose page setup keeps what is set
+// (FunctionClass/MSWord.cs sizes the page to the screen). It opens no window and draws nothing;
+// each call is noted with its values in office.log beside the exe (Core's StandIn). It cannot
+// read a document: Documents.Open, and a new document's pictures, window, SaveAs and PrintOut,
+// throw a COMException "Office is not installed (stand-in)", which the callers (MSWord.cs,
+// FunClass/WordToRtf.cs) catch as a failed open or conversion.
 using System.Collections;
 using Microsoft.Office.Core;
 
@@ -16,19 +18,23 @@ namespace Microsoft.Office.Interop.Word
         void Quit(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument);
     }
 
-    /// <summary>A Word instance: no window and no documents.</summary>
+    /// <summary>A Word instance without a window.</summary>
     public class Application : _Application
     {
         private readonly Documents documents = new Documents();
         private bool visible;
+
+        public Application()
+        {
+            StandIn.Note("Word Application");
+        }
 
         public bool Visible
         {
             get { return visible; }
             set
             {
-                if (value)
-                    throw StandIn.NotInstalled("Word has no window to show");
+                StandIn.Note("Word Visible = {0}", value);
                 visible = value;
             }
         }
@@ -40,6 +46,7 @@ namespace Microsoft.Office.Interop.Word
 
         public void Quit(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument)
         {
+            StandIn.Note("Word Quit");
         }
     }
 
@@ -47,7 +54,7 @@ namespace Microsoft.Office.Interop.Word
     {
     }
 
-    /// <summary>The documents of an instance; the stand-in can hold none.</summary>
+    /// <summary>The documents of an instance; the stand-in can open none, only make new ones.</summary>
     public sealed class Documents
     {
         internal Documents()
@@ -59,12 +66,66 @@ namespace Microsoft.Office.Interop.Word
             ref object arg9, ref object arg10, ref object arg11, ref object arg12, ref object arg13,
             ref object arg14, ref object arg15, ref object arg16)
         {
+            StandIn.Note("Word Documents.Open {0}", FileName);
             throw StandIn.NotInstalled("Word cannot open '" + FileName + "'");
         }
 
         public _Document Add(ref object Template, ref object NewTemplate, ref object DocumentType, ref object Visible)
         {
-            throw StandIn.NotInstalled("Word cannot create a document");
+            StandIn.Note("Word Documents.Add");
+            return new Document();
+        }
+    }
+
+    /// <summary>A new, empty document: only its page setup and closing do anything.</summary>
+    internal sealed class Document : _Document, PageSetup
+    {
+        private float gutter, headerDistance, footerDistance, leftMargin, rightMargin, topMargin, bottomMargin, pageWidth, pageHeight;
+
+        public PageSetup PageSetup
+        {
+            get { return this; }
+        }
+
+        public float Gutter { get { return gutter; } set { StandIn.Note("Word PageSetup.Gutter = {0}", gutter = value); } }
+        public float HeaderDistance { get { return headerDistance; } set { StandIn.Note("Word PageSetup.HeaderDistance = {0}", headerDistance = value); } }
+        public float FooterDistance { get { return footerDistance; } set { StandIn.Note("Word PageSetup.FooterDistance = {0}", footerDistance = value); } }
+        public float LeftMargin { get { return leftMargin; } set { StandIn.Note("Word PageSetup.LeftMargin = {0}", leftMargin = value); } }
+        public float RightMargin { get { return rightMargin; } set { StandIn.Note("Word PageSetup.RightMargin = {0}", rightMargin = value); } }
+        public float TopMargin { get { return topMargin; } set { StandIn.Note("Word PageSetup.TopMargin = {0}", topMargin = value); } }
+        public float BottomMargin { get { return bottomMargin; } set { StandIn.Note("Word PageSetup.BottomMargin = {0}", bottomMargin = value); } }
+        public float PageWidth { get { return pageWidth; } set { StandIn.Note("Word PageSetup.PageWidth = {0}", pageWidth = value); } }
+        public float PageHeight { get { return pageHeight; } set { StandIn.Note("Word PageSetup.PageHeight = {0}", pageHeight = value); } }
+
+        public InlineShapes InlineShapes
+        {
+            get { throw StandIn.NotInstalled("Word cannot read a document's pictures"); }
+        }
+
+        public Window ActiveWindow
+        {
+            get { throw StandIn.NotInstalled("Word has no document window"); }
+        }
+
+        public void Close(ref object SaveChanges, ref object OriginalFormat, ref object RouteDocument)
+        {
+            StandIn.Note("Word Document.Close");
+        }
+
+        public void SaveAs(ref object FileName, ref object FileFormat, ref object arg3, ref object arg4,
+            ref object arg5, ref object arg6, ref object arg7, ref object arg8, ref object arg9,
+            ref object arg10, ref object arg11, ref object arg12, ref object arg13, ref object arg14,
+            ref object arg15, ref object arg16)
+        {
+            throw StandIn.NotInstalled("Word cannot convert a document");
+        }
+
+        public void PrintOut(ref object arg1, ref object arg2, ref object arg3, ref object OutputFileName,
+            ref object From, ref object To, ref object arg7, ref object arg8, ref object arg9,
+            ref object arg10, ref object Background, ref object arg12, ref object arg13, ref object arg14,
+            ref object arg15, ref object arg16, ref object arg17, ref object arg18)
+        {
+            throw StandIn.NotInstalled("Word cannot print a document");
         }
     }
 

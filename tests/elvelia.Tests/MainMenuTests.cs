@@ -74,7 +74,7 @@ namespace elvelia.Tests
             }
 
             // Jobs without a form of their own: the overlays (twice: open, close), the display
-            // test, new Office documents (the stand-in has no Office: the program logs it) and
+            // test, new Office documents (made in the Office stand-in, which opens no window) and
             // the play-window items.
             string[] jobs = { "tsmiSubtitle", "tsmiSubtitle", "tsmiSport", "tsmiSport", "tsmiDisplay",
                 "tsmiCreateDoc", "tsmiCreateXls", "tsmiCreatePpt", "tsmiTop", "tsmiTop", "tsmiHide", "tsmiFront", "tsmiRefresh" };

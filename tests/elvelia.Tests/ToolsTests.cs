@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
+using System.IO.Compression;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
@@ -20,7 +22,7 @@ namespace elvelia.Tests
 {
     /// <summary>
     /// The Tools menu and its settings: software settings, timing plans, PC timing, restart advice,
-    /// LED screen names, the net link test and Office conversion.
+    /// LED screen names, the net link test, new Office documents, the slide show and Office conversion.
     /// </summary>
     [Collection("program")]
     public class ToolsTests
@@ -285,27 +287,79 @@ namespace elvelia.Tests
             });
         }
 
+        private static readonly string OfficeLog = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "office.log");
+
+        /// <summary>The calls the Office stand-in logged while the job ran, without their time stamps.</summary>
+        private static string[] OfficeCalls(Action job)
+        {
+            int mark = File.Exists(OfficeLog) ? File.ReadAllLines(OfficeLog).Length : 0;
+            job();
+            return File.ReadAllLines(OfficeLog).Skip(mark).Select(l => l.Substring(24)).ToArray();
+        }
+
+        private static string Points(int pixels, float dpi)
+        {
+            return ((float)pixels * 72 / dpi).ToString(CultureInfo.InvariantCulture);
+        }
+
         [Fact]
-        public void SlideShowWithoutOfficeEndsWithItsOwnMessage()
+        public void NewWordDocumentHasTheScreensPageSizeAndIsShown()
+        {
+            string[] calls = OfficeCalls(() => p.Ui(() => Menu("tsmiCreateDoc").PerformClick()));
+            SizeF dpi = p.Ui(() => { using (Graphics g = Graphics.FromHwnd(DataCenter.uiMain.Handle)) return new SizeF(g.DpiX, g.DpiY); });
+            Assert.Equal("Word Documents.Add", calls[1]);
+            Assert.Contains("Word PageSetup.PageWidth = " + Points(DataCenter.iScreenWidth, dpi.Width), calls);
+            Assert.Contains("Word PageSetup.PageHeight = " + Points(DataCenter.iScreenHeight, dpi.Height), calls);
+            Assert.Equal("Word Visible = True", calls.Last());
+        }
+
+        [Fact]
+        public void NewExcelWorkbookIsMadeAndShown()
+        {
+            Assert.Equal(new[] { "Excel Application", "Excel Workbooks.Add", "Excel Visible = True", "Excel Workbook.Activate" },
+                OfficeCalls(() => p.Ui(() => Menu("tsmiCreateXls").PerformClick())));
+        }
+
+        [Fact]
+        public void NewPowerPointPresentationIsMadeAndShown()
+        {
+            Assert.Equal(new[] { "PowerPoint Application", "PowerPoint Presentations.Add WithWindow = msoTrue",
+                "PowerPoint Visible = msoTrue", "PowerPoint Activate" },
+                OfficeCalls(() => p.Ui(() => Menu("tsmiCreatePpt").PerformClick())));
+        }
+
+        [Fact]
+        public void SlideShowPlaysTheFileAtTheBoxesPlaceAndStepsThroughItsSlides()
         {
             string show = Path.Combine(DataCenter.GetRunDir(), "tools-test.pptx");
-            File.WriteAllText(show, "not a presentation");
-            PPTPlay frm = p.Ui(() =>
+            using (ZipArchive zip = new ZipArchive(File.Create(show), ZipArchiveMode.Create))
+                for (int i = 1; i <= 3; i++)
+                    zip.CreateEntry("ppt/slides/slide" + i + ".xml");
+            PPTPlay frm = null;
+            string[] calls = OfficeCalls(() =>
             {
-                PPTPlay f = new PPTPlay(p.Dc);
-                f.Show();
-                Field<TextBox>(f, "tbSource").Text = show;
-                Field<Button>(f, "btnPlay").Enabled = true;
-                f.BeginInvoke(new Action(() => Click(f, "btnPlay")));
-                return f;
+                frm = p.Ui(() =>
+                {
+                    PPTPlay f = new PPTPlay(p.Dc);
+                    f.Show();
+                    Field<TextBox>(f, "tbSource").Text = show;
+                    Field<NumericUpDown>(f, "nuLeft").Value = 96;
+                    Field<NumericUpDown>(f, "nuTop").Value = 48;
+                    Field<NumericUpDown>(f, "nuWidth").Value = 480;
+                    Field<NumericUpDown>(f, "nuHeight").Value = 192;
+                    Field<Button>(f, "btnPlay").Enabled = true;
+                    // Begun, so that an error box would not hold the test.
+                    f.BeginInvoke(new Action(() => { foreach (string b in new[] { "btnPlay", "btnNext", "btnNext", "btnPrevious", "btnStop" }) Click(f, b); }));
+                    return f;
+                });
+                p.Ui(() => { });
             });
-            Form box = WaitForm(f => IsBox(f, "系统没有安装该版本的office，无法打开"));
-            Assert.NotNull(box);
-            p.Ui(() =>
-            {
-                box.Close();
-                frm.Close();
-            });
+            SizeF dpi = p.Ui(() => { using (Graphics g = Graphics.FromHwnd(frm.Handle)) return new SizeF(g.DpiX, g.DpiY); });
+            p.Ui(() => frm.Close());
+            Assert.Equal(new[] { "PowerPoint Application", "PowerPoint Presentations.Open " + show, "PowerPoint SlideShowSettings.Run position 1",
+                "PowerPoint SlideShowWindow.Left = " + Points(96, dpi.Width), "PowerPoint SlideShowWindow.Top = " + Points(48, dpi.Height),
+                "PowerPoint SlideShowWindow.Height = " + Points(192, dpi.Height), "PowerPoint SlideShowWindow.Width = " + Points(480, dpi.Width),
+                "PowerPoint View.Next position 2", "PowerPoint View.Next position 3", "PowerPoint View.Previous position 2", "PowerPoint Quit" }, calls);
         }
 
         [Fact]
