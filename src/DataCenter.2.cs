@@ -956,7 +956,7 @@ namespace elvelia
                 // The window is unregistered before it is closed.
                 DirScreens.Remove(edit);
                 edit.ClosePlayer();
-                edit.Close();
+                edit.Dispose();
                 edit = null;
             }
             xeTheProgram.RemoveAll();

@@ -13,6 +13,7 @@ using System.Xml;
 using elvelia.CControl;
 using elvelia.PopForm;
 using elvelia.SetupForm;
+using elvelia.UIForm;
 using Xunit;
 using static elvelia.Tests.ProgramFixture;
 
@@ -89,6 +90,37 @@ namespace elvelia.Tests
             string screens = p.Ui(() => SavedConfig("Screens"));
             Assert.Equal(before + 1, screens.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Length);
             p.Ui(() => p.Dc.SetScreenNum(before));
+            Assert.Equal(before, p.Ui(() => DataCenter.DirScreens.Count));
+        }
+
+        /// <summary>
+        /// A screen there before the settings dialog opens (as the screens restored at start are),
+        /// lowered away in the dialog, which the menu shows modally: its window goes.
+        /// </summary>
+        [Fact]
+        public void LoweringTheCountInTheDialogClosesAScreenMadeBeforeIt()
+        {
+            int before = p.Ui(() => DataCenter.DirScreens.Count);
+            EditPlay edit = p.Ui(() =>
+            {
+                p.Dc.SetScreenNum(before + 1);
+                return DataCenter.DirScreens.Keys.First(x => x.GetEditIndex() == before + 1);
+            });
+            p.Ui(() => DataCenter.uiMain.BeginInvoke(new Action(() => Menu("tsmiStartupSet").PerformClick())));
+            Software frm = (Software)WaitForm(f => f is Software);
+            Assert.NotNull(frm);
+            bool visible = p.Ui(() =>
+            {
+                Field<NumericUpDown>(frm, "nupdNum").Value = before;
+                Click(frm, "btnUpdate");
+                bool b = edit.Visible;
+                Click(frm, "btnOk");
+                return b;
+            });
+            for (int i = 0; i < 100 && p.Ui(() => Application.OpenForms.Cast<Form>().Contains(frm)); i++)
+                Thread.Sleep(100);
+            p.Ui(() => p.Dc.SetScreenNum(before));
+            Assert.False(visible);
             Assert.Equal(before, p.Ui(() => DataCenter.DirScreens.Count));
         }
 
