@@ -1902,7 +1902,9 @@ namespace elvelia.FunctionClass
                         int.TryParse(xewindow.GetAttribute("width"), out iwidth);
                         int.TryParse(xewindow.GetAttribute("height"), out iheight);
                         elvelia.SetupForm.RTextEdit setup_rtext = new elvelia.SetupForm.RTextEdit(color, sfi, iwidth, iheight);
-                        if (setup_rtext.ShowDialog(DataCenter.uiMain) != DialogResult.OK)
+                        DialogResult dr = setup_rtext.ShowDialog(DataCenter.uiMain);
+                        setup_rtext.Dispose();
+                        if (dr != DialogResult.OK)
                             return null;
                         sfi = setup_rtext.sFile;
                         xematter = CreateMatterByFile(xewindow, sfi, false);

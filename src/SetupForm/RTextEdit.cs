@@ -344,7 +344,9 @@ namespace elvelia.SetupForm
             // The window is 19 wider and 92 taller than the text box, which is as large as the
             // window the text plays in.
             rtext.Size = new Size(iw, ih);
-            LoadRtf(sfile);
+            // The rtf is loaded once the box has its handle: Mono drops the formatting of a text
+            // set before.
+            Load += (s, e) => { bLoad = true; LoadRtf(sfile); ShowSelection(); bLoad = false; };
             Size = new Size(iw + 19, ih + 92);
             ShowSelection();
 
@@ -559,9 +561,17 @@ namespace elvelia.SetupForm
             tsbBold.Checked = font.Bold;
             tsbItalic.Checked = font.Italic;
             tsbUnderline.Checked = font.Underline;
-            tsbLeft.Checked = rtext.SelectionAlignment == HorizontalAlignment.Left;
-            tsbCenter.Checked = rtext.SelectionAlignment == HorizontalAlignment.Center;
-            tsbRight.Checked = rtext.SelectionAlignment == HorizontalAlignment.Right;
+            try
+            {
+                tsbLeft.Checked = rtext.SelectionAlignment == HorizontalAlignment.Left;
+                tsbCenter.Checked = rtext.SelectionAlignment == HorizontalAlignment.Center;
+                tsbRight.Checked = rtext.SelectionAlignment == HorizontalAlignment.Right;
+            }
+            catch (NullReferenceException)
+            {
+                // Mono's RichTextBox cannot tell the alignment of a soft-wrapped line: the
+                // alignment buttons keep their state.
+            }
             bLoad = bOld;
         }
 

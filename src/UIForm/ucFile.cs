@@ -293,7 +293,9 @@ namespace elvelia.UIForm
                     }
                     RTextEdit fRText = new RTextEdit(cBack, sFile, iWidth, iHeight);
                     // Abort means the user backed out, so nothing is written to the element.
-                    if (fRText.ShowDialog(DataCenter.uiMain) == DialogResult.Abort)
+                    DialogResult dr = fRText.ShowDialog(DataCenter.uiMain);
+                    fRText.Dispose();
+                    if (dr == DialogResult.Abort)
                         return;
                     // When the file is the same and unmodified, the handler returns before
                     // RefreshXmml.

@@ -283,6 +283,8 @@ namespace elvelia.UIForm
                 else this.rtxt.Font = new Font(str, iSize);
             }
             catch { }
+            this.rtxt.Modified = true;
+            this.rtxt_TextChanged(this.rtxt, EventArgs.Empty);
             return;
 
         }
@@ -310,6 +312,8 @@ namespace elvelia.UIForm
             }
             catch { }
             bfsize = false;
+            this.rtxt.Modified = true;
+            this.rtxt_TextChanged(this.rtxt, EventArgs.Empty);
             return;
 
         }
@@ -325,7 +329,8 @@ namespace elvelia.UIForm
                 this.rtxt.SelectionColor = this.col.Color;
             }
             else this.rtxt.ForeColor = this.col.Color;
-
+            this.rtxt.Modified = true;
+            this.rtxt_TextChanged(this.rtxt, EventArgs.Empty);
         }
 
         private void fbtnBackColor_Click(object sender, EventArgs e)
@@ -346,22 +351,29 @@ namespace elvelia.UIForm
                 string toHex = String.Format("0x{0}", rgb.ToString("X8"));
                 xeMatter.SetAttribute("_bk", toHex);
             }
-
+            this.rtxt.Modified = true;
+            this.rtxt_TextChanged(this.rtxt, EventArgs.Empty);
         }
 
         private void fbtnVLeft_Click(object sender, EventArgs e)
         {
             this.rtxt.SelectionAlignment = HorizontalAlignment.Left;
+            this.rtxt.Modified = true;
+            this.rtxt_TextChanged(this.rtxt, EventArgs.Empty);
         }
 
         private void fbtnVMid_Click(object sender, EventArgs e)
         {
             this.rtxt.SelectionAlignment = HorizontalAlignment.Center;
+            this.rtxt.Modified = true;
+            this.rtxt_TextChanged(this.rtxt, EventArgs.Empty);
         }
 
         private void fbtnVRight_Click(object sender, EventArgs e)
         {
             this.rtxt.SelectionAlignment = HorizontalAlignment.Right;
+            this.rtxt.Modified = true;
+            this.rtxt_TextChanged(this.rtxt, EventArgs.Empty);
         }
 
         /// <summary>
@@ -452,10 +464,11 @@ namespace elvelia.UIForm
                 try
                 {
                     // Short unwrapped text is drawn in one pass to _bmpPath, at the content size
-                    // last reported by ContentsResized.
+                    // last reported by ContentsResized, or as measured where none was reported.
                     if (rtxt.TextLength < 1000)
                     {
-                        rtfDraw = new RichTxtDraw(rtxt.Handle, m_iWidth, m_iHeight);
+                        Size sz = m_iWidth > 0 ? new Size(m_iWidth, m_iHeight) : TextRenderer.MeasureText(rtxt.Text, rtxt.Font);
+                        rtfDraw = new RichTxtDraw(rtxt.Handle, sz.Width, sz.Height);
                         rtfDraw.ToFile(Brushes.Black, 0, -1, _bmpPath);
                     }
                     else
@@ -823,6 +836,8 @@ namespace elvelia.UIForm
                 SendMessage(this.rtxt.Handle, 1095, IntPtr.Zero, ref fmt2);
             }
             catch { }
+            this.rtxt.Modified = true;
+            this.rtxt_TextChanged(this.rtxt, EventArgs.Empty);
         }
 
         private void fbtn_Click(object sender, EventArgs e)

@@ -111,6 +111,54 @@ namespace elvelia.Tests
             p.Ui(() => Field<ToolStripButton>(DataCenter.uiTree, item).PerformClick());
         }
 
+        /// <summary>
+        /// Runs a step that opens the rich text editor, answers the editor as a user would and
+        /// waits until the step has ended.
+        /// </summary>
+        private void InRichTextEditor(Action step, Action<Form> answer)
+        {
+            bool stepDone = false;
+            DataCenter.uiMain.BeginInvoke((Action)(() => { try { step(); } finally { stepDone = true; } }));
+            Form editor = null;
+            for (int i = 0; i < 100 && editor == null; i++)
+            {
+                Thread.Sleep(50);
+                editor = p.Ui(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is elvelia.SetupForm.RTextEdit && f.Visible));
+            }
+            Assert.NotNull(editor);
+            p.Ui(() => answer(editor));
+            for (int i = 0; i < 200 && !stepDone; i++)
+                Thread.Sleep(50);
+            Assert.True(stepDone);
+        }
+
+        [Fact]
+        public void RichTextEditedFromItsMatterKeepsBoldAndColour()
+        {
+            NewProgram();
+            ClickButton("tsbNew");
+            Select(() => Tree.Nodes[0]);
+            ClickMenu("cmRtf");
+            Select(() => Tree.Nodes[0].Nodes[0]);
+            // A new rich text from the window panel, given a bold yellow word; closing the editor
+            // saves it.
+            InRichTextEditor(() => Call(Field<object>(DataCenter.uiProperty, "uiCreateMatter"), "uicCreate_click", null, EventArgs.Empty), editor =>
+            {
+                RichTextBox rtext = Field<RichTextBox>(editor, "rtext");
+                rtext.Rtf = @"{\rtf1\ansi\deff0{\fonttbl{\f0 DejaVu Sans;}}{\colortbl ;\red255\green255\blue0;}\pard\f0\fs28 Plain \b\cf1 BOLD\b0\cf0  end\par}";
+                rtext.AppendText("!");
+                editor.Close();
+            });
+            Select(() => Tree.Nodes[0].Nodes[0].Nodes[0]);
+            string rtf = p.Ui(() => DataCenter.GetXmlMatter().GetAttribute("_source"));
+
+            // The matter's edit button opens the editor on the file; Save writes it again.
+            InRichTextEditor(() => Field<ucFile>(DataCenter.uiProperty, "uiFile").RtfEdit(), editor => Field<Button>(editor, "btnSave").PerformClick());
+            string saved = File.ReadAllText(rtf);
+            Assert.Contains(@"\b\cf1 BOLD", saved);
+            Assert.Contains(@"\red255\green255\blue0;", saved);
+        }
+
         [Fact]
         public void ProgramBuiltThroughTheEditorIsSavedAsBuilt()
         {

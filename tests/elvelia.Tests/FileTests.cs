@@ -117,18 +117,19 @@ namespace elvelia.Tests
         }
 
         /// <summary>
-        /// A new program whose scene holds a static text window, with text typed into its box.
+        /// A new program whose scene holds a static text (or, by the tree's menu item, a subtitle)
+        /// window, with text typed into its box.
         /// </summary>
-        private void BuildProgramWithStaticText(string text)
+        private void BuildProgramWithStaticText(string text, string item = "cmStatic")
         {
             Run(() => Menu("tsmiNew").PerformClick(), null, DialogResult.No);
             NewSceneSelected();
-            p.Ui(() => Field<ToolStripMenuItem>(DataCenter.uiTree, "cmStatic").PerformClick());
+            p.Ui(() => Field<ToolStripMenuItem>(DataCenter.uiTree, item).PerformClick());
             StaticText(text);
         }
 
         /// <summary>
-        /// Selects the static text window of the program's last scene and, with text given, types
+        /// Selects the text window of the program's last scene and, with text given, types
         /// it into the box; gives the box's text.
         /// </summary>
         private string StaticText(string text = null)
@@ -269,6 +270,25 @@ namespace elvelia.Tests
             Assert.Contains("HELLO CHG", SavedStaticText(sfile));
             OpenRecent(sfile);
             Assert.Equal("HELLO CHG", StaticText());
+        }
+
+        [Fact]
+        public void SubtitlePictureIsDrawnAndGoesWithTheSaveAs()
+        {
+            BuildProgramWithStaticText("Welcome", "cmSubtitle");
+            // The text is drawn into its picture a moment later.
+            string sbmp = p.Ui(() => Matters(DataCenter.uiEditPlay.xeProgram).Single().GetAttribute("sub_rtf_bmp"));
+            for (int i = 0; i < 50 && !File.Exists(sbmp); i++)
+                Thread.Sleep(100);
+            string sfile = Path.Combine(Home, "subs", "sub.xmml");
+            Directory.CreateDirectory(Path.GetDirectoryName(sfile));
+            Run(() => Menu("tsmiSaveAs").PerformClick(), sfile);
+            var doc = new XmlDocument();
+            doc.Load(sfile);
+            string source = Matters(doc.DocumentElement).Single()["source"].InnerText;
+            Assert.StartsWith("sub_files\\", source);
+            using (var bmp = new Bitmap(Path.Combine(Home, "subs", source.Replace('\\', '/'))))
+                Assert.True(bmp.Width > 20 && bmp.Height > 5, bmp.Size.ToString());
         }
 
         [Fact]
