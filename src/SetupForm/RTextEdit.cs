@@ -348,7 +348,6 @@ namespace elvelia.SetupForm
             // set before.
             Load += (s, e) => { bLoad = true; LoadRtf(sfile); ShowSelection(); bLoad = false; };
             Size = new Size(iw + 19, ih + 92);
-            ShowSelection();
 
             bLoad = false;
         }

@@ -283,8 +283,7 @@ namespace elvelia.UIForm
                 else this.rtxt.Font = new Font(str, iSize);
             }
             catch { }
-            this.rtxt.Modified = true;
-            this.rtxt_TextChanged(this.rtxt, EventArgs.Empty);
+            this.FormatChanged();
             return;
 
         }
@@ -312,8 +311,7 @@ namespace elvelia.UIForm
             }
             catch { }
             bfsize = false;
-            this.rtxt.Modified = true;
-            this.rtxt_TextChanged(this.rtxt, EventArgs.Empty);
+            this.FormatChanged();
             return;
 
         }
@@ -329,8 +327,7 @@ namespace elvelia.UIForm
                 this.rtxt.SelectionColor = this.col.Color;
             }
             else this.rtxt.ForeColor = this.col.Color;
-            this.rtxt.Modified = true;
-            this.rtxt_TextChanged(this.rtxt, EventArgs.Empty);
+            this.FormatChanged();
         }
 
         private void fbtnBackColor_Click(object sender, EventArgs e)
@@ -351,29 +348,25 @@ namespace elvelia.UIForm
                 string toHex = String.Format("0x{0}", rgb.ToString("X8"));
                 xeMatter.SetAttribute("_bk", toHex);
             }
-            this.rtxt.Modified = true;
-            this.rtxt_TextChanged(this.rtxt, EventArgs.Empty);
+            this.FormatChanged();
         }
 
         private void fbtnVLeft_Click(object sender, EventArgs e)
         {
             this.rtxt.SelectionAlignment = HorizontalAlignment.Left;
-            this.rtxt.Modified = true;
-            this.rtxt_TextChanged(this.rtxt, EventArgs.Empty);
+            this.FormatChanged();
         }
 
         private void fbtnVMid_Click(object sender, EventArgs e)
         {
             this.rtxt.SelectionAlignment = HorizontalAlignment.Center;
-            this.rtxt.Modified = true;
-            this.rtxt_TextChanged(this.rtxt, EventArgs.Empty);
+            this.FormatChanged();
         }
 
         private void fbtnVRight_Click(object sender, EventArgs e)
         {
             this.rtxt.SelectionAlignment = HorizontalAlignment.Right;
-            this.rtxt.Modified = true;
-            this.rtxt_TextChanged(this.rtxt, EventArgs.Empty);
+            this.FormatChanged();
         }
 
         /// <summary>
@@ -758,6 +751,16 @@ namespace elvelia.UIForm
             return;
         }
 
+        /// <summary>
+        /// A format change made by the panel is an edit of the text: Mono's box raises no
+        /// TextChanged for it and leaves Modified unset, so the text is saved and drawn from here.
+        /// </summary>
+        private void FormatChanged()
+        {
+            this.rtxt.Modified = true;
+            this.rtxt_TextChanged(this.rtxt, EventArgs.Empty);
+        }
+
         private void rtxt_SelectionChanged(object sender, EventArgs e)
         {
             // bLoad is raised while the toolbar is synced to the selection. Otherwise setting
@@ -836,8 +839,7 @@ namespace elvelia.UIForm
                 SendMessage(this.rtxt.Handle, 1095, IntPtr.Zero, ref fmt2);
             }
             catch { }
-            this.rtxt.Modified = true;
-            this.rtxt_TextChanged(this.rtxt, EventArgs.Empty);
+            this.FormatChanged();
         }
 
         private void fbtn_Click(object sender, EventArgs e)
