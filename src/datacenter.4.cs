@@ -56,6 +56,7 @@ namespace elvelia {
                 // failed save leaves the program marked as unsaved.
                 edit.XmmlUpdate(false);
                 edit.sLoadLastXmml = file;
+                edit.Tag = file;
                 edit._bNewProgram = false;
                 this.AppendRecords(file);
                 DataCenter.uiMain.SetName(edit.GetEditIndex(), file);
@@ -226,10 +227,14 @@ namespace elvelia {
                                                                                 // The target name is built before the existence
                                                                                 // check; CopyFileImg overwrites, so a picture with
                                                                                 // the same name in the folder is replaced.
-                                                                                newobj = stemp + Path.GetFileName(xePropertys.InnerText);
-                                                                                if(File.Exists(xePropertys.InnerText)) {
-                                                                                        DataCenter.CopyFileImg(newobj, xePropertys.InnerText);
-                                                                                        xePropertys.InnerText = mfileheader + Path.GetFileName(xePropertys.InnerText);
+                                                                                obj = xePropertys.InnerText;
+                                                                                if(!Path.IsPathRooted(obj)) {
+                                                                                        obj = StringOperate.GetAbsolutePath(obj, DataCenter.sAbsDir);
+                                                                                }
+                                                                                newobj = stemp + Path.GetFileName(obj);
+                                                                                if(File.Exists(obj)) {
+                                                                                        DataCenter.CopyFileImg(newobj, obj);
+                                                                                        xePropertys.InnerText = mfileheader + Path.GetFileName(obj);
                                                                                 }
                                                                         }
                                                                 }
@@ -495,6 +500,10 @@ namespace elvelia {
                 if(File.Exists(sobj) == false) {
                         return false;
                 }
+                // A file onto itself stays as it is (Mono's File.Copy would empty it first).
+                if(Path.GetFullPath(sobj) == Path.GetFullPath(snewfile)) {
+                        return false;
+                }
                 try {
                         File.Copy(sobj, snewfile, true);
                 } catch(Exception) {
@@ -744,6 +753,7 @@ namespace elvelia {
 
                 if(bmode != 10 && sfile != null && sfile.Length > 0) {
                         epload.sLoadLastXmml = sfile;
+                        epload.Tag = sfile;
                 }
                 epload._bNewProgram = false;
                 return xmlProgram;
@@ -868,16 +878,17 @@ namespace elvelia {
                                                                 break;
                                                 }
                                         }
+                                        List<XmlElement> lstDelete = new List<XmlElement>();
                                         foreach(XmlElement xeWinattr in xeScenecontent.ChildNodes) {
                                                 List<XmlElement> list;
                                                 XmlOperate.CheckXmlMatter(xeWinattr, out list, true);
-                                                foreach(XmlElement xeChild in list) {
-                                                        // Children reported by CheckXmlMatter are removed
-                                                        // after the loop, so the collection being enumerated
-                                                        // is not changed during enumeration.
-                                                        xeScenecontent.RemoveChild(xeChild);
-                                                }
-                                                list.Clear();
+                                                lstDelete.AddRange(list);
+                                        }
+                                        foreach(XmlElement xeChild in lstDelete) {
+                                                // Children reported by CheckXmlMatter are removed
+                                                // after the loop, so the collection being enumerated
+                                                // is not changed during enumeration.
+                                                xeScenecontent.RemoveChild(xeChild);
                                         }
                                 }
                                 this.ChangeLocal(xmlScene, edit, count, 0);//全播模式

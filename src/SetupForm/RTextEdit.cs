@@ -499,7 +499,14 @@ namespace elvelia.SetupForm
 
         private void tsbAlign_Click(object sender, EventArgs e)
         {
-            rtext.SelectionAlignment = (HorizontalAlignment)((ToolStripButton)sender).Tag;
+            try
+            {
+                rtext.SelectionAlignment = (HorizontalAlignment)((ToolStripButton)sender).Tag;
+            }
+            catch (NullReferenceException)
+            {
+                // Mono's RichTextBox cannot set the alignment of a soft-wrapped line: it stays as it was.
+            }
             SetChange();
             ShowSelection();
         }

@@ -998,7 +998,7 @@ namespace elvelia.SetupForm
 
         private void chbLoadLast_CheckedChanged(object sender, EventArgs e)
         {
-            if (Edit == null)
+            if (bload || Edit == null)
                 return;
             Edit.bLoadLastXmml = chbLoadLast.Checked;
             if (Edit.bLoadLastXmml)

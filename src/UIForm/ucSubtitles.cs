@@ -353,20 +353,30 @@ namespace elvelia.UIForm
 
         private void fbtnVLeft_Click(object sender, EventArgs e)
         {
-            this.rtxt.SelectionAlignment = HorizontalAlignment.Left;
-            this.FormatChanged();
+            this.SetAlignment(HorizontalAlignment.Left);
         }
 
         private void fbtnVMid_Click(object sender, EventArgs e)
         {
-            this.rtxt.SelectionAlignment = HorizontalAlignment.Center;
+            this.SetAlignment(HorizontalAlignment.Center);
+        }
+
+        private void SetAlignment(HorizontalAlignment align)
+        {
+            try
+            {
+                this.rtxt.SelectionAlignment = align;
+            }
+            catch (NullReferenceException)
+            {
+                // Mono's RichTextBox cannot set the alignment of a soft-wrapped line: it stays as it was.
+            }
             this.FormatChanged();
         }
 
         private void fbtnVRight_Click(object sender, EventArgs e)
         {
-            this.rtxt.SelectionAlignment = HorizontalAlignment.Right;
-            this.FormatChanged();
+            this.SetAlignment(HorizontalAlignment.Right);
         }
 
         /// <summary>
@@ -780,7 +790,8 @@ namespace elvelia.UIForm
             this.cnFontSize.Text = currFont.Size.ToString();
             this.cboFont.Text = currFont.Name;
             this.btnForeColor.BackColor = rtxt.SelectionColor;
-            this.fbtnBackColor.BackColor = rtxt.SelectionBackColor;
+            // Text with no highlight of its own has the box's colour; Mono answers it with the control colour.
+            this.fbtnBackColor.BackColor = rtxt.SelectionBackColor == SystemColors.Control ? rtxt.BackColor : rtxt.SelectionBackColor;
             this.bLoad = false;
 
             return;

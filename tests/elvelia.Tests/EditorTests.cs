@@ -159,6 +159,46 @@ namespace elvelia.Tests
             Assert.Contains(@"\red255\green255\blue0;", saved);
         }
 
+        /// <summary>Puts the caret into the second line of a box's soft-wrapped text.</summary>
+        private static void CaretOnWrappedLine(RichTextBox box)
+        {
+            box.Text = string.Join(" ", Enumerable.Repeat("wrapping words", 30));
+            int i = 0;
+            while (box.GetPositionFromCharIndex(i).Y == box.GetPositionFromCharIndex(0).Y)
+                i++;
+            box.Select(i + 3, 0);
+        }
+
+        [Fact]
+        public void AlignmentOnAWrappedLineGivesNoErrorInTheTextPanelOrTheEditor()
+        {
+            NewProgram();
+            ClickButton("tsbNew");
+            Select(() => Tree.Nodes[0]);
+            ClickMenu("cmStatic");
+            Select(() => Tree.Nodes[0].Nodes[0]);
+            p.Ui(() =>
+            {
+                ucSubtitles panel = DataCenter.uiProperty.uiSubtitles;
+                CaretOnWrappedLine(Field<RichTextBox>(panel, "rtxt"));
+                Field<Button>(panel, "fbtnVMid").PerformClick();
+                Field<Button>(panel, "fbtnVRight").PerformClick();
+                // The handler goes on to save the text.
+                Assert.Contains("wrapping words", File.ReadAllText(DataCenter.GetXmlMatter().GetAttribute("sub_rtf_path")));
+            });
+            Select(() => Tree.Nodes[0]);
+            ClickMenu("cmRtf");
+            Select(() => Tree.Nodes[0].Nodes[1]);
+            InRichTextEditor(() => Call(Field<object>(DataCenter.uiProperty, "uiCreateMatter"), "uicCreate_click", null, EventArgs.Empty), editor =>
+            {
+                CaretOnWrappedLine(Field<RichTextBox>(editor, "rtext"));
+                Field<ToolStripButton>(editor, "tsbCenter").PerformClick();
+                Field<ToolStripButton>(editor, "tsbRight").PerformClick();
+                editor.Close();
+            });
+            Select(() => Tree.Nodes[0].Nodes[1].Nodes[0]);
+        }
+
         [Fact]
         public void ProgramBuiltThroughTheEditorIsSavedAsBuilt()
         {

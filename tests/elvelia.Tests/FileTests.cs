@@ -145,7 +145,7 @@ namespace elvelia.Tests
             });
             for (int i = 0; i < 50 && !p.Ui(() => DataCenter.GetXmlWindow() == xewin); i++)
                 Thread.Sleep(50);
-            return p.Ui(() =>
+            string s = p.Ui(() =>
             {
                 RichTextBox rtxt = Field<RichTextBox>(DataCenter.uiProperty.uiSubtitles, "rtxt");
                 if (text != null)
@@ -156,6 +156,15 @@ namespace elvelia.Tests
                 }
                 return rtxt.Text.Trim();
             });
+            WaitForPicture();
+            return s;
+        }
+
+        /// <summary>Waits until the text panel's timer has drawn the text into its picture.</summary>
+        private void WaitForPicture()
+        {
+            for (int i = 0; i < 50 && p.Ui(() => Field<System.Windows.Forms.Timer>(DataCenter.uiProperty.uiSubtitles, "paintTimer").Enabled); i++)
+                Thread.Sleep(100);
         }
 
         /// <summary>Opens a program file from the top of the recent list.</summary>
@@ -179,6 +188,16 @@ namespace elvelia.Tests
             string srtf = Matters(doc.DocumentElement).Single().GetAttribute("sub_rtf_path");
             Assert.StartsWith(Path.GetFileNameWithoutExtension(sfile) + "_files\\", srtf);
             return File.ReadAllText(Path.Combine(Path.GetDirectoryName(sfile), srtf.Replace('\\', '/')));
+        }
+
+        /// <summary>The picture of the static text that a saved program file points at.</summary>
+        private static string SavedPicture(string sfile)
+        {
+            var doc = new XmlDocument();
+            doc.Load(sfile);
+            string source = Matters(doc.DocumentElement).Single()["source"].InnerText;
+            Assert.StartsWith(Path.GetFileNameWithoutExtension(sfile) + "_files\\", source);
+            return Path.Combine(Path.GetDirectoryName(sfile), source.Replace('\\', '/'));
         }
 
         private static List<XmlElement> Matters(XmlNode xn)
@@ -254,6 +273,7 @@ namespace elvelia.Tests
             OpenRecent(one);
             Run(() => Menu("tsmiSaveAs").PerformClick(), two);
             Assert.Contains("HELLO", SavedStaticText(two));
+            new Bitmap(SavedPicture(two)).Dispose();
             OpenRecent(two);
             Assert.Equal("HELLO", StaticText());
         }
@@ -270,6 +290,41 @@ namespace elvelia.Tests
             Assert.Contains("HELLO CHG", SavedStaticText(sfile));
             OpenRecent(sfile);
             Assert.Equal("HELLO CHG", StaticText());
+        }
+
+        [Fact]
+        public void StaticPictureOfAnOpenedProgramStaysWholeThroughTwoSaves()
+        {
+            BuildProgramWithStaticText("FIRST A1");
+            string sfile = Path.Combine(Home, "texts", "whole.xmml");
+            Directory.CreateDirectory(Path.GetDirectoryName(sfile));
+            Run(() => Menu("tsmiSaveAs").PerformClick(), sfile);
+            OpenRecent(sfile);
+            for (int i = 2; i < 4; i++)
+            {
+                StaticText("FIRST A" + i);
+                Run(() => Menu("tsmiSave").PerformClick());
+            }
+            using (var bmp = new Bitmap(SavedPicture(sfile)))
+                Assert.True(bmp.Width > 20 && bmp.Height > 5, bmp.Size.ToString());
+        }
+
+        [Fact]
+        public void StaticPictureIsDrawnOnTheBoxsBackColour()
+        {
+            BuildProgramWithStaticText("RED ON BLACK");
+            // The caret moved by a key shows its text's colours in the panel's buttons, and the
+            // text is drawn again.
+            p.Ui(() =>
+            {
+                RichTextBox rtxt = Field<RichTextBox>(DataCenter.uiProperty.uiSubtitles, "rtxt");
+                rtxt.Select(1, 0);
+                typeof(ucSubtitles).GetMethod("rtxt_KeyUp", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(DataCenter.uiProperty.uiSubtitles, new object[] { rtxt, new KeyEventArgs(Keys.Right) });
+            });
+            WaitForPicture();
+            string page = p.Ui(() => Matters(DataCenter.uiEditPlay.xeProgram).Single()["source"].InnerText);
+            using (var bmp = new Bitmap(page.Replace('\\', '/')))
+                Assert.Equal(Color.Black.ToArgb(), bmp.GetPixel(bmp.Width - 1, bmp.Height - 1).ToArgb());
         }
 
         [Fact]
@@ -383,6 +438,43 @@ namespace elvelia.Tests
                 Assert.EndsWith(one, DataCenter.uiMain.Text);
                 DataCenter.uiTree.SetLedProgramIndex(k);
                 Assert.EndsWith(two, DataCenter.uiMain.Text);
+                DataCenter.uiTree.SetLedProgramIndex(0);
+                p.Dc.SetScreenNum(k);
+            });
+        }
+
+        [Fact]
+        public void OpenLastProgramTickedOnEachTabKeepsEachScreensFile()
+        {
+            string one = Path.Combine(Home, "last", "one.xmml");
+            string two = Path.Combine(Home, "last", "two.xmml");
+            Directory.CreateDirectory(Path.GetDirectoryName(one));
+            int k = 0;
+            p.Ui(() => { k = DataCenter.DirScreens.Count; p.Dc.SetScreenNum(k + 1); });
+            Run(() => DataCenter.uiTree.SetLedProgramIndex(0));
+            NewSceneSelected();
+            Run(() => Menu("tsmiSaveAs").PerformClick(), one);
+            Run(() => DataCenter.uiTree.SetLedProgramIndex(k));
+            Run(() => Menu("tsmiSaveAs").PerformClick(), two);
+            p.Ui(() =>
+            {
+                EditPlay[] edits = DataCenter.DirScreens.Keys.Where(x => x.sLoadLastXmml == one || x.sLoadLastXmml == two).OrderBy(x => x.sLoadLastXmml).ToArray();
+                var frm = new elvelia.SetupForm.Software(p.Dc);
+                frm.Show();
+                TabControl tabs = Field<TabControl>(frm, "tabcScreen");
+                CheckBox last = Field<CheckBox>(frm, "chbLoadLast");
+                // Each tab in turn: ticked, unticked and ticked again.
+                foreach (EditPlay edit in edits)
+                {
+                    tabs.SelectedTab = tabs.TabPages.Cast<TabPage>().First(t => t.Tag == edit);
+                    last.Checked = true;
+                    last.Checked = false;
+                    last.Checked = true;
+                }
+                frm.Close();
+                Assert.Equal(new[] { one, two }, edits.Select(x => x.bLoadLastXmml ? x.sLoadLastXmml : ""));
+                foreach (EditPlay edit in edits)
+                    edit.bLoadLastXmml = false;
                 DataCenter.uiTree.SetLedProgramIndex(0);
                 p.Dc.SetScreenNum(k);
             });

@@ -105,6 +105,35 @@ namespace elvelia.Tests
         }
 
         [Fact]
+        public void PlayDropsEveryMatterThatCannotBePlayedAndKeepsTheOthers()
+        {
+            EditPlay edit = TwoScenes();
+            string[] files = new[] { "gone1", "gone2", "kept" }.Select(n => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, n + ".png")).ToArray();
+            foreach (string f in files)
+                using (var b = new Bitmap(32, 16))
+                    b.Save(f, System.Drawing.Imaging.ImageFormat.Png);
+            p.Ui(() =>
+            {
+                var data = new DataObject(DataFormats.FileDrop, files);
+                typeof(UCTreeView).GetMethod("tvXml_DragDrop", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(DataCenter.uiTree, new object[] { null, new DragEventArgs(data, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy) });
+                // The first two pictures' files are gone by the time the program plays.
+                XmlElement[] matters = edit.xeScene.GetElementsByTagName("matter").Cast<XmlElement>().ToArray();
+                Assert.Equal(3, matters.Length);
+                foreach (XmlElement xe in matters.Take(2))
+                {
+                    xe["source"].InnerText = files[0] + ".gone";
+                    xe.SetAttribute("_source", files[0] + ".gone");
+                }
+                Menu("tsmiPlay").PerformClick();
+                var doc = new XmlDocument();
+                doc.Load(Painter(edit));
+                Menu("tsmiStop").PerformClick();
+                Assert.Equal(new[] { matters[2].GetAttribute("_id") }, doc.GetElementsByTagName("matter").Cast<XmlElement>().Select(x => x.GetAttribute("_id")));
+            });
+        }
+
+        [Fact]
         public void PauseAndGoOnFromTheMainMenu()
         {
             EditPlay edit = TwoScenes();
