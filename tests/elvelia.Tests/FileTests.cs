@@ -415,11 +415,12 @@ namespace elvelia.Tests
             });
         }
 
-        [Fact]
-        public void EachScreenKeepsItsOwnFile()
+        /// <summary>
+        /// A second screen beside the first, the first screen's program saved as one and the
+        /// second's as two; gives the screen count before.
+        /// </summary>
+        private int TwoScreensSavedAs(string one, string two)
         {
-            string one = Path.Combine(Home, "screens", "one.xmml");
-            string two = Path.Combine(Home, "screens", "two.xmml");
             Directory.CreateDirectory(Path.GetDirectoryName(one));
             int k = 0;
             p.Ui(() => { k = DataCenter.DirScreens.Count; p.Dc.SetScreenNum(k + 1); });
@@ -431,6 +432,15 @@ namespace elvelia.Tests
             Run(() => Menu("tsmiSaveAs").PerformClick(), one);
             Run(() => DataCenter.uiTree.SetLedProgramIndex(k));
             Run(() => Menu("tsmiSaveAs").PerformClick(), two);
+            return k;
+        }
+
+        [Fact]
+        public void EachScreenKeepsItsOwnFile()
+        {
+            string one = Path.Combine(Home, "screens", "one.xmml");
+            string two = Path.Combine(Home, "screens", "two.xmml");
+            int k = TwoScreensSavedAs(one, two);
             p.Ui(() =>
             {
                 Assert.EndsWith(two, DataCenter.uiMain.Text);
@@ -448,14 +458,7 @@ namespace elvelia.Tests
         {
             string one = Path.Combine(Home, "last", "one.xmml");
             string two = Path.Combine(Home, "last", "two.xmml");
-            Directory.CreateDirectory(Path.GetDirectoryName(one));
-            int k = 0;
-            p.Ui(() => { k = DataCenter.DirScreens.Count; p.Dc.SetScreenNum(k + 1); });
-            Run(() => DataCenter.uiTree.SetLedProgramIndex(0));
-            NewSceneSelected();
-            Run(() => Menu("tsmiSaveAs").PerformClick(), one);
-            Run(() => DataCenter.uiTree.SetLedProgramIndex(k));
-            Run(() => Menu("tsmiSaveAs").PerformClick(), two);
+            int k = TwoScreensSavedAs(one, two);
             p.Ui(() =>
             {
                 EditPlay[] edits = DataCenter.DirScreens.Keys.Where(x => x.sLoadLastXmml == one || x.sLoadLastXmml == two).OrderBy(x => x.sLoadLastXmml).ToArray();
