@@ -17,7 +17,8 @@ cp -r "$HOME"/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/. "$out"/
 set +e
 run() {
     home=$(mktemp -d)
-    HOME="$home" MONO_IOMAP=all ELVELIA_HOSTS="$home/hosts" xvfb-run -a -s "-screen 0 1280x1024x24" \
+    # no-gdb-backtrace: a native crash ends the runtime at once, not hanging in its crash reporter.
+    HOME="$home" MONO_IOMAP=all MONO_DEBUG=no-gdb-backtrace ELVELIA_HOSTS="$home/hosts" xvfb-run -a -s "-screen 0 1280x1024x24" \
         timeout -k 10 1200 mono "$out/xunit.console.exe" "$out/elvelia.Tests.dll" -parallel none -noshadow | tee "$home/result.txt"
     rc=${PIPESTATUS[0]}
 }
@@ -25,7 +26,7 @@ summary() {
     sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' "$home/result.txt" | tail -1
 }
 run
-# Mono's X11 driver now and then dies by a signal inside libX11 (XFilterEvent), or at exit once the
+# Mono's X11 driver now and then dies by a signal inside libX11 (XFilterEvent) or libgdiplus, or at exit once the
 # tests are done. A run that ended by a signal before its summary runs once more; one that printed
 # its summary is judged by it. A failed test is never run again.
 if [ "$rc" -ge 128 ] && [ -z "$(summary)" ]; then
