@@ -108,7 +108,7 @@ namespace elvelia.Tests
         public void PlayDropsEveryMatterThatCannotBePlayedAndKeepsTheOthers()
         {
             EditPlay edit = TwoScenes();
-            string[] files = new[] { "gone1", "gone2", "kept" }.Select(n => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, n + ".png")).ToArray();
+            string[] files = new[] { "gone1", "gone2", "kept" }.Select(n => Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), n + ".png")).ToArray();
             foreach (string f in files)
                 using (var b = new Bitmap(32, 16))
                     b.Save(f, System.Drawing.Imaging.ImageFormat.Png);
