@@ -214,11 +214,8 @@ namespace elvelia {
                                                                 }
                                                                 if(File.Exists(srtf)) {
                                                                         newobj = stemp + Path.GetFileName(srtf);
-                                                                        // A copy from an earlier save holds the text as it was then.
-                                                                        if(File.Exists(newobj) && File.ReadAllText(newobj) != File.ReadAllText(srtf)) {
-                                                                                File.Delete(newobj);
-                                                                        }
-                                                                        DataCenter.CopyFile(newobj, srtf);
+                                                                        // Overwrites a copy from an earlier save, which holds the text as it was then.
+                                                                        DataCenter.CopyFileImg(newobj, srtf);
                                                                         xeWinattr.SetAttribute("sub_rtf_path", mfileheader + Path.GetFileName(srtf));
                                                                         foreach(XmlElement xePropertys in xeWinattr.ChildNodes) {
                                                                                 if(xePropertys.Name != "source") {
