@@ -23,9 +23,9 @@
  *   the pointer (read with XQueryPointer) through Control.SetBounds; then the call returns.
  * - Clipboard functions: there is no Windows clipboard here; OpenClipboard fails, so callers
  *   take their own "no clipboard data" path.
- * - SendMessage EM_FORMATRANGE (rich edit page rendering): draws the box's plain text (see
- *   draw_format_range) and answers that the whole remaining text was formatted, so page loops
- *   end after one page.
+ * - SendMessage EM_FORMATRANGE (rich edit page rendering): draws the box's plain text from cpMin,
+ *   the lines that fit whole into the page (see draw_format_range), and answers the index of the
+ *   first character not drawn, so page loops make one page after another.
  * - Other SendMessage messages, GetWindowLong, SetWindowLong: change nothing and answer as a
  *   call that had no effect.
  */
@@ -307,11 +307,13 @@ static void move_size_loop(void *hWnd, int hit)
 
 #define EM_FORMATRANGE 0x439
 
-/* EM_FORMATRANGE: the rich edit box's text from cpMin to cpMax (-1 = end) is drawn in one piece,
- * in the box's font and fore colour, into the rectangle rc (twips, 15 to a pixel as the callers
- * count) of the device context, which is a System.Drawing Graphics' GetHdc (libgdiplus gives the
- * Graphics itself, and Graphics.FromHdc draws on the same bitmap). Formatting within the text is
- * not kept. The answer is the end of the range, so page loops end after one page. */
+/* EM_FORMATRANGE: the rich edit box's text from cpMin to cpMax (-1 = end) is drawn in the box's
+ * font and fore colour, wrapped, into the rectangle rc (twips, 15 to a pixel as the callers count)
+ * of the device context, which is a System.Drawing Graphics' GetHdc (libgdiplus gives the Graphics
+ * itself, and Graphics.FromHdc draws on the same bitmap). Formatting within the text is not kept.
+ * Only the lines that fit whole into rc are drawn (StringFormatFlags.LineLimit), at least one line;
+ * the answer is the index of the first character not drawn, as measured by Graphics.MeasureString
+ * with the same font, rectangle and format, or INT_MAX when the rest of the range was drawn. */
 struct char_range { int32_t cpMin, cpMax; };
 struct format_range {
     void *hdc, *hdcTarget;
@@ -338,6 +340,7 @@ static void *method_of(void *klass, const char *desc)
 static int draw_format_range(void *hWnd, const struct format_range *fr)
 {
     static void *get_text, *get_font, *get_fore, *from_hdc, *draw_string, *brush_ctor, *g_dispose, *b_dispose, *brush_class;
+    static void *format_class, *format_ctor, *format_flags, *format_dispose, *measure_string;
     void *(*p_virtual)(void *, void *) = (void *(*)(void *, void *))dlsym(RTLD_DEFAULT, "mono_object_get_virtual_method");
     void *(*p_domain_get)(void) = (void *(*)(void))dlsym(RTLD_DEFAULT, "mono_domain_get");
     void *(*p_object_new)(void *, void *) = (void *(*)(void *, void *))dlsym(RTLD_DEFAULT, "mono_object_new");
@@ -346,10 +349,10 @@ static int draw_format_range(void *hWnd, const struct format_range *fr)
     void *(*p_string_new_utf16)(void *, const uint16_t *, int) = (void *(*)(void *, const uint16_t *, int))dlsym(RTLD_DEFAULT, "mono_string_new_utf16");
     void *(*p_image_loaded)(const char *) = (void *(*)(const char *))dlsym(RTLD_DEFAULT, "mono_image_loaded");
     void *(*p_class_from_name)(void *, const char *, const char *) = (void *(*)(void *, const char *, const char *))dlsym(RTLD_DEFAULT, "mono_class_from_name");
-    void *ctl, *exc = 0, *text, *sub, *font, *fore, *g, *brush, *domain;
-    int len, from, to;
+    void *ctl, *exc = 0, *text, *sub, *font, *fore, *g, *brush, *domain, *format;
+    int len, from, to, fitted = 0, lines = 0, flags = 0x2000; /* StringFormatFlags.LineLimit */
     float rect[4];
-    void *args[4];
+    void *args[6];
     ctl = control_of(hWnd);
     if (!ctl || !p_virtual || !p_domain_get || !p_object_new || !p_string_length || !p_string_chars ||
         !p_string_new_utf16 || !p_image_loaded || !p_class_from_name)
@@ -358,6 +361,7 @@ static int draw_format_range(void *hWnd, const struct format_range *fr)
         void *drawing = p_image_loaded("System.Drawing");
         void *graphics = drawing ? p_class_from_name(drawing, "System.Drawing", "Graphics") : 0;
         brush_class = drawing ? p_class_from_name(drawing, "System.Drawing", "SolidBrush") : 0;
+        format_class = drawing ? p_class_from_name(drawing, "System.Drawing", "StringFormat") : 0;
         get_text = method_of(control_class, "System.Windows.Forms.Control:get_Text()");
         get_font = method_of(control_class, "System.Windows.Forms.Control:get_Font()");
         get_fore = method_of(control_class, "System.Windows.Forms.Control:get_ForeColor()");
@@ -365,8 +369,13 @@ static int draw_format_range(void *hWnd, const struct format_range *fr)
         g_dispose = method_of(graphics, "System.Drawing.Graphics:Dispose()");
         brush_ctor = method_of(brush_class, "System.Drawing.SolidBrush:.ctor(System.Drawing.Color)");
         b_dispose = method_of(brush_class, "System.Drawing.Brush:Dispose()");
-        draw_string = method_of(graphics, "System.Drawing.Graphics:DrawString(string,System.Drawing.Font,System.Drawing.Brush,System.Drawing.RectangleF)");
-        if (!get_text || !get_font || !get_fore || !from_hdc || !g_dispose || !brush_ctor || !draw_string) {
+        format_ctor = method_of(format_class, "System.Drawing.StringFormat:.ctor(System.Drawing.StringFormatFlags)");
+        format_flags = method_of(format_class, "System.Drawing.StringFormat:set_FormatFlags(System.Drawing.StringFormatFlags)");
+        format_dispose = method_of(format_class, "System.Drawing.StringFormat:Dispose()");
+        measure_string = method_of(graphics, "System.Drawing.Graphics:MeasureString(string,System.Drawing.Font,System.Drawing.SizeF,System.Drawing.StringFormat,int&,int&)");
+        draw_string = method_of(graphics, "System.Drawing.Graphics:DrawString(string,System.Drawing.Font,System.Drawing.Brush,System.Drawing.RectangleF,System.Drawing.StringFormat)");
+        if (!get_text || !get_font || !get_fore || !from_hdc || !g_dispose || !brush_ctor || !format_ctor ||
+            !format_flags || !format_dispose || !measure_string || !draw_string) {
             draw_string = 0;
             return -1;
         }
@@ -396,10 +405,30 @@ static int draw_format_range(void *hWnd, const struct format_range *fr)
     rect[1] = fr->rc[1] / 15.0f;
     rect[2] = (fr->rc[2] - fr->rc[0]) / 15.0f;
     rect[3] = (fr->rc[3] - fr->rc[1]) / 15.0f;
+    format = p_object_new(domain, format_class);
+    args[0] = &flags;
+    if (!exc)
+        p_runtime_invoke(format_ctor, format, args, &exc);
     args[0] = sub;
     args[1] = font;
+    args[2] = rect + 2;
+    args[3] = format;
+    args[4] = &fitted;
+    args[5] = &lines;
+    if (!exc)
+        p_runtime_invoke(measure_string, g, args, &exc);
+    /* A page lower than one line still takes the first line, drawn cut at the bottom. */
+    if (!exc && fitted == 0 && from < to) {
+        flags = 0;
+        args[0] = &flags;
+        p_runtime_invoke(format_flags, format, args, &exc);
+        args[0] = sub;
+        if (!exc)
+            p_runtime_invoke(measure_string, g, args, &exc);
+    }
     args[2] = brush;
     args[3] = rect;
+    args[4] = format;
     if (!exc)
         p_runtime_invoke(draw_string, g, args, &exc);
     exc = 0;
@@ -407,15 +436,18 @@ static int draw_format_range(void *hWnd, const struct format_range *fr)
     exc = 0;
     if (b_dispose)
         p_runtime_invoke(b_dispose, brush, 0, &exc);
-    return to;
+    exc = 0;
+    p_runtime_invoke(format_dispose, format, 0, &exc);
+    return (fitted <= 0 || from + fitted >= to) ? INT_MAX : from + fitted;
 }
 
 intptr_t SendMessage(void *hWnd, unsigned int Msg, intptr_t wParam, intptr_t lParam)
 {
     if ((Msg & 0xffffffffu) == EM_FORMATRANGE && lParam != 0) {
         const struct format_range *fr = (const struct format_range *)lParam;
-        if (wParam != 0 && draw_format_range(hWnd, fr) >= 0)
-            return INT_MAX;
+        int next;
+        if (wParam != 0 && (next = draw_format_range(hWnd, fr)) >= 0)
+            return next;
         return fr->chrg.cpMax >= 0 ? fr->chrg.cpMax : INT_MAX;
     }
     if ((Msg & 0xffffffffu) == WM_NCLBUTTONDOWN)

@@ -46,16 +46,18 @@ namespace elvelia.Tests
         }
 
         /// <summary>
-        /// Selects a tree node as a click does and waits until the editors show its element.
+        /// Selects a tree node as a click does and waits until the editors show its element and the page
+        /// preparation of a rich text or Office matter has closed, so that no later step runs inside it.
         /// </summary>
         private void Select(Func<TreeNode> node)
         {
             XmlElement xe = null;
             p.Ui(() => { TreeNode tn = node(); xe = (XmlElement)tn.Tag; Tree.SelectedNode = tn; });
-            for (int i = 0; i < 100; i++)
+            for (int i = 0; i < 200; i++)
             {
                 Thread.Sleep(50);
-                if (p.Ui(() => DataCenter.GetXmlScene() == xe || DataCenter.GetXmlWindow() == xe || DataCenter.GetXmlMatter() == xe))
+                if (p.Ui(() => (DataCenter.GetXmlScene() == xe || DataCenter.GetXmlWindow() == xe || DataCenter.GetXmlMatter() == xe)
+                               && !Application.OpenForms.OfType<elvelia.Transform.nPrepare>().Any()))
                     return;
             }
             throw new Exception("selection not shown: " + xe.GetAttribute("_name"));

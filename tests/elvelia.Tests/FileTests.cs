@@ -328,6 +328,18 @@ namespace elvelia.Tests
         }
 
         [Fact]
+        public void StaticTextLongerThanItsBoxIsDrawnOnAPicturePerPage()
+        {
+            Func<int> pages = () => p.Ui(() => Matters(DataCenter.uiEditPlay.xeProgram).Single().GetElementsByTagName("source").Count);
+            BuildProgramWithStaticText("SHORT");
+            Assert.Equal(1, pages());
+            // More words than the box holds, at a few pixels a character and some ten a line.
+            Size box = p.Ui(() => Field<RichTextBox>(DataCenter.uiProperty.uiSubtitles, "rtxt").Size);
+            StaticText(string.Join(" ", Enumerable.Repeat("LONG WORDS", box.Width * box.Height / 400)));
+            Assert.True(pages() > 1, "pages: " + pages() + ", box " + box);
+        }
+
+        [Fact]
         public void SubtitlePictureIsDrawnAndGoesWithTheSaveAs()
         {
             BuildProgramWithStaticText("Welcome", "cmSubtitle");
