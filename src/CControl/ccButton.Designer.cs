@@ -34,6 +34,13 @@ namespace elvelia.CControl
             this.Size = new Size(40, 40);
             centerRect = new RectangleF(pulseWidth, pulseWidth, Width - 2 * pulseWidth, Height - 2 * pulseWidth);
         }
+        protected override void OnSizeChanged(EventArgs e)
+        {
+            base.OnSizeChanged(e);
+            centerRect = new RectangleF(pulseWidth, pulseWidth, Width - 2 * pulseWidth, Height - 2 * pulseWidth);
+            Invalidate();
+        }
+
         protected override void OnPaint(PaintEventArgs pe)
         {
             base.OnPaintBackground(pe);
@@ -52,7 +59,20 @@ namespace elvelia.CControl
                 //draw a image
                 g.DrawImage(this.Image, centerRect);
             }
-            this.Region = new Region(GetRoundRect(g, centerRect, CornerRadius));
+            using (GraphicsPath path = GetRoundRect(g, centerRect, CornerRadius))
+            {
+                Region region = new Region(path);
+                Region old = this.Region;
+                if (old != null && old.Equals(region, g))
+                {
+                    region.Dispose();
+                }
+                else
+                {
+                    this.Region = region;
+                    if (old != null) old.Dispose();
+                }
+            }
         }
 
         protected virtual void DrawHighLight(Graphics g)
@@ -60,8 +80,9 @@ namespace elvelia.CControl
             RectangleF rect = centerRect;
             rect.Inflate(-2, -2);
             using (Pen pen = new Pen(Color.FromArgb(60, Color.White), 4))
+            using (GraphicsPath path = GetRoundRect(g, rect, CornerRadius))
             {
-                g.DrawPath(pen, GetRoundRect(g, rect, CornerRadius));
+                g.DrawPath(pen, path);
             }
         }
 
