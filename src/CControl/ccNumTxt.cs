@@ -1,3 +1,4 @@
+using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
@@ -128,7 +129,9 @@ namespace elvelia.CControl
                 this.SelectionStart = this.Text.Length;
                 return true;
             }
-            else if (n < imin)
+            // A non-negative value below iMin may still grow into range as digits are added, so it
+            // is only raised to iMin when the control loses focus.
+            else if (n < imin && n < 0)
             {
                 this.Text = imin.ToString();
                 this.SelectionStart = this.Text.Length;
@@ -143,6 +146,17 @@ namespace elvelia.CControl
                 this.SelectionStart = this.Text.Length;
             }
             return false;
+        }
+        protected override void OnLeave(EventArgs e)
+        {
+            int n;
+            if (imax > imin && int.TryParse(this.Text, out n) && n < imin)
+            {
+                this.Text = imin.ToString();
+                if (k != null)
+                    k(this);
+            }
+            base.OnLeave(e);
         }
         private void Name_KeyUp(object sender, KeyEventArgs e)
         {
