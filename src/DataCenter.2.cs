@@ -160,15 +160,21 @@ namespace elvelia
             }
             // The base directory comes from field 7 of the first entry, but only when that file
             // exists.
-            if (sScreens[0].Contains(","))
+            try
             {
-                String[] saScreen = null;
-                saScreen = sScreens[0].Split(new char[] { ',' });
-                if (File.Exists(saScreen[7]))
+                if (sScreens[0].Contains(","))
                 {
-                    sAbsDir = Path.GetDirectoryName(saScreen[7]);
-                    sAbsDir = StringOperate.CheckSlash(sAbsDir);
+                    String[] saScreen = null;
+                    saScreen = sScreens[0].Split(new char[] { ',' });
+                    if (File.Exists(saScreen[7]))
+                    {
+                        sAbsDir = Path.GetDirectoryName(saScreen[7]);
+                        sAbsDir = StringOperate.CheckSlash(sAbsDir);
+                    }
                 }
+            }
+            catch
+            {
             }
             
             {
@@ -693,7 +699,7 @@ namespace elvelia
                     #endregion
                 }
             // The program is stored on the window and also returned.
-            return edit.xeprogram = xeTheProg;
+            return edit.xeProgram = xeTheProg;
         }
         /// <summary>
         /// set program ui
@@ -855,8 +861,8 @@ namespace elvelia
         }
         private void SetProgramFace(XmlElement xeprogram,EditPlay edit)
         {
-                // Only a program with no children refreshes the panels here.
-                if (!xeprogram.HasChildNodes)
+                // Only a missing program or one with no children refreshes the panels here.
+                if (xeprogram == null || !xeprogram.HasChildNodes)
                 {
                     uiMain.SetProgramUI(xeprogram);
                     uiTree.RefreshUI();
