@@ -43,17 +43,16 @@ namespace elvelia
                                         if (File.Exists(_x.GetAttribute("sub_rtf_path")))
                                         {
                                             Guid g = Guid.NewGuid();
-                                            // The new name takes the first 3 hex digits of a fresh
-                                            // Guid, which allows only 4096 distinct names per
-                                            // suffix. File.Copy is called without overwrite, so it
+                                            // The new name takes all 32 hex digits of a fresh
+                                            // Guid. File.Copy is called without overwrite, so it
                                             // throws if the target name already exists in the run
                                             // folder.
-                                            string _rtf = DataCenter.GetRunRtf() + g.ToString("N").Substring(0, 3) + "sub_rtf.rtf";
+                                            string _rtf = DataCenter.GetRunRtf() + g.ToString("N") + "sub_rtf.rtf";
                                             // Only the bitmap path is recorded here; no bitmap
-                                            // file is written at this point. It shares its 3-digit
-                                            // prefix with the rtf, for example "a3f" gives
-                                            // "a3fsub_rtf.rtf" and "a3fsub_bmp.bmp".
-                                            string _bmp = DataCenter.GetRunRtf() + g.ToString("N").Substring(0, 3) + "sub_bmp.bmp";
+                                            // file is written at this point. It shares its Guid
+                                            // prefix with the rtf, so "<digits>sub_rtf.rtf" pairs
+                                            // with "<digits>sub_bmp.bmp".
+                                            string _bmp = DataCenter.GetRunRtf() + g.ToString("N") + "sub_bmp.bmp";
                                             File.Copy(_x.GetAttribute("sub_rtf_path"), _rtf);
                                             _x.SetAttribute("sub_rtf_path", _rtf);
                                             _x.SetAttribute("sub_rtf_bmp", _bmp);
@@ -66,8 +65,8 @@ namespace elvelia
                                         else if (File.Exists(sAbsDir + _x.GetAttribute("sub_rtf_path")))
                                         {
                                             Guid g = Guid.NewGuid();
-                                            string _rtf = DataCenter.GetRunRtf() + g.ToString("N").Substring(0, 3) + "sub_rtf.rtf";
-                                            string _bmp = DataCenter.GetRunRtf() + g.ToString("N").Substring(0, 3) + "sub_bmp.bmp";
+                                            string _rtf = DataCenter.GetRunRtf() + g.ToString("N") + "sub_rtf.rtf";
+                                            string _bmp = DataCenter.GetRunRtf() + g.ToString("N") + "sub_bmp.bmp";
                                             File.Copy(sAbsDir + _x.GetAttribute("sub_rtf_path"), _rtf);
                                             _x.SetAttribute("sub_rtf_path", _rtf);
                                             _x.SetAttribute("sub_rtf_bmp", _bmp);
@@ -79,8 +78,8 @@ namespace elvelia
                                         if (File.Exists(_x.GetAttribute("sub_rtf_path")))
                                         {
                                             Guid g = Guid.NewGuid();
-                                            string _rtf = DataCenter.GetRunRtf() + g.ToString("N").Substring(0, 3) + "sub_rtf.rtf";
-                                            string _bmp = DataCenter.GetRunRtf() + g.ToString("N").Substring(0, 3) + "sub_bmp.bmp";
+                                            string _rtf = DataCenter.GetRunRtf() + g.ToString("N") + "sub_rtf.rtf";
+                                            string _bmp = DataCenter.GetRunRtf() + g.ToString("N") + "sub_bmp.bmp";
                                             File.Copy(_x.GetAttribute("sub_rtf_path"), _rtf);
                                             _x.SetAttribute("sub_rtf_path", _rtf);
                                             _x.SetAttribute("sub_rtf_bmp", _bmp);
@@ -89,8 +88,8 @@ namespace elvelia
                                         else if (File.Exists(sAbsDir + _x.GetAttribute("sub_rtf_path")))
                                         {
                                             Guid g = Guid.NewGuid();
-                                            string _rtf = DataCenter.GetRunRtf() + g.ToString("N").Substring(0, 3) + "sub_rtf.rtf";
-                                            string _bmp = DataCenter.GetRunRtf() + g.ToString("N").Substring(0, 3) + "sub_bmp.bmp";
+                                            string _rtf = DataCenter.GetRunRtf() + g.ToString("N") + "sub_rtf.rtf";
+                                            string _bmp = DataCenter.GetRunRtf() + g.ToString("N") + "sub_bmp.bmp";
                                             File.Copy(sAbsDir + _x.GetAttribute("sub_rtf_path"), _rtf);
                                             _x.SetAttribute("sub_rtf_path", _rtf);
                                             _x.SetAttribute("sub_rtf_bmp", _bmp);
@@ -105,9 +104,9 @@ namespace elvelia
                                             // For rtext items the path lives in "_source", not
                                             // "sub_rtf_path", and no "sub_rtf_bmp" attribute is
                                             // set.
-                                            string _rtf = DataCenter.GetRunRtf() + "文本" + g.ToString("N").Substring(0, 3) + ".rtf";
+                                            string _rtf = DataCenter.GetRunRtf() + "文本" + g.ToString("N") + ".rtf";
                                             // The bitmap name uses all 32 hex digits of the Guid,
-                                            // so it is not tied to the 3-digit rtf name.
+                                            // the same digits as the rtf name.
                                             string _bmp = DataCenter.GetRunRtf() + g.ToString("N") + ".bmp";
                                             File.Copy(_x.GetAttribute("_source"), _rtf);
                                             _x.SetAttribute("_source", _rtf);
@@ -116,7 +115,7 @@ namespace elvelia
                                         else if (File.Exists(sAbsDir + _x.GetAttribute("_source")))
                                         {
                                             Guid g = Guid.NewGuid();
-                                            string _rtf = DataCenter.GetRunRtf() + "文本" + g.ToString("N").Substring(0, 3) + ".rtf";
+                                            string _rtf = DataCenter.GetRunRtf() + "文本" + g.ToString("N") + ".rtf";
                                             string _bmp = DataCenter.GetRunRtf() + g.ToString("N") + ".bmp";
                                             File.Copy(sAbsDir + _x.GetAttribute("_source"), _rtf);
                                             _x.SetAttribute("_source", _rtf);
@@ -132,16 +131,15 @@ namespace elvelia
                         // handled one level shallower than in a scene.
                         foreach (XmlElement xeWin in _xmlCopy.ChildNodes)
                         {
-                            // For "static" the existence check on the path as given is part of
-                            // this condition. A static item whose file exists only under sAbsDir
-                            // falls through to the subtitle and rtext tests and is not copied.
-                            if (xeWin.GetAttribute("_designer") == "static" && File.Exists(xeWin.GetAttribute("sub_rtf_path")))
+                            // For "static" the path is tried as given, then under sAbsDir, as
+                            // for the other item kinds.
+                            if (xeWin.GetAttribute("_designer") == "static")
                             {
                                 if (File.Exists(xeWin.GetAttribute("sub_rtf_path")))
                                 {
                                     Guid g = Guid.NewGuid();
-                                    string _rtf = DataCenter.GetRunRtf() + g.ToString("N").Substring(0, 3) + "sub_rtf.rtf";
-                                    string _bmp = DataCenter.GetRunRtf() + g.ToString("N").Substring(0, 3) + "sub_bmp.bmp";
+                                    string _rtf = DataCenter.GetRunRtf() + g.ToString("N") + "sub_rtf.rtf";
+                                    string _bmp = DataCenter.GetRunRtf() + g.ToString("N") + "sub_bmp.bmp";
                                     File.Copy(xeWin.GetAttribute("sub_rtf_path"), _rtf);
                                     xeWin.SetAttribute("sub_rtf_path", _rtf);
                                     xeWin.SetAttribute("sub_rtf_bmp", _bmp);
@@ -150,8 +148,8 @@ namespace elvelia
                                 else if (File.Exists(sAbsDir + xeWin.GetAttribute("sub_rtf_path")))
                                 {
                                     Guid g = Guid.NewGuid();
-                                    string _rtf = DataCenter.GetRunRtf() + g.ToString("N").Substring(0, 3) + "sub_rtf.rtf";
-                                    string _bmp = DataCenter.GetRunRtf() + g.ToString("N").Substring(0, 3) + "sub_bmp.bmp";
+                                    string _rtf = DataCenter.GetRunRtf() + g.ToString("N") + "sub_rtf.rtf";
+                                    string _bmp = DataCenter.GetRunRtf() + g.ToString("N") + "sub_bmp.bmp";
                                     File.Copy(sAbsDir + xeWin.GetAttribute("sub_rtf_path"), _rtf);
                                     xeWin.SetAttribute("sub_rtf_path", _rtf);
                                     xeWin.SetAttribute("sub_rtf_bmp", _bmp);
@@ -163,8 +161,8 @@ namespace elvelia
                                 if (File.Exists(xeWin.GetAttribute("sub_rtf_path")))
                                 {
                                     Guid g = Guid.NewGuid();
-                                    string _rtf = DataCenter.GetRunRtf() + g.ToString("N").Substring(0, 3) + "sub_rtf.rtf";
-                                    string _bmp = DataCenter.GetRunRtf() + g.ToString("N").Substring(0, 3) + "sub_bmp.bmp";
+                                    string _rtf = DataCenter.GetRunRtf() + g.ToString("N") + "sub_rtf.rtf";
+                                    string _bmp = DataCenter.GetRunRtf() + g.ToString("N") + "sub_bmp.bmp";
                                     File.Copy(xeWin.GetAttribute("sub_rtf_path"), _rtf);
                                     xeWin.SetAttribute("sub_rtf_path", _rtf);
                                     xeWin.SetAttribute("sub_rtf_bmp", _bmp);
@@ -173,8 +171,8 @@ namespace elvelia
                                 else if (File.Exists(sAbsDir + xeWin.GetAttribute("sub_rtf_path")))
                                 {
                                     Guid g = Guid.NewGuid();
-                                    string _rtf = DataCenter.GetRunRtf() + g.ToString("N").Substring(0, 3) + "sub_rtf.rtf";
-                                    string _bmp = DataCenter.GetRunRtf() + g.ToString("N").Substring(0, 3) + "sub_bmp.bmp";
+                                    string _rtf = DataCenter.GetRunRtf() + g.ToString("N") + "sub_rtf.rtf";
+                                    string _bmp = DataCenter.GetRunRtf() + g.ToString("N") + "sub_bmp.bmp";
                                     File.Copy(sAbsDir + xeWin.GetAttribute("sub_rtf_path"), _rtf);
                                     xeWin.SetAttribute("sub_rtf_path", _rtf);
                                     xeWin.SetAttribute("sub_rtf_bmp", _bmp);
@@ -186,7 +184,7 @@ namespace elvelia
                                 if (File.Exists(xeWin.GetAttribute("_source")))
                                 {
                                     Guid g = Guid.NewGuid();
-                                    string _rtf = DataCenter.GetRunRtf() + "文本" + g.ToString("N").Substring(0, 3) + ".rtf";
+                                    string _rtf = DataCenter.GetRunRtf() + "文本" + g.ToString("N") + ".rtf";
                                     string _bmp = DataCenter.GetRunRtf() + g.ToString("N") + ".bmp";
                                     File.Copy(xeWin.GetAttribute("_source"), _rtf);
                                     xeWin.SetAttribute("_source", _rtf);
@@ -195,7 +193,7 @@ namespace elvelia
                                 else if (File.Exists(sAbsDir + xeWin.GetAttribute("_source")))
                                 {
                                     Guid g = Guid.NewGuid();
-                                    string _rtf = DataCenter.GetRunRtf() + "文本" + g.ToString("N").Substring(0, 3) + ".rtf";
+                                    string _rtf = DataCenter.GetRunRtf() + "文本" + g.ToString("N") + ".rtf";
                                     string _bmp = DataCenter.GetRunRtf() + g.ToString("N") + ".bmp";
                                     File.Copy(sAbsDir + xeWin.GetAttribute("_source"), _rtf);
                                     xeWin.SetAttribute("_source", _rtf);
@@ -211,8 +209,8 @@ namespace elvelia
                             if (File.Exists(_xmlCopy.GetAttribute("sub_rtf_path")))
                             {
                                 Guid g = Guid.NewGuid();
-                                string _rtf = DataCenter.GetRunRtf() + g.ToString("N").Substring(0, 3) + "sub_rtf.rtf";
-                                string _bmp = DataCenter.GetRunRtf() + g.ToString("N").Substring(0, 3) + "sub_bmp.bmp";
+                                string _rtf = DataCenter.GetRunRtf() + g.ToString("N") + "sub_rtf.rtf";
+                                string _bmp = DataCenter.GetRunRtf() + g.ToString("N") + "sub_bmp.bmp";
                                 File.Copy(_xmlCopy.GetAttribute("sub_rtf_path"), _rtf);
                                 _xmlCopy.SetAttribute("sub_rtf_path", _rtf);
                                 _xmlCopy.SetAttribute("sub_rtf_bmp", _bmp);
@@ -221,8 +219,8 @@ namespace elvelia
                             else if (File.Exists(sAbsDir + _xmlCopy.GetAttribute("sub_rtf_path")))
                             {
                                 Guid g = Guid.NewGuid();
-                                string _rtf = DataCenter.GetRunRtf() + g.ToString("N").Substring(0, 3) + "sub_rtf.rtf";
-                                string _bmp = DataCenter.GetRunRtf() + g.ToString("N").Substring(0, 3) + "sub_bmp.bmp";
+                                string _rtf = DataCenter.GetRunRtf() + g.ToString("N") + "sub_rtf.rtf";
+                                string _bmp = DataCenter.GetRunRtf() + g.ToString("N") + "sub_bmp.bmp";
                                 File.Copy(sAbsDir + _xmlCopy.GetAttribute("sub_rtf_path"), _rtf);
                                 _xmlCopy.SetAttribute("sub_rtf_path", _rtf);
                                 _xmlCopy.SetAttribute("sub_rtf_bmp", _bmp);
@@ -237,8 +235,8 @@ namespace elvelia
                             if (File.Exists(_xmlCopy.GetAttribute("sub_rtf_path")))
                             {
                                 Guid g = Guid.NewGuid();
-                                string _rtf = DataCenter.GetRunRtf() + g.ToString("N").Substring(0, 3) + "sub_rtf.rtf";
-                                string _bmp = DataCenter.GetRunRtf() + g.ToString("N").Substring(0, 3) + "sub_bmp.bmp";
+                                string _rtf = DataCenter.GetRunRtf() + g.ToString("N") + "sub_rtf.rtf";
+                                string _bmp = DataCenter.GetRunRtf() + g.ToString("N") + "sub_bmp.bmp";
                                 File.Copy(_xmlCopy.GetAttribute("sub_rtf_path"), _rtf);
                                 _xmlCopy.SetAttribute("sub_rtf_path", _rtf);
                                 _xmlCopy.SetAttribute("sub_rtf_bmp", _bmp);
@@ -247,8 +245,8 @@ namespace elvelia
                             else if (File.Exists(sAbsDir + _xmlCopy.GetAttribute("sub_rtf_path")))
                             {
                                 Guid g = Guid.NewGuid();
-                                string _rtf = DataCenter.GetRunRtf() + g.ToString("N").Substring(0, 3) + "sub_rtf.rtf";
-                                string _bmp = DataCenter.GetRunRtf() + g.ToString("N").Substring(0, 3) + "sub_bmp.bmp";
+                                string _rtf = DataCenter.GetRunRtf() + g.ToString("N") + "sub_rtf.rtf";
+                                string _bmp = DataCenter.GetRunRtf() + g.ToString("N") + "sub_bmp.bmp";
                                 File.Copy(sAbsDir + _xmlCopy.GetAttribute("sub_rtf_path"), _rtf);
                                 _xmlCopy.SetAttribute("sub_rtf_path", _rtf);
                                 _xmlCopy.SetAttribute("sub_rtf_bmp", _bmp);
@@ -260,7 +258,7 @@ namespace elvelia
                             if (File.Exists(_xmlCopy.GetAttribute("_source")))
                             {
                                 Guid g = Guid.NewGuid();
-                                string _rtf = DataCenter.GetRunRtf() + "文本" + g.ToString("N").Substring(0, 3) + ".rtf";
+                                string _rtf = DataCenter.GetRunRtf() + "文本" + g.ToString("N") + ".rtf";
                                 string _bmp = DataCenter.GetRunRtf() + g.ToString("N") + ".bmp";
                                 File.Copy(_xmlCopy.GetAttribute("_source"), _rtf);
                                 _xmlCopy.SetAttribute("_source", _rtf);
@@ -269,7 +267,7 @@ namespace elvelia
                             else if (File.Exists(sAbsDir + _xmlCopy.GetAttribute("_source")))
                             {
                                 Guid g = Guid.NewGuid();
-                                string _rtf = DataCenter.GetRunRtf() + "文本" + g.ToString("N").Substring(0, 3) + ".rtf";
+                                string _rtf = DataCenter.GetRunRtf() + "文本" + g.ToString("N") + ".rtf";
                                 string _bmp = DataCenter.GetRunRtf() + g.ToString("N") + ".bmp";
                                 File.Copy(sAbsDir + _xmlCopy.GetAttribute("_source"), _rtf);
                                 _xmlCopy.SetAttribute("_source", _rtf);
