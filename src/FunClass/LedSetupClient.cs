@@ -24,10 +24,10 @@ namespace elvelia.FunClass
             }
             sck.Send(System.Text.Encoding.ASCII.GetBytes(cmd));
 
-            // A single Receive reads at most 1024 bytes. The whole buffer is decoded, including
-            // bytes past what arrived.
+            // A single Receive reads at most 1024 bytes. Only the bytes that arrived are decoded.
             byte[] returndata = new byte[1024];
-            try { sck.Receive(returndata); }
+            int received = 0;
+            try { received = sck.Receive(returndata); }
             catch (SocketException exc)
             {
                 Console.WriteLine("Unable to connect to server.");
@@ -38,7 +38,7 @@ namespace elvelia.FunClass
 
             sck.Shutdown(SocketShutdown.Both);
             sck.Close();
-            return System.Text.Encoding.Default.GetString(returndata);
+            return System.Text.Encoding.Default.GetString(returndata, 0, received);
         }
     }
 }
