@@ -35,7 +35,14 @@ namespace elvelia.FunClass
                 {
                     // A document left from an earlier call is closed without saving before the
                     // handle is replaced; the earlier suite instance has already been quit above.
-                    mswDoc.Close(ref saveInput, ref oMissing, ref saveInput);
+                    try
+                    {
+                        mswDoc.Close(ref saveInput, ref oMissing, ref saveInput);
+                    }
+                    catch
+                    {
+                    }
+                    mswDoc = null;
                 }
                 // Third argument opens read-only and the fourth hides the conversions dialog, so
                 // the source file is never altered and no prompt blocks the call.
