@@ -65,7 +65,7 @@ namespace elvelia.FunctionClass
 
 
         /// <summary>
-        /// 从剪切板得到扩展的图原数据，并创建一个删除了原Clipboard内数据后的Metafile对象
+        /// 从剪切板得到扩展图元数据的副本，并创建Metafile对象
         /// </summary>
         /// <param name="hWnd">指定Win32窗口的句柄，此窗口为打开、清空剪切板的窗口</param>
         /// <returns>成功返回Metafile对象，失败则返回null</returns>
@@ -85,9 +85,13 @@ namespace elvelia.FunctionClass
                     IntPtr hEMF = SafeNativeMethods.GetClipboardData(14/*CF_ENHMETAFILE*/);
                     if (hEMF != IntPtr.Zero)
                     {
-                        // The clipboard still owns hEMF, and true makes this Metafile delete that
-                        // handle when it is disposed.
-                        res = new System.Drawing.Imaging.Metafile(hEMF, true);
+                        // The clipboard still owns hEMF, so a copy is wrapped, and true makes this
+                        // Metafile delete that copy when it is disposed.
+                        IntPtr hCopy = SafeNativeMethods.CopyEnhMetaFile(hEMF, IntPtr.Zero);
+                        if (hCopy != IntPtr.Zero)
+                        {
+                            res = new System.Drawing.Imaging.Metafile(hCopy, true);
+                        }
                     }
                 }
                 finally
