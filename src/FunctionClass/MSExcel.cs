@@ -50,11 +50,10 @@ namespace elvelia.FunctionClass
                     indexArray[15 - i] = Convert.ToChar(b - 1 + 65);
                 else
                 {
-                    // A remainder of 0 here means the digit is 'Z'; it is only written when n is
-                    // exactly 26, so 52 yields "Z" with the next letter still "B" rather than
-                    // "AZ".
-                    if (n == 26)
-                        indexArray[15 - i] = 'Z';
+                    // A remainder of 0 here means the digit is 'Z', borrowing 26 from the higher
+                    // digits, so 52 yields "AZ".
+                    indexArray[15 - i] = 'Z';
+                    n -= 26;
                 }
                 i++;
                 if (i > 15)
@@ -241,6 +240,8 @@ namespace elvelia.FunctionClass
             if (iMode > 3 || iMode < 0)
                 return false;
             bEnd = false;
+            outBmpOver = false;
+            startLeft = startTop = 0;
             nMode = iMode;
             nPaging = iPaging;
             this.ipWin = ipWin;
@@ -368,11 +369,10 @@ namespace elvelia.FunctionClass
                 string str = null;
                 // Scans from the right and stops at the rightmost column that has any visible
                 // text, shrinking the bound past formatted but empty cells. Indexes are relative
-                // to the sheet origin while the result adds UsedRange.Column, so they only agree
-                // when the used range starts at column 1.
+                // to the used range origin.
                 for (int i = nCP_C; i > 0; i--) {
                     for (int j = nCP_R; j > 0; j--) {
-                        tmp = ((xlApp.Range)mseWSheet.Cells[j, i]).Text;
+                        tmp = ((xlApp.Range)mseWSheet.Cells[mseWSheet.UsedRange.Row + j - 1, mseWSheet.UsedRange.Column + i - 1]).Text;
                         if (tmp != null) {
                             str = tmp.ToString().Trim();
                             if (str.Length >= 1) {
@@ -389,7 +389,7 @@ namespace elvelia.FunctionClass
                 // Same scan for the lowest row with visible text.
                 for (int i = nCP_R; i > 0; i--) {
                     for (int j = nCP_C; j > 0; j--) {
-                        tmp = ((xlApp.Range)mseWSheet.Cells[i, j]).Text;
+                        tmp = ((xlApp.Range)mseWSheet.Cells[mseWSheet.UsedRange.Row + i - 1, mseWSheet.UsedRange.Column + j - 1]).Text;
                         if (tmp != null) {
                             str = tmp.ToString().Trim();
                             if (str.Length >= 1) {
