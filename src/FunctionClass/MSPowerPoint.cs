@@ -151,6 +151,7 @@ namespace elvelia.FunctionClass
                     else
                     {
                         MessageBox.Show("剪贴板中数据不可转换为图片", "错误");
+                        return false;
                     }
                     if (bitmap != null)
                     {
@@ -198,6 +199,7 @@ namespace elvelia.FunctionClass
                     else
                     {
                         MessageBox.Show("剪贴板中数据不可转换为图片", "错误");
+                        return false;
                     }
                     if (bitmap != null)
                     {
