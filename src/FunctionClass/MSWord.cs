@@ -32,13 +32,14 @@ internal class MSWord {
             object FileName = strPath;
             object missing = System.Reflection.Missing.Value;
             object bBackground = true;
-            object oFromPage = 0;
-            // A preview prints only up to page 1; 0 is passed otherwise.
+            object oFromPage = 1;
+            // A preview prints page 1 only (from-to 1..1); otherwise the whole document.
             object oToPage = bPreview? 1 :0;
+            object oRange = bPreview ? (object)Word.WdPrintOutRange.wdPrintFromTo : missing;
             if (mswDoc == null) return false;
             try
             {
-                mswDoc.PrintOut(ref missing, ref missing, ref missing,
+                mswDoc.PrintOut(ref missing, ref missing, ref oRange,
                     ref FileName, ref oFromPage, ref oToPage, ref missing,
                     ref missing, ref missing, ref missing, ref bBackground,
                     ref missing, ref missing, ref missing, ref missing,
@@ -214,9 +215,10 @@ internal class MSWord {
                                 ref LinkToFile, ref SaveWithDocument, ref Anchor);
                         }
                         imgtemp.Dispose();
-                        // The original inline picture is always deleted, whether or not a resized
-                        // copy was inserted in its range.
-                        pic.Delete();
+                        // The original inline picture is deleted only when a resized copy was
+                        // inserted in its range.
+                        if (bNew)
+                            pic.Delete();
                     }
                 }
                 // Pages are counted only after the page size and pictures have changed, because

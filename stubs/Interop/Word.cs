@@ -272,6 +272,11 @@ namespace Microsoft.Office.Interop.Word
         wdPrintView,
     }
 
+    public enum WdPrintOutRange
+    {
+        wdPrintFromTo = 3,
+    }
+
     public enum WdSaveFormat
     {
         wdFormatRTF,
