@@ -88,7 +88,7 @@ namespace elvelia.FunctionClass
             }
             catch
             {
-                return 0;
+                return -1;
             }
 
             FORMATRANGE fmtRange;
@@ -118,6 +118,7 @@ namespace elvelia.FunctionClass
             catch (System.Exception e)
             {
                 String err = e.Message;
+                return -1;
             }
             return res.ToInt32();
         }
@@ -136,10 +137,8 @@ namespace elvelia.FunctionClass
             RECT rectToPrint = new RECT();
             rectToPrint.Top = 0;
             rectToPrint.Left = 0;
-            float h = this.bmPage.Height * (bmPage.HorizontalResolution / 100);
-            float w = this.bmPage.Width * (bmPage.VerticalResolution / 100);
-            rectToPrint.Bottom = (Int32)(bmPage.Height + h * anInch);
-            rectToPrint.Right = (Int32)(bmPage.Width + w * anInch);
+            rectToPrint.Bottom = (Int32)(bmPage.Height * anInch);
+            rectToPrint.Right = (Int32)(bmPage.Width * anInch);
       
             fmtRange.chrg.cpMin = charFrom;
             fmtRange.chrg.cpMax = charTo;
