@@ -448,10 +448,10 @@ namespace elvelia.FunctionClass
             String sfile = DataCenter.GetRunDir() + "SA.txt";
             if (!File.Exists(sfile))
             {
-                // A missing file is created empty and "" is returned in every mode.
+                // A missing file is created empty; reading it then gives "".
                 using (StreamWriter fs = File.CreateText(sfile))
                     fs.Write("");
-                return string.Empty;
+                if (smdoe == "0") return string.Empty;
             }
             switch (smdoe)
             {
