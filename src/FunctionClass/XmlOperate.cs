@@ -77,8 +77,8 @@ namespace elvelia.FunctionClass
                     {
                         if (xn.Name == shead)
                         {
-                            if (xe.HasChildNodes)
-                                return GetValuesByName(xe, sname, bmode);
+                            if (xn.HasChildNodes)
+                                return GetValuesByName((System.Xml.XmlElement)xn, sname, bmode);
                         }
                     }
                     break;
@@ -292,7 +292,7 @@ namespace elvelia.FunctionClass
                     if (xerml != null)
                     {
                         xerml.RemoveAll();
-                        xerml = (System.Xml.XmlElement)xmln;
+                        xe.ReplaceChild(xe.OwnerDocument.ImportNode(xmln, true), xerml);
                     }
                     break;
                 case 1:
@@ -305,7 +305,7 @@ namespace elvelia.FunctionClass
                     else
                     {
                         xerml.RemoveAll();
-                        xerml = (System.Xml.XmlElement)xmln;
+                        xe.ReplaceChild(xmln, xerml);
                     }
                     break;
                 default:
@@ -680,7 +680,7 @@ namespace elvelia.FunctionClass
 
                 case "web":
                     {
-                        if (System.IO.File.Exists(sfile) || sfile.Contains("http://"))
+                        if (System.IO.File.Exists(sfile) || sfile.Contains("http://") || sfile.Contains("https://"))
                             xesource.InnerText = sfile;
                         else
                             xesource.InnerText="http://" + sfile;
@@ -1804,9 +1804,8 @@ namespace elvelia.FunctionClass
                         xematter.SetAttribute("_lockColumn", email.lockColumn + "");
                         xematter.SetAttribute("_lockRow", email.lockRow + "");
                         int m = xematter.ChildNodes.Count;
-                        // Walks backwards so removals do not shift the indexes still to visit. The
-                        // loop stops above 0, so a source at index 0 is kept.
-                        for (int i = m - 1; i > 0; i--)
+                        // Walks backwards so removals do not shift the indexes still to visit.
+                        for (int i = m - 1; i >= 0; i--)
                         {
                             if (xematter.ChildNodes[i].Name == "source")
                             {
