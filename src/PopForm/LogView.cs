@@ -101,6 +101,10 @@ namespace elvelia.PopForm
             }
             // slogfi takes the first file in the folder even when that file is not a .log file.
             slogfi = fileNames[0];
+            if (logDs == null)
+            {
+                return;
+            }
             LoadListWiewItem();
         }
 
@@ -610,7 +614,7 @@ namespace elvelia.PopForm
             string str = "TAB date：" + DateTime.Now.ToString("yyyy-MM-dd hh:mm:ss");
             int xpos = e.MarginBounds.Left - 30;
             int ypos = e.MarginBounds.Top - 30;
-            int xstr = 0;
+            int xstr = linesPrinted;
             int ystr = 0;
             e.Graphics.DrawString(strArrExcel[0], new Font("Arial", 22),
                 Brushes.Black, e.MarginBounds.Left + 180,
@@ -724,13 +728,9 @@ namespace elvelia.PopForm
                 xBook.Worksheets.Add(missing, missing, missing, missing);
                 xBook.SaveCopyAs(strEmialFile);
                 
-                // Every process named EXCEL on the machine is ended here, not only the one started
-                // by this method.
-                Process[] excels = Process.GetProcessesByName("EXCEL");
-                foreach (Process excel in excels)
-                {
-                    excel.Kill();
-                }
+                // Only the instance started by this method is closed; other Excel windows are left alone.
+                xBook.Close(false, missing, missing);
+                xApp.Quit();
 
                 Application xApp2 = new ApplicationClass();
                 object objNothing = System.Reflection.Missing.Value;
@@ -833,10 +833,11 @@ namespace elvelia.PopForm
                 xApp2.Application.DisplayAlerts = false;//关闭警告
                 xBook2.Save();
                 xBook2.Close(false, objNothing, objNothing);                
+                xApp2.Quit();
             }
-            catch
+            catch (Exception ex)
             {
-
+                MessageBox.Show(ex.Message);
             }
 
         }

@@ -209,6 +209,11 @@ namespace elvelia.Tests
             Assert.Equal(new[] { "x.jpg", "z.jpg" }, Rows(f, "lstvLook", 1));
             Assert.Equal(new[] { "00:00:05", "00:00:07" }, Rows(f, "lstvLook", 3));
             Close(f);
+
+            // A folder without any .log file opens with an empty list.
+            f = OpenLogView(Folder("notes.txt", new[] { "x" }));
+            Assert.Empty(Rows(f, "lstvLook", 1));
+            Close(f);
         }
 
         [Fact]
