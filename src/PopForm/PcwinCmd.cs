@@ -164,6 +164,7 @@ namespace elvelia.PopForm
             if (netClient.netagentcommand(hinst, 265u, null, 0, abs, out iport) > 0)
             {
                 sport = Encoding.Default.GetString(abs, 0, iport);
+                this.Invoke(StateTxt, new object[] { sport, lvi });
             }
 
             if (bCancel) { return; }

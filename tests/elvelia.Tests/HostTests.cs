@@ -365,6 +365,9 @@ namespace elvelia.Tests
                 Assert.Equal("pc", ((XmlElement)lv.Items.Cast<ListViewItem>().Single().Tag).GetAttribute("name"));
                 lv.Items[0].Checked = true;
             });
+            // State asks the host and shows its answer.
+            p.Ui(() => Field<Button>(cmd, "btnState").PerformClick());
+            Assert.Equal("play", p.Ui(() => Field<ListView>(cmd, "lvPcwin").Items[0].SubItems[1].Text));
             foreach (string button in new[] { "rbtnPlay", "rbtnStay", "rbtnStop" })
             {
                 p.Ui(() => Field<RadioButton>(cmd, button).Checked = true);
