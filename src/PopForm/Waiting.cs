@@ -360,13 +360,12 @@ namespace elvelia.PopForm
             }
 
             //如果线程正在运行
-            if (System.Threading.ThreadState.Running == this.thread.ThreadState)
+            if (this.thread.IsAlive && !this.thread.Join(50))
             {
-                // The window never closes while the worker is Running. The first close attempt
-                // only asks and sets bCancel; a later attempt waits briefly and posts a final 100,
-                // whose handler calls Close again until the worker is no longer Running. A worker
-                // blocked in a wait reports WaitSleepJoin, not Running, and does not hold the
-                // window open.
+                // The window never closes while the worker is alive, also while it waits for the
+                // archiver. The first close attempt only asks and sets bCancel; a later attempt
+                // waits briefly and posts a final 100, whose handler calls Close again until the
+                // worker has ended.
                 e.Cancel = true;
 
                 //是否不做检测直接取消
@@ -391,8 +390,8 @@ namespace elvelia.PopForm
 
         private void Waiting_FormClosed(object sender, System.Windows.Forms.FormClosedEventArgs e)
         {
-            // A confirmed cancel yields Cancel; every other close, including normal completion,
-            // yields OK.
+            // A confirmed cancel or a failed archive job yields Cancel; every other close,
+            // including normal completion, yields OK.
             if (this.bCancel)
             {
                 DialogResult = DialogResult.Cancel;
@@ -441,7 +440,15 @@ namespace elvelia.PopForm
                             continue;
                         }
                         string sSrc = xv.InnerText;
-                        Bitmap bmapsrc = new Bitmap(sSrc);
+                        Bitmap bmapsrc;
+                        try
+                        {
+                            bmapsrc = new Bitmap(sSrc);
+                        }
+                        catch (Exception)
+                        {
+                            continue;
+                        }
                         bool bChange = ImgClass.BmapOperate(bmapsrc, this.iMode);
                         // Images that BmapOperate leaves unchanged keep their path and do not
                         // advance the counter.
@@ -493,9 +500,12 @@ namespace elvelia.PopForm
                         // media.zip is written into the parent of sZipDir; both paths are prepared
                         // for the command line first.
                         sPath = StringOperate.GetDirParent(sZipDir);
-                        CompDir(ref sPath);
+                        string sArgPath = sPath;
+                        CompDir(ref sArgPath);
+                        sPath = StringOperate.CheckSlash(sPath);
                         
-                        CompDir(ref sResDir);
+                        string sArgRes = sResDir;
+                        CompDir(ref sArgRes);
                         string sTarget = sPath + "media.zip";
                         StringOperate.DeleteFile(sTarget);
 
@@ -513,11 +523,11 @@ namespace elvelia.PopForm
                             {
                                 this.sPwd = "ZIP_PASSWORD_PLACEHOLDER";
                             }
-                            sParam = "a -tzip " + sTarget + " \"-p" + this.sPwd + "\" " + sResDir + "*";
+                            sParam = "a -tzip " + sArgPath + "media.zip" + " \"-p" + this.sPwd + "\" " + sArgRes + "*";
                         }
                         else
                         {
-                            sParam = "a -tzip " + sTarget + " " + sResDir + "*";
+                            sParam = "a -tzip " + sArgPath + "media.zip" + " " + sArgRes + "*";
                         }
                         SysApi.PostMessage(ihand, SysCst.WM_USER + 1, (IntPtr)20, (IntPtr)100);
                         pro.StartInfo.Arguments = sParam;
@@ -527,10 +537,19 @@ namespace elvelia.PopForm
                         {
                             pro.Start();
                             pro.WaitForExit();
+                            if (this.bCancel || pro.ExitCode != 0)
+                            {
+                                this.bCancel = true;
+                                SysApi.PostMessage(ihand, SysCst.WM_USER + 1, (IntPtr)100, (IntPtr)100);
+                                return;
+                            }
                         }
                         catch (Exception exp)
                         {
                             MessageBox.Show(exp.Message);
+                            this.bCancel = true;
+                            SysApi.PostMessage(ihand, SysCst.WM_USER + 1, (IntPtr)100, (IntPtr)100);
+                            return;
                         }
 
                         DeleteFiles(sPath, sResDir);
@@ -541,6 +560,8 @@ namespace elvelia.PopForm
                     catch (Exception exp)
                     {
                         MessageBox.Show(exp.Message);
+                        this.bCancel = true;
+                        SysApi.PostMessage(ihand, SysCst.WM_USER + 1, (IntPtr)100, (IntPtr)100);
                     }
                     break;
                 default:

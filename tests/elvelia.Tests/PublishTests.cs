@@ -231,15 +231,22 @@ namespace elvelia.Tests
             string sres = sout + "pack/";
             Directory.CreateDirectory(sres);
             Assert.Equal(DialogResult.OK, Prepare(MakeProgram(), "media", sres, true));
-
-            p.Ui(() =>
+            Func<DialogResult> pack = () => p.Ui(() =>
             {
                 Waiting f = new Waiting(sres, sres, new List<string>(), "secret");
-                f.ShowDialog();
+                DialogResult dr = f.ShowDialog();
                 f.Close();
+                return dr;
             });
-
             string szip = sout + "media.zip";
+
+            // An archiver that fails (a folder stands where media.zip goes) leaves the package whole.
+            Directory.CreateDirectory(szip);
+            Assert.Equal(DialogResult.Cancel, pack());
+            Assert.True(File.Exists(sres + "media.xmml"));
+            Directory.Delete(szip);
+
+            Assert.Equal(DialogResult.OK, pack());
             Assert.True(File.Exists(szip));
             Process un = Process.Start(new ProcessStartInfo("7za", "l -slt -psecret " + szip) { UseShellExecute = false, RedirectStandardOutput = true });
             string slist = un.StandardOutput.ReadToEnd();
