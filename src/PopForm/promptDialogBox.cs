@@ -81,7 +81,7 @@ namespace elvelia.PopForm
             for (int i = 0; i < operate.Length; i++)
             {
                 btn[i] = new Button();
-                btn[i].Location = new System.Drawing.Point(x, 100);
+                btn[i].Location = new System.Drawing.Point(x, 80);
                 btn[i].Name = operate[i];
                 btn[i].Size = new System.Drawing.Size(75, 23);
                 btn[i].TabIndex = 1;
