@@ -423,6 +423,24 @@ namespace elvelia.SetupForm
                 return;
             }
 
+            // Choosing specific weekdays with none ticked is rejected before the stored element is
+            // touched, so nothing of the plan changes.
+            if (rbtnValidWeek.Checked)
+            {
+                bool bAnyWeek = false;
+                foreach (Control c in grpWeek.Controls)
+                {
+                    CheckBox chb = c as CheckBox;
+                    if (chb != null && chb.Checked)
+                        bAnyWeek = true;
+                }
+                if (!bAnyWeek)
+                {
+                    DataCenter.ShowDig(null, DataCenter.GetValueByKey("weeknotnull", 3), 2, 1, this);
+                    return;
+                }
+            }
+
             if (xmlSchedule == null)
             {
                 xeTime = xeTimes.OwnerDocument.CreateElement("schedule");
@@ -503,13 +521,6 @@ namespace elvelia.SetupForm
             }
             if (bSpecityWeek)
             {
-                // Choosing specific weekdays with none ticked is rejected. The return happens
-                // before a new element is appended, so nothing is added to the plan.
-                if (sweekdt.Length < 1)
-                {
-                    DataCenter.ShowDig(null, DataCenter.GetValueByKey("weeknotnull", 3), 2, 1, this);
-                    return;
-                }
                 xeTime.SetAttribute("validweekdays", sUnweek);
                 xeTime.SetAttribute("_validweekdays", sweekdt);
                 xeTime.SetAttribute("_weekview", sweekdt);
