@@ -36,7 +36,6 @@ namespace elvelia.SetupForm
         private string strSD = "";
         private string strCF = "";
         public string sDir;
-        private long totalRapacityAfterClean;
         private RadioButton rbtnInCard;
         private RadioButton rbtnCF;
         private RadioButton rbtnSD;
@@ -277,18 +276,9 @@ namespace elvelia.SetupForm
         {
             string valueByKey = DataCenter.GetValueByKey("cardmemory", 3);
             string str2 = DataCenter.GetValueByKey("overcard", 3);
-            // totalRapacityAfterClean and freeRapacityAfterClean are shared by all four clean-up
-            // buttons. Once any card has been cleaned, the next RemainSpaceDeal, for any card, is
-            // built with those figures instead of from a fresh reading.
-            RemainSpaceDeal deal = null;
-            if ((this.totalRapacityAfterClean == 0L) && (this.freeRapacityAfterClean == 0L))
-            {
-                deal = new RemainSpaceDeal(this.connectDC, this.strCF, 0L, DataCenter.GetValueByKey("cfcard", 3));
-            }
-            else
-            {
-                deal = new RemainSpaceDeal(this.connectDC, this.strCF, this.totalRapacityAfterClean, this.freeRapacityAfterClean, 0L, DataCenter.GetValueByKey("cfcard", 3));
-            }
+            // The clean-up dialog is built with this card's own sizes (KB in the dictionaries, MB in
+            // the dialog), which each clean-up of the card updates.
+            RemainSpaceDeal deal = new RemainSpaceDeal(this.connectDC, this.strCF, this.dirSpaceTotal[this.rbtnCF] / 1024L, this.dirSpaceFree[this.rbtnCF] / 1024L, 0L, DataCenter.GetValueByKey("cfcard", 3));
             // The form is hidden while the clean-up dialog is open so that only one window takes
             // input, then shown again after ShowDialog returns.
             base.Visible = false;
@@ -297,12 +287,11 @@ namespace elvelia.SetupForm
             // The label is rebuilt from the localized card name rather than appended to, so
             // repeated clean-ups do not stack the size text.
             this.rbtnCF.Text = DataCenter.GetValueByKey("cfcard", 3) + "(" + str2 + ":" + deal.freeRapacity.ToString() + " MB / " + valueByKey + ":" + deal.totalRapacity.ToString() + " MB)";
-            this.totalRapacityAfterClean = deal.totalRapacity;
-            this.freeRapacityAfterClean = deal.freeRapacity;
             // RemainSpaceDeal reports sizes in MB, while the dictionary holds KB, so the value is
             // multiplied by 1024. Only the free size is updated. The total in dirSpaceTotal keeps
             // its first reading.
             this.dirSpaceFree[this.rbtnCF] = deal.freeRapacity * 1024L;
+            this.rbtnCF.Enabled = this.rbtnCF.Enabled || (deal.freeRapacity > 0L);
             deal.Dispose();
         }
 
@@ -310,22 +299,13 @@ namespace elvelia.SetupForm
         {
             string valueByKey = DataCenter.GetValueByKey("cardmemory", 3);
             string str2 = DataCenter.GetValueByKey("overcard", 3);
-            RemainSpaceDeal deal = null;
-            if ((this.totalRapacityAfterClean == 0L) && (this.freeRapacityAfterClean == 0L))
-            {
-                deal = new RemainSpaceDeal(this.connectDC, this.strInter, 0L, DataCenter.GetValueByKey("incard", 3));
-            }
-            else
-            {
-                deal = new RemainSpaceDeal(this.connectDC, this.strInter, this.totalRapacityAfterClean, this.freeRapacityAfterClean, 0L, DataCenter.GetValueByKey("incard", 3));
-            }
+            RemainSpaceDeal deal = new RemainSpaceDeal(this.connectDC, this.strInter, this.dirSpaceTotal[this.rbtnInCard] / 1024L, this.dirSpaceFree[this.rbtnInCard] / 1024L, 0L, DataCenter.GetValueByKey("incard", 3));
             base.Visible = false;
             deal.ShowDialog(this);
             base.Visible = true;
             this.rbtnInCard.Text = DataCenter.GetValueByKey("incard", 3) + "(" + str2 + ":" + deal.freeRapacity.ToString() + " MB / " + valueByKey + ":" + deal.totalRapacity.ToString() + " MB)";
-            this.totalRapacityAfterClean = deal.totalRapacity;
-            this.freeRapacityAfterClean = deal.freeRapacity;
             this.dirSpaceFree[this.rbtnInCard] = deal.freeRapacity * 1024L;
+            this.rbtnInCard.Enabled = this.rbtnInCard.Enabled || (deal.freeRapacity > 0L);
             deal.Dispose();
         }
 
@@ -333,22 +313,13 @@ namespace elvelia.SetupForm
         {
             string valueByKey = DataCenter.GetValueByKey("cardmemory", 3);
             string str2 = DataCenter.GetValueByKey("overcard", 3);
-            RemainSpaceDeal deal = null;
-            if ((this.totalRapacityAfterClean == 0L) && (this.freeRapacityAfterClean == 0L))
-            {
-                deal = new RemainSpaceDeal(this.connectDC, this.strSD, 0L, DataCenter.GetValueByKey("sdcard", 3));
-            }
-            else
-            {
-                deal = new RemainSpaceDeal(this.connectDC, this.strSD, this.totalRapacityAfterClean, this.freeRapacityAfterClean, 0L, DataCenter.GetValueByKey("sdcard", 3));
-            }
+            RemainSpaceDeal deal = new RemainSpaceDeal(this.connectDC, this.strSD, this.dirSpaceTotal[this.rbtnSD] / 1024L, this.dirSpaceFree[this.rbtnSD] / 1024L, 0L, DataCenter.GetValueByKey("sdcard", 3));
             base.Visible = false;
             deal.ShowDialog(this);
             base.Visible = true;
             this.rbtnSD.Text = DataCenter.GetValueByKey("sdcard", 3) + "(" + str2 + ":" + deal.freeRapacity.ToString() + " MB / " + valueByKey + ":" + deal.totalRapacity.ToString() + " MB)";
-            this.totalRapacityAfterClean = deal.totalRapacity;
-            this.freeRapacityAfterClean = deal.freeRapacity;
             this.dirSpaceFree[this.rbtnSD] = deal.freeRapacity * 1024L;
+            this.rbtnSD.Enabled = this.rbtnSD.Enabled || (deal.freeRapacity > 0L);
             deal.Dispose();
         }
 
@@ -356,22 +327,13 @@ namespace elvelia.SetupForm
         {
             string valueByKey = DataCenter.GetValueByKey("cardmemory", 3);
             string str2 = DataCenter.GetValueByKey("overcard", 3);
-            RemainSpaceDeal deal = null;
-            if ((this.totalRapacityAfterClean == 0L) && (this.freeRapacityAfterClean == 0L))
-            {
-                deal = new RemainSpaceDeal(this.connectDC, this.strUSB, 0L, DataCenter.GetValueByKey("usbcard", 3));
-            }
-            else
-            {
-                deal = new RemainSpaceDeal(this.connectDC, this.strUSB, this.totalRapacityAfterClean, this.freeRapacityAfterClean, 0L, DataCenter.GetValueByKey("usbcard", 3));
-            }
+            RemainSpaceDeal deal = new RemainSpaceDeal(this.connectDC, this.strUSB, this.dirSpaceTotal[this.rbtnUSB] / 1024L, this.dirSpaceFree[this.rbtnUSB] / 1024L, 0L, DataCenter.GetValueByKey("usbcard", 3));
             base.Visible = false;
             deal.ShowDialog(this);
             base.Visible = true;
             this.rbtnUSB.Text = DataCenter.GetValueByKey("usbcard", 3) + "(" + str2 + ":" + deal.freeRapacity.ToString() + " MB / " + valueByKey + ":" + deal.totalRapacity.ToString() + " MB)";
-            this.totalRapacityAfterClean = deal.totalRapacity;
-            this.freeRapacityAfterClean = deal.freeRapacity;
             this.dirSpaceFree[this.rbtnUSB] = deal.freeRapacity * 1024L;
+            this.rbtnUSB.Enabled = this.rbtnUSB.Enabled || (deal.freeRapacity > 0L);
             deal.Dispose();
         }
 
