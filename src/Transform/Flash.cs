@@ -275,7 +275,7 @@ namespace elvelia.Transform
                     ProgramLog.OutputString("取消关闭");
                     return true;
                 }
-                if (!this.bAutoSkip)
+                if (!this.bAutoSkip && this.bPlaying)
                 {// 判断若不跳帧，则需要比较两页面之间间距时间
                     // _FrameNow only ever moves forward; a later frame number lower than it means
                     // the movie looped or rewound, which ends capture.
@@ -550,6 +550,7 @@ namespace elvelia.Transform
             catch
             {
                 ProgramLog.OutputString("output bitmap from flash error\r\n");
+                return false;
             }
             return true;
         }
