@@ -634,17 +634,17 @@ namespace elvelia.Transform
 
             if (xe_dia != null)
             {
-                foreach (XmlElement xe in xe_dia.ChildNodes)
+                while (xe_dia.HasChildNodes)
                 {
-                    xe_dia_new.AppendChild(xe);
+                    xe_dia_new.AppendChild(xe_dia.FirstChild);
                 }
             }
 
             if (xedia != null && !xe_dia_new.HasChildNodes)
             {
-                foreach (XmlElement xe in xedia.ChildNodes)
+                while (xedia.HasChildNodes)
                 {
-                    xe_dia_new.AppendChild(xe);
+                    xe_dia_new.AppendChild(xedia.FirstChild);
                 }
 
                 bsave = true;
@@ -654,9 +654,9 @@ namespace elvelia.Transform
 
             if (xeplay != null)
             {
-                foreach (XmlElement xe in xeplay.ChildNodes)
+                while (xeplay.HasChildNodes)
                 {
-                    xe_play_new.AppendChild(xe);
+                    xe_play_new.AppendChild(xeplay.FirstChild);
                 }
 
                 bsave = true;
@@ -664,9 +664,9 @@ namespace elvelia.Transform
 
             if (xe_play != null)
             {
-                foreach (XmlElement xe in xe_play.ChildNodes)
+                while (xe_play.HasChildNodes)
                 {
-                    xe_play_new.AppendChild(xe);
+                    xe_play_new.AppendChild(xe_play.FirstChild);
                 }
             }
 
@@ -1232,7 +1232,7 @@ namespace elvelia.Transform
 
                     if (lpos > 0)
                     {
-                        lpos = GetFileSize(sUrlDir + sfile);
+                        lpos = GetFileSize(sname);
                     }
 
                     if (lpos == fstr.Length)
@@ -1340,10 +1340,12 @@ namespace elvelia.Transform
                     catch (WebException exc)
                     {
                         MessageBox.Show("close-WebException" + exc.Message);
+                        return false;
                     }
                     catch (InvalidOperationException exc)
                     {
                         MessageBox.Show("close-InvalidOperationException" + exc.Message);
+                        return false;
                     }
                 }
             }
