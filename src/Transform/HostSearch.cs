@@ -171,7 +171,7 @@ namespace elvelia.Transform
 									int port;
 									// Only ports 7 and 9 are tried, since the step is 2 and the
 									// loop stops below 10.
-									for (port = 7; port < 10; port += 2)
+									for (port = 7; port < 10 && !bCancel; port += 2)
 									{
 										IPAddress address = new IPAddress(addressBytes);
 										IPEndPoint endPoint = new IPEndPoint(address, port);
@@ -346,7 +346,7 @@ namespace elvelia.Transform
 																{
 																	num7 = text.Length;
 																}
-																if (num7 > num6)
+																if (num7 > num6 && xmlElement != null)
 																{
 																	xmlElement.SetAttribute("port", text.Substring(num6, num7 - num6));
 																}
