@@ -492,18 +492,25 @@ namespace elvelia.Transform
                     // With one or more usable partitions, the user picks the folder and the clear
                     // option in SpaceCheck. Cancelling it stops the transfer with iError 5.
                     default:
-                        SpaceCheck spac = new SpaceCheck(ipNet, sgets, lsenda, Location, sdata);
-                        if (spac.ShowDialog(this) != DialogResult.OK)
+                        bool bspacok = false;
+                        Invoke(new Action(() =>
                         {
+                            SpaceCheck spac = new SpaceCheck(ipNet, sgets, lsenda, Location, sdata);
+                            if (spac.ShowDialog(this) == DialogResult.OK)
+                            {
+                                srwte = spac.sDir;
+                                bclear = spac.bClearMeroy;
+                                lsx = spac._lSpaceFree;
+                                lsy = spac._lspaceTotal;
+                                bspacok = true;
+                            }
                             spac.Close();
+                        }));
+                        if (!bspacok)
+                        {
                             iError = 5;
                             return false;
                         }
-                        srwte = spac.sDir;
-                        bclear = spac.bClearMeroy;
-                        lsx = spac._lSpaceFree;
-                        lsy = spac._lspaceTotal;
-                        spac.Close();
                         break;
                 }
             }
@@ -991,18 +998,25 @@ namespace elvelia.Transform
                         long.TryParse(lstsend[2].Trim(), out lsy);
                         break;
                     default:
-                        SpaceCheck spac = new SpaceCheck(ipNet, sgets, lsenda, Location, sdata);
-                        if (spac.ShowDialog(this) != DialogResult.OK)
+                        bool bspacok = false;
+                        Invoke(new Action(() =>
                         {
+                            SpaceCheck spac = new SpaceCheck(ipNet, sgets, lsenda, Location, sdata);
+                            if (spac.ShowDialog(this) == DialogResult.OK)
+                            {
+                                srwte = spac.sDir;
+                                bclear = spac.bClearMeroy;
+                                lsx = spac._lSpaceFree;
+                                lsy = spac._lspaceTotal;
+                                bspacok = true;
+                            }
                             spac.Close();
+                        }));
+                        if (!bspacok)
+                        {
                             iError = 5;
                             return false;
                         }
-                        srwte = spac.sDir;
-                        bclear = spac.bClearMeroy;
-                        lsx = spac._lSpaceFree;
-                        lsy = spac._lspaceTotal;
-                        spac.Close();
                         break;
                 }
             }
