@@ -93,6 +93,11 @@ namespace elvelia.Transform
                     lstHost.Add((XmlElement)it.Tag);
                 }
             }
+            if (lstHost.Count < 1)
+            {
+                lstHost = null;
+                return;
+            }
             this.lstv.Visible = false;
             this.Width = 438;
             // With several hosts the IP tab is removed, so address settings are only sent from
@@ -114,7 +119,7 @@ namespace elvelia.Transform
             }
 
             // The first host's record fills the controls. With several hosts, all of them receive
-            // these values when the form closes.
+            // the ftp values when the form closes.
             xehost = lstHost[0];
             string sIp = string.Empty;
 
@@ -224,8 +229,9 @@ namespace elvelia.Transform
             bFtpModify = ftpSet.GetValue(7) == "1";
         }
         /// <summary>
-        /// Every close writes the current controls into all host records, whether or not anything
-        /// was sent. This includes closing with the exit button.
+        /// Every close writes the current controls into all host records (the address settings only
+        /// when there is one host), whether or not anything was sent. This includes closing with
+        /// the exit button.
         /// </summary>
         private void HostSetup_FormClosing(object sender, FormClosingEventArgs e)
         {
@@ -414,8 +420,8 @@ namespace elvelia.Transform
             return sRet;
         }
         /// <summary>
-        /// Writes the dialog state into one host record. It creates the network and sync elements
-        /// if they are missing.
+        /// Writes the dialog state into one host record. It creates the network (when there is one
+        /// host) and sync elements if they are missing.
         /// </summary>
         private bool SaveSetInfo(XmlElement xehost)
         {
@@ -426,13 +432,17 @@ namespace elvelia.Transform
 
             XmlElement xeNet = null;
             xeNet = XmlOperate.GetXmlByName(xehost, "network");
-            if (xeNet == null)
+            if (xeNet == null && lstHost.Count < 2)
             {
                 xeNet = xehost.OwnerDocument.CreateElement("network");
                 xehost.AppendChild(xeNet);
             }
 
-            if (rbtnStatic.Checked)
+            if (lstHost.Count > 1)
+            {
+                // With several hosts the IP tab is hidden, so each host keeps its own address settings.
+            }
+            else if (rbtnStatic.Checked)
             {
                 xeNet.SetAttribute("staticip", "1");
                 xeNet.SetAttribute("ip", string.Format("{0}.{1}.{2}.{3}", this.txtIp0.Text, this.txtIp1.Text, this.txtIp2.Text, this.txtIp3.Text));
