@@ -321,8 +321,8 @@ namespace elvelia.Transform
         /// <summary>
         /// Each dictionary entry produces one output playlist. The key picks the kind and the
         /// suffix. For example, "media_2" gives sKey "media" and sSuffix "2", and "dynamic" gives
-        /// an empty suffix. Returns false only when there is nothing to process or the base XMML
-        /// cannot be created.
+        /// an empty suffix. Returns false when there is nothing to process, the base XMML
+        /// cannot be created, or a playlist file fails to load, parse or save.
         /// </summary>
         private bool PrepareDirMatt()
         {
@@ -351,6 +351,7 @@ namespace elvelia.Transform
             }
 
             int iindex = 1;
+            bool bFailed = false;
 
             foreach (KeyValuePair<String, List<XmlElement>> item in dirXmml)
             {
@@ -740,7 +741,7 @@ namespace elvelia.Transform
                             }
 
                         }
-                        catch { ;/*node error;*/ }
+                        catch { bFailed = true;/*node error;*/ }
                         //end one
                     }
 
@@ -789,7 +790,7 @@ namespace elvelia.Transform
             }//end while
             //release memery	
             dirXmml.Clear();
-            return true;
+            return !bFailed;
         }
 
         /// <summary>
@@ -995,9 +996,9 @@ namespace elvelia.Transform
                     break;
 
                 case "subtitle":
-                    // The try guards against a missing source element. In that case the catch
-                    // reads it again and writes the placeholder text "X..X" when the text is
-                    // empty.
+                    // The try guards against errors while reading the source. When a source
+                    // element exists, the catch reads it again and writes the placeholder text
+                    // "X..X" when the text is empty.
                     try
                     {
                         sOldFile = xesrc.InnerText;
@@ -1025,6 +1026,10 @@ namespace elvelia.Transform
                     }
                     catch (Exception)
                     {
+                        if (xesrc == null)
+                        {
+                            return true;
+                        }
                         sOldFile = xesrc.InnerText;
                         if (sOldFile.Length < 1)
                         {
@@ -1118,11 +1123,11 @@ namespace elvelia.Transform
                         {
                             sNewFile = StringOperate.GetAbsolutePath(sNewFile, sAbs);
                         }
-                        // This branch runs only when both the picture and its _source are missing.
+                        // This branch runs only when the picture is missing but its _source exists.
                         // ImgClass.CopyImg receives the container's size, a width or height of 0
                         // when unknown, and may replace sOldFile. The decoder value it returns is
                         // stored on the element.
-                        if (!File.Exists(sNewFile))
+                        if (File.Exists(sNewFile))
                         {
                             int w = 0, h = 0;
                             if (xematter.ParentNode != null)
@@ -2348,6 +2353,7 @@ namespace elvelia.Transform
                                 break;
                         }
 
+                        int stOld = st;
                         st = dw.ToFile(bbkColor, st, -1, sFile);
 
                         xematt.AppendChild(xesource);
@@ -2358,7 +2364,7 @@ namespace elvelia.Transform
                             xesource.SetAttribute("length", sLen);
                         }
 
-                        if (st <= 0 || st > rtfor.TextLength)
+                        if (st <= stOld || st > rtfor.TextLength)
                         {
                             break;
                         }
