@@ -16,10 +16,10 @@ namespace elvelia.UIForm
     public class EditPlay : Form
     {
         [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "GetWindowLong")]
-        private static extern long GetWindowLong(IntPtr hWnd, int nIndex);
+        private static extern int GetWindowLong(IntPtr hWnd, int nIndex);
 
         [System.Runtime.InteropServices.DllImport("user32.dll", EntryPoint = "SetWindowLong")]
-        private static extern long SetWindowLong(IntPtr hWnd, int nIndex, long dwNewLong);
+        private static extern int SetWindowLong(IntPtr hWnd, int nIndex, int dwNewLong);
 
         #region design
         private System.ComponentModel.IContainer components;
@@ -795,7 +795,7 @@ namespace elvelia.UIForm
             //执行修改
             old = old & -262145 | 0x80000000;
             //最重要的一步，如果不进行下面一步操作那么上面就不会有任何变化 
-            SetWindowLong(Handle, -16, old);
+            SetWindowLong(Handle, -16, unchecked((int)old));
         }
 
         /// <summary>
@@ -1837,9 +1837,10 @@ namespace elvelia.UIForm
         //播放下一节目段
         public void NextSceneFile()
         {
-            // Stepping forward stops at the last scene. A negative index is raised to 0 before the
-            // increment.
-            if (_lstSceneFile == null || _lstSceneFile.Count < 1) { return; }
+            // Stepping forward stops at the last scene. A negative index (the whole program, which
+            // opens on the first scene) is raised to 0 before the increment, so Next plays the
+            // second scene; with one scene there is none.
+            if (_lstSceneFile == null || _lstSceneFile.Count < 2) { return; }
             if (_iScenePlayID >= _lstSceneFile.Count - 1) { return; }
             if (_iScenePlayID < 0) { _iScenePlayID = 0; }//从播放分区打开的时候
             _iScenePlayID++;
@@ -2510,9 +2511,9 @@ namespace elvelia.UIForm
                             xematteri.SetAttribute("_lockColumn", demoTable.lockColumn + "");
                             xematteri.SetAttribute("_lockRow", demoTable.lockRow + "");
                             // Children are removed from the back so that the remaining indexes
-                            // stay valid. The loop stops before index 0.
+                            // stay valid.
                             int sicount = xematteri.ChildNodes.Count;//删节点要从后向前删除，不能从前到后
-                            for (int i = (sicount - 1); i > 0; i--)
+                            for (int i = (sicount - 1); i >= 0; i--)
                             {
                                 if (xematteri.ChildNodes[i].Name == "source")
                                 {

@@ -455,12 +455,12 @@ intptr_t SendMessage(void *hWnd, unsigned int Msg, intptr_t wParam, intptr_t lPa
     return 0;
 }
 
-long GetWindowLong(void *hWnd, int nIndex)
+int GetWindowLong(void *hWnd, int nIndex)
 {
     return 0;
 }
 
-long SetWindowLong(void *hWnd, int nIndex, long dwNewLong)
+int SetWindowLong(void *hWnd, int nIndex, int dwNewLong)
 {
     return 0;
 }
