@@ -1853,10 +1853,11 @@ sText + "?";
 
         private void removeSelectedNode(TreeNode removeFrom, TreeNode removeAt)
         {
-            // The nodes are removed from the same collection the loop is walking. After a removal,
-            // the sibling that moves into its slot is skipped for the rest of the loop.
-            foreach (TreeNode nodeInTree in removeFrom.Nodes)
+            // The nodes are removed from the same collection the loop is walking, so the loop
+            // runs from the last index down and a removal does not shift the nodes still ahead.
+            for (int i = removeFrom.Nodes.Count - 1; i >= 0; i--)
             {
+                TreeNode nodeInTree = removeFrom.Nodes[i];
                 if (nodeInTree.Nodes.Count > 0)
                 {
                     removeSelectedNode(nodeInTree, removeAt);
