@@ -200,17 +200,18 @@ namespace elvelia.UIForm
                 s = xeTemp.InnerText;
                 if (s != null && s.Length > 0)
                     int.TryParse(s, out i);
-                // Integer division truncates toward zero, so the sign stays on the hour only;
-                // -3725 gives hours -1, then 1 minute and 5 seconds.
+                // Integer division truncates toward zero, and each box carries the sign of the
+                // total; -3725 gives hours -1, then -2 minutes and -5 seconds.
                 nupdHour.Text = (i / 3600).ToString();
-                // Minutes and seconds are shown unsigned, so a negative offset under one hour
-                // loses its sign: -125 shows as 0:2:5.
+                // Minutes and seconds take the sign of the total, so a negative offset under one
+                // hour keeps its sign: -125 shows as 0:-2:-5.
+                int iSign = i < 0 ? -1 : 1;
                 if (i < 0)
                     i = -i;
                 i %= 3600;
-                nupdMinute.Text = (i / 60).ToString();
+                nupdMinute.Text = (iSign * (i / 60)).ToString();
                 i %= 60;
-                nupdSecond.Text = i.ToString();
+                nupdSecond.Text = (iSign * i).ToString();
             }
             bLoad = false;
         }
