@@ -103,6 +103,7 @@ namespace elvelia.UIForm
             int iData = 0;
             uint iOps = 0;
             string sNode = xeSource.GetAttribute("options");
+            if ((sTag == "msword" || sTag == "msexcel" || sTag == "mspowerpoint" || sTag == "table") && xeMatter.HasAttribute("_ops")) sNode = xeMatter.GetAttribute("_ops");
             // Options are stored as "0x" plus hex digits; the first two characters are dropped
             // before parsing, and a failed parse leaves every bit clear, which means count mode.
             if (sNode != null && sNode.Length > 2) uint.TryParse(sNode.Substring(2), System.Globalization.NumberStyles.HexNumber, null, out iOps);            //0x23156
