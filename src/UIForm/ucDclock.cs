@@ -1828,12 +1828,11 @@ namespace elvelia.UIForm
                 string soldtxt = this.xeSource.GetAttribute("_txt");
                 if (soldtxt != txtExtra.Text)
                 {
-                    if (!string.IsNullOrEmpty(soldtxt))
+                    if (!string.IsNullOrEmpty(soldtxt) && this.xeSource.InnerText.StartsWith(soldtxt, StringComparison.Ordinal))
                     {
                         // This strips the previous extra text from the front of the source text,
-                        // on the rule that the stored "_txt" attribute is always the prefix of the
-                        // inner text. If the inner text is shorter than the stored prefix,
-                        // Substring throws.
+                        // but only while the stored "_txt" attribute is still the prefix of the
+                        // inner text.
                         this.xeSource.InnerText = this.xeSource.InnerText.Substring(soldtxt.Length, xeSource.InnerText.Length - soldtxt.Length);
                     }
                     this.xeSource.SetAttribute("_txt", this.txtExtra.Text);
