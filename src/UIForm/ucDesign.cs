@@ -413,7 +413,10 @@ namespace elvelia.UIForm
 					// locked for its writer while this reads it.
 					using (FileStream stream = new FileStream(_imgFile, FileMode.Open, FileAccess.Read, FileShare.Read))
 					{
-						_rtfImg.Image = Image.FromStream(stream);
+						using (Image image = Image.FromStream(stream))
+						{
+							_rtfImg.Image = new Bitmap(image);
+						}
 					}
 				}
 				break;
