@@ -264,7 +264,7 @@ namespace elvelia.UIForm
             {
                 // Media accepts only indices 6 and up, stored as index minus 6, or 0 and 1, stored
                 // as index minus 2 (0 gives 0xFFFFFFFE); either choice drops leaveid and
-                // leavetime. Indices 2 to 5 only show the message and leave val null.
+                // leavetime. Indices 2 to 5 show the message and reload the stored choice.
                 if (effectentersel.SelectedIndex >= 6)
                 {
                     xmlEffect.SetAttribute("_mei", effectentersel.SelectedIndex.ToString());
@@ -282,6 +282,10 @@ namespace elvelia.UIForm
                 else
                 {
                     MessageBox.Show("此特技对视频文件无效");
+                    bload = true;
+                    LoadEffect();
+                    bload = false;
+                    return;
                 }
             }
             else val = string.Format("0x{0}", (effectentersel.SelectedIndex - 2).ToString("X8"));
