@@ -223,7 +223,7 @@ namespace elvelia.UIForm
                 int Num = xeMatter.ChildNodes.Count;
                 // The loop walks backwards so that removing a child does not shift the indices
                 // still to be visited.
-                for (int i = Num - 1; i > 0; i--)  //清空原来的source节点
+                for (int i = Num - 1; i >= 0; i--)  //清空原来的source节点
                 {
                     if (xeMatter.ChildNodes[i].Name == "source")
                     {
@@ -342,7 +342,8 @@ namespace elvelia.UIForm
                             // The stored width is reduced by 4 before use as the font size. For
                             // example, a width of "16" gives a 12-point font.
                             fSize = fSize-4;
-                            font = new Font(sName, fSize);
+                            if (fSize > 0)
+                                font = new Font(sName, fSize);
                         }
                     }
                     TextEdit tEdit = new TextEdit(sFile, iWidth, iHeight,font);
@@ -409,7 +410,7 @@ namespace elvelia.UIForm
                     int num = xeMatter.ChildNodes.Count;
                     // The loop walks backwards for the same reason as in fbtnReplace_Click, so
                     // that removals do not shift the indices.
-                    for (int i = num - 1; i > 0; i--)  //清空原来的source节点
+                    for (int i = num - 1; i >= 0; i--)  //清空原来的source节点
                     {
                         if (xeMatter.ChildNodes[i].Name == "source")
                         {
