@@ -122,6 +122,7 @@ namespace elvelia.UIForm
             // Cached child elements are cleared first so nothing from the previously shown item is
             // edited by mistake.
             this.xmlText = this.xeFont = this.xeFill = null;
+            this.iXW = this.iYH = 0;
             if (this.xeMatter == null)
             {
                 return;
@@ -582,20 +583,32 @@ namespace elvelia.UIForm
                         }
                     }
                     // bcheck stays false only for a file whose name is not already listed; it is
-                    // then added as "name:path" and its path is used directly, with no lookup.
+                    // then listed once as "name:path" and its path is used directly, with no lookup.
                     if (!bcheck)
                     {
-                        this.cboFont.Items.Add(sname + ":" + sfile);
-                        this.cboFont.SelectedIndex = this.cboFont.Items.Count - 1;
+                        int idup = this.cboFont.Items.IndexOf(sname + ":" + sfile);
+                        if (idup < 0) idup = this.cboFont.Items.Add(sname + ":" + sfile);
+                        this.cboFont.SelectedIndex = idup;
                     }
                     bload = ba;
                 }
                 ofd.Dispose();
+                if (sfile == null)
+                {
+                    return;
+                }
             }
             else
             {
                 sname = this.cboFont.SelectedItem.ToString();
-                if (sname.Contains("/"))
+                if (sname.Contains(":"))
+                {
+                    int ic = sname.IndexOf(':');
+                    sfile = sname.Substring(ic + 1);
+                    sname = sname.Substring(0, ic);
+                    bcheck = false;
+                }
+                else if (sname.Contains("/"))
                 {
                     // Keeps the English half of a "local/English" entry, since that is the name
                     // used to look up the font file.
@@ -620,6 +633,8 @@ namespace elvelia.UIForm
             }
             else
             {
+                xeFont.RemoveAttribute("font");
+                xeFont.RemoveAttribute("original");
                 xeFont.SetAttribute("face", sname);
                 xeFont.SetAttribute("file", sfile);
                 xeFont.SetAttribute("index", string.Format("{0}", iface));
