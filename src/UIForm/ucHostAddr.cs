@@ -246,7 +246,7 @@ namespace elvelia.UIForm
         /// </summary>
         private void fbtnFtpSend_Click(object sender, EventArgs e)
         {
-            if (getHostCheckedList == null) return;
+            if (getHostCheckedList == null || bkwork.IsBusy) return;
             waitForm = new Waiting(0);
             iHandW = waitForm.Handle;
 
@@ -359,9 +359,9 @@ namespace elvelia.UIForm
 
 
             // The sync file is two lines: the media.list location under the configured FTP
-            // address, then the word "media". GetString reads UI controls here, so it runs on the
-            // worker thread, not the UI thread.
-            File.WriteAllText(suser, GetString() + @"/media.list" + "\nmedia");
+            // address, then the word "media". GetString reads UI controls, so it is run on the
+            // UI thread.
+            File.WriteAllText(suser, ReadUi<string>(GetString) + @"/media.list" + "\nmedia");
             itryc = netClient.netagentcmdfile(iobj, 0x0208, suser, stmp + "syncmedia.cfg");//发送media.list到机顶盒"setting/syncmedia.cfg"
             ProgramLog.OutputString("host set: send syncmedia.cfg completed");
             if (itryc <= 0)
@@ -380,14 +380,14 @@ namespace elvelia.UIForm
             xemml.SetAttribute("type", "0x03");
             xemml.SetAttribute("options", "0x04");
             xemml.SetAttribute("_dt", DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"));
-            if (chbTime.Checked)
+            if (ReadUi(() => chbTime.Checked))
             {
-                xemml.SetAttribute("beginclock", dtStart.Value.ToString("HH:mm:ss"));
-                xemml.SetAttribute("endclock", dtEnd.Value.ToString("HH:mm:ss"));
+                xemml.SetAttribute("beginclock", ReadUi(() => dtStart.Value).ToString("HH:mm:ss"));
+                xemml.SetAttribute("endclock", ReadUi(() => dtEnd.Value).ToString("HH:mm:ss"));
             }
             xemml.SetAttribute("access", stmp + "syncmedia.cfg");
             int ni = 0;
-            int.TryParse(cnInval.Text.Trim(), out ni);
+            int.TryParse(ReadUi(() => cnInval.Text).Trim(), out ni);
             // The interval box allows 1–1440 minutes and is sent as seconds, e.g. 5 becomes "300".
             // Unparsable text becomes 0.
             xemml.SetAttribute("againstep", (ni * 60).ToString());
@@ -423,6 +423,10 @@ namespace elvelia.UIForm
             netClient.netagentclose(iobj);
             SysApi.PostMessage(iHandW, 0x0401, 95, 1000);
             return 1;
+        }
+        private T ReadUi<T>(Func<T> fread)
+        {
+            return InvokeRequired ? (T)Invoke(fread) : fread();
         }
         private void bkwork_DoWork(object sender, DoWorkEventArgs e)
         {
