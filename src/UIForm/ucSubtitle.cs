@@ -303,17 +303,19 @@ namespace elvelia.UIForm
             if ((xeMatter == null) || bLoad) { return; }
             XmlElement xe = XmlOperate.GetXmlByName(xeMatter, "effect", 0);
             int i = 0; int.TryParse(cnTxtTime.Text.Trim(), out i);
-            // The whole options value is replaced with 9 or 1. entertime is rewritten from the box
-            // in the new mode's unit, so 5 becomes 5 in pixel mode and 5000 otherwise.
+            // The whole options value is replaced with 9 or 1. entertime and leavetime are rewritten
+            // from the box in the new mode's unit, so 5 becomes 5 in pixel mode and 5000 otherwise.
             if (cbPixel.Checked)
             {
                 xe.SetAttribute("options", "0x00000009");
                 xe.SetAttribute("entertime", string.Format("{0}", i));
+                xe.SetAttribute("leavetime", string.Format("{0}", i));
             }
             else
             {
                 xe.SetAttribute("options", "0x00000001");
                 xe.SetAttribute("entertime", string.Format("{0}", i * 1000));
+                xe.SetAttribute("leavetime", string.Format("{0}", i * 1000));
             }
             if (DataCenter.uiEditPlay != null) { DataCenter.uiEditPlay.ContinueEditToRefresh(100); }
         }
