@@ -162,7 +162,7 @@ namespace elvelia.UIForm
             if (_bmpPath.Length < 1)
             {
                 Guid guid = Guid.NewGuid();
-                _bmpPath = DataCenter.GetRunTemp() + guid.ToString("N").Substring(0, 3) + "sub_bmp.bmp";
+                _bmpPath = DataCenter.GetRunTemp() + guid.ToString("N") + "sub_bmp.bmp";
                 xematter.SetAttribute("sub_rtf_bmp", _bmpPath);
             }            
              // rich text path
@@ -170,7 +170,7 @@ namespace elvelia.UIForm
             if (_rtfPath.Length < 1)
             {
                 Guid guid = Guid.NewGuid();
-                _rtfPath = DataCenter.GetRunRtf() + guid.ToString("N").Substring(0, 3) + "sub_rtf.rtf";
+                _rtfPath = DataCenter.GetRunRtf() + guid.ToString("N") + "sub_rtf.rtf";
                 xematter.SetAttribute("sub_rtf_path", _rtfPath);
                 // An empty RTF file is written so the open below finds a file for a new matter.
                 if (!File.Exists(_rtfPath)) rtxt.SaveFile(_rtfPath, RichTextBoxStreamType.RichText);
@@ -262,8 +262,8 @@ namespace elvelia.UIForm
         {
             if (this.bLoad) return;
 
-            int iSize = 0;
-            int.TryParse(this.cnFontSize.Text, out iSize);
+            float iSize = 0;
+            float.TryParse(this.cnFontSize.Text, out iSize);
             // Only the part before '/' is passed to Font, because the combined entry is not a
             // family name. The catch ignores names or sizes Font rejects.
             string str = this.cboFont.SelectedItem.ToString();
@@ -293,8 +293,8 @@ namespace elvelia.UIForm
             if (this.bLoad) return;
             bfsize = true;
             
-            int iSize = 0;
-            int.TryParse(this.cnFontSize.Text, out iSize);
+            float iSize = 0;
+            float.TryParse(this.cnFontSize.Text, out iSize);
             string str = this.cboFont.SelectedItem.ToString();
             if (str.Contains("/"))
             {
@@ -426,10 +426,10 @@ namespace elvelia.UIForm
                     while (ipos >= 0 && ipos < rtxt.TextLength)
                     {
                         // Old paths are reused first. Pages beyond them, or empty recorded paths,
-                        // get a fresh temp name made from three hex digits of a new Guid.
+                        // get a fresh temp name made from a new Guid.
                         if (j >= sourcelist.Count)
                         {
-                            sfile = DataCenter.GetRunTemp() + Guid.NewGuid().ToString("N").Substring(0, 3) + ".bmp";
+                            sfile = DataCenter.GetRunTemp() + Guid.NewGuid().ToString("N") + ".bmp";
                         }
                         else
                         {
@@ -437,11 +437,12 @@ namespace elvelia.UIForm
                         }
                         if (string.IsNullOrEmpty(sfile))
                         {
-                            sfile = DataCenter.GetRunTemp() + Guid.NewGuid().ToString("N").Substring(0, 3) + ".bmp";
+                            sfile = DataCenter.GetRunTemp() + Guid.NewGuid().ToString("N") + ".bmp";
                         }
                         j++;
                         XmlElement source = xeMatter.OwnerDocument.CreateElement("source");
                         source.InnerText = sfile;
+                        int iprev = ipos;
                         ipos = rtfDraw.ToFile(new Pen(this.fbtnBackColor.BackColor).Brush, ipos, -1, sfile);
                         //test for criterion
                         if (castRedundancyHeight(sfile))
@@ -453,6 +454,11 @@ namespace elvelia.UIForm
 
                         }
                         ioldpos++;
+                        // A page that takes no text ends the loop, which would repeat it forever.
+                        if (ipos <= iprev)
+                        {
+                            break;
+                        }
                     }
 
                 }
@@ -502,8 +508,9 @@ namespace elvelia.UIForm
 
                                 if (!System.IO.Path.IsPathRooted(_source))
                                 {
-                                    sourcelist.Add(_source);
+                                    _source = StringOperate.GetAbsolutePath(_source, DataCenter.GetAbsDir());
                                 }
+                                sourcelist.Add(_source);
                                 xeMatter.RemoveChild(xn);
                             }
                             else i++;
@@ -517,7 +524,7 @@ namespace elvelia.UIForm
                         {
                             if (j >= sourcelist.Count)
                             {
-                                sfile = DataCenter.GetRunTemp() + Guid.NewGuid().ToString("N").Substring(0, 3) + ".bmp";
+                                sfile = DataCenter.GetRunTemp() + Guid.NewGuid().ToString("N") + ".bmp";
                             }
                             else
                             {
@@ -525,13 +532,14 @@ namespace elvelia.UIForm
                             }
                             if (string.IsNullOrEmpty(sfile))
                             {
-                                sfile = DataCenter.GetRunTemp() + Guid.NewGuid().ToString("N").Substring(0, 3) + ".bmp";
+                                sfile = DataCenter.GetRunTemp() + Guid.NewGuid().ToString("N") + ".bmp";
                             }
                             j++;
                             XmlElement source = xeMatter.OwnerDocument.CreateElement("source");
                             source.InnerText = sfile;
 
-                            ipos = rtfDraw.ToFile(Brushes.Black, ipos, -1, sfile);
+                            int iprev = ipos;
+                            ipos = rtfDraw.ToFile(new Pen(this.fbtnBackColor.BackColor).Brush, ipos, -1, sfile);
 
                             //test for criterion
                             int space_width = 0;
@@ -553,6 +561,11 @@ namespace elvelia.UIForm
 
 
                             ioldpos++;
+                            // A page that takes no text ends the loop, which would repeat it forever.
+                            if (ipos <= iprev)
+                            {
+                                break;
+                            }
                         }
                     }
                 }
