@@ -82,9 +82,10 @@ namespace elvelia.UIForm {
                         switch (xeitem.Name) {
                             case "font"://字体
                                 float height;
-                                // A missing or unparsable height leaves 0 here, and constructing a
-                                // Font with size 0 throws.
+                                // A missing or unparsable height leaves 0 here; no Font can have
+                                // that size, so the caption is not measured.
                                 float.TryParse(xeitem.GetAttribute("height"), out height);
+                                if (height <= 0) break;
                                 float wleng = g.MeasureString(txtWord.Text, new Font(xeitem.GetAttribute("font"), height)).Width;
                                 // Records the drawn width of the whole caption in the stored font,
                                 // e.g. "123.5", for use outside this panel.
@@ -157,7 +158,10 @@ namespace elvelia.UIForm {
                 txtWord.Enabled = true;
                 fbtnReplace.Enabled = true;
                 fbtnAppend.Enabled = true;
+                bool bldText = bLoad;
+                bLoad = true;
                 txtWord.Text = "hello world";
+                bLoad = bldText;
                 return;
             }
             //设置多字幕为真时
