@@ -70,6 +70,7 @@ namespace elvelia.UIForm
             chbHour.Checked = false;
             chbMinute.Checked = false;
             chbSecond.Checked = false;
+            sdtarr[0] = sdtarr[1] = sdtarr[2] = sdtarr[3] = string.Empty;
             chbCustom.Checked = false;
             panTxt.Visible = false;
             panSelect.Visible = false;
@@ -235,11 +236,11 @@ namespace elvelia.UIForm
             XmlElement xe;
             xe = elvelia.FunctionClass.XmlOperate.SetProperty(xeMatter, "timestamp");
             xe.SetAttribute("type", "1");
-            // Seconds since 1970-01-01 in local time, no zone shift on either side: FILETIME ticks
+            // Seconds since 1970-01-01 in local time, no zone shift on either side: DateTime ticks
             // are 100 ns, so dividing the difference by 10,000,000 gives seconds. For example
             // 1970-01-02 00:00:00 gives 86400. The cast to int limits the range to dates before
             // 2038.
-            xe.InnerText = string.Format("{0}", (int)((dtDate.Value.ToFileTime() - dt.ToFileTime()) / (long)10000000));
+            xe.InnerText = string.Format("{0}", (int)((dtDate.Value - dt).Ticks / (long)10000000));
             xe = elvelia.FunctionClass.XmlOperate.SetProperty(xeMatter, "timetarget");
             xe.SetAttribute("type", "5");
             // The same moment written as fourteen digits, yyyyMMddHHmmss. For example 2024-03-05
