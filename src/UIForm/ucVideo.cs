@@ -321,6 +321,15 @@ namespace elvelia.UIForm
                         }
                         break;
                     }
+                case "deinterlace":
+                    text = xmlProp.InnerText;
+                    index = 0;
+                    if (text != null && text.Length > 0)
+                    {
+                        int.TryParse(text, out index);
+                    }
+                    this.capdeinterlacechk.Checked = index != 0;
+                    break;
                 case "channel":
                     this.cnCapchannel.Text = xmlProp.InnerText;
                     break;
@@ -337,6 +346,8 @@ namespace elvelia.UIForm
 
         private void LoadAVCapMatter()
         {
+            this.bPort = false;
+            this.bFmt = false;
             // Every child node is cast to XmlElement, so the matter must contain only element
             // children.
             foreach (XmlElement xe in xmlMatter.ChildNodes)
