@@ -226,7 +226,15 @@ namespace elvelia.UIForm
                     // GetIndex maps the stored province code to the list position. It must keep
                     // the same order as the items in cboProvince and the switch in
                     // cbProvince_SelectedIndexChanged.
-                    cboProvince.SelectedIndex = GetIndex(xe);
+                    int iprov = GetIndex(xe);
+                    if (cboProvince.SelectedIndex == iprov)
+                    {
+                        cbProvince_SelectedIndexChanged(cboProvince, EventArgs.Empty);
+                    }
+                    else
+                    {
+                        cboProvince.SelectedIndex = iprov;
+                    }
                     bsetcity = false;
                     break;
                 }
