@@ -135,11 +135,11 @@ namespace elvelia
         [DllImport("netclient.dll", EntryPoint = "netagentcommand")]
         public static extern int netagentcmdfile(IntPtr hAgent, uint nCommand, string lpParam1, string lpParam2);
         /// <summary>
-        /// LPStruct marshals the class by reference, so the native side receives a pointer to the
+        /// The class is marshalled by reference, so the native side receives a pointer to the
         /// five fields.
         /// </summary>
         [DllImport("netclient.dll", EntryPoint = "netagentcommand")]
-        public static extern int netagentcmddraw(IntPtr hAgent, uint nCommand, [In, MarshalAs(UnmanagedType.LPStruct)] NetAgentDraw lpParam1);
+        public static extern int netagentcmddraw(IntPtr hAgent, uint nCommand, [In] NetAgentDraw lpParam1);
         [DllImport("netclient.dll", EntryPoint = "netagentcommand")]
         public static extern int netagentcmdconf(IntPtr hAgent, uint nCommand, string lpParam1);
         /// <summary>
