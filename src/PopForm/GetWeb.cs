@@ -211,7 +211,8 @@ namespace elvelia.PopForm
             //prevent dll.can not delete sa.exe
             if (thread == null)
                 return;
-            if ((int)thread.ThreadState == 0)
+            // The download thread is a background thread, so its state is never plain Running.
+            if (thread.IsAlive && !thread.Join(50))
             {
                 e.Cancel = true;
                 String escform = DataCenter.GetValueByKey("escprepareconfirm", 3);
