@@ -843,9 +843,10 @@ namespace elvelia
                     xep = XmlOperate.SetProperty(xematter, "timestamp");
                     xep.SetAttribute("type", "1");
 
-                    // This holds the seconds from 1970-01-01 to local midnight today. Both dates
-                    // go through ToFileTime, so the difference is in 100 ns ticks, and dividing by
-                    // 10,000,000 gives seconds. One day after the epoch gives 86400.
+                    // This holds the seconds from 1970-01-01 to local midnight today, in local time
+                    // with no zone shift, as the timer panel writes it: the difference is in 100 ns
+                    // ticks, and dividing by 10,000,000 gives seconds. One day after the epoch
+                    // gives 86400.
                     DateTime dtmin = new DateTime(1970, 1, 1);
                     DateTime dt = DateTime.Now;
                     // The time is dropped by formatting and then parsing back, so dtmax is today
@@ -854,7 +855,7 @@ namespace elvelia
                     DateTime dtmax;
                     DateTime.TryParse(mmdhms, out dtmax);
 
-                    xep.InnerText = string.Format("{0}", (int)((dtmax.ToFileTime() - dtmin.ToFileTime()) / 10000000));
+                    xep.InnerText = string.Format("{0}", (int)((dtmax - dtmin).Ticks / 10000000));
 
                     xep = XmlOperate.SetProperty(xematter, "timetarget");
                     xep.SetAttribute("type", "5");
@@ -1176,9 +1177,9 @@ namespace elvelia
                         string sRunTmp = GetRunTemp();
                         Guid gd = System.Guid.NewGuid();
 
-                        // The bitmap name uses 3 hex characters of a new GUID plus "sub_bmp.bmp"
-                        // in the run temp folder. It is also stored on the matter as sub_rtf_bmp.
-                        string sfile = sRunTmp + gd.ToString("N").Substring(0, 3) + "sub_bmp.bmp";
+                        // The bitmap name uses the hex digits of a new GUID plus "sub_bmp.bmp" in
+                        // the run temp folder. It is also stored on the matter as sub_rtf_bmp.
+                        string sfile = sRunTmp + gd.ToString("N") + "sub_bmp.bmp";
                         xesource.InnerText = sfile;
                         xematter.SetAttribute("sub_rtf_bmp", sfile);
                         
