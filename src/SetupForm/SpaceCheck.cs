@@ -67,8 +67,8 @@ namespace elvelia.SetupForm
 
         private void SetSpaceCheck(string[] svals, bool bset)
         {
-            string valueByKey = DataCenter.GetValueByKey("cardmemory", 3);
-            string str2 = DataCenter.GetValueByKey("overcard", 3);
+            string sTotalTip = DataCenter.GetValueByKey("cardmemory", 3);
+            string sFreeTip = DataCenter.GetValueByKey("overcard", 3);
             // DataCenter.sSendSame has the layout "clearFlag;dir;free;total", as written by
             // brnSure_Click. When bset is true, the second field restores the card chosen last
             // time.
@@ -76,21 +76,21 @@ namespace elvelia.SetupForm
             {
                 if (bset)
                 {
-                    string[] strArray3 = DataCenter.sSendSame.Split(new char[] { ';' });
-                    if (strArray3.Length >= 2)
+                    string[] saSame = DataCenter.sSendSame.Split(new char[] { ';' });
+                    if (saSame.Length >= 2)
                     {
-                        this.sDir = strArray3[1].Trim();
+                        this.sDir = saSame[1].Trim();
                     }
                 }
             }
-            long num = 0L;
-            long num2 = 0L;
-            long num3 = 0L;
-            long num4 = 0L;
-            long num5 = 0L;
-            long num6 = 0L;
-            long num7 = 0L;
-            long num8 = 0L;
+            long lBlockSize = 0L;
+            long lMaxFree = 0L;
+            long lBlocks = 0L;
+            long lFreeBlocks = 0L;
+            long lFreeMB = 0L;
+            long lTotalMB = 0L;
+            long lFreeKB = 0L;
+            long lTotalKB = 0L;
             // With a null list, nothing is added to the dictionaries and every radio button stays
             // disabled as set in InitializeComponent.
             if (svals == null)
@@ -99,78 +99,78 @@ namespace elvelia.SetupForm
             }
             else
             {
-                foreach (string str3 in svals)
+                foreach (string sLine in svals)
                 {
-                    string[] strSetting = str3.Split(new char[] { ' ' });
+                    string[] strSetting = sLine.Split(new char[] { ' ' });
                     if ((strSetting != null) && (strSetting.Length >= 4))
                     {
-                        bool flag = false;
+                        bool bMostFree = false;
                         RadioButton rb = null;
                         Button button = null;
                         // A field that fails to parse leaves its variable at 0, so a malformed
                         // line shows as 0 MB instead of throwing.
-                        long.TryParse(strSetting[0], out num);
-                        long.TryParse(strSetting[1], out num3);
+                        long.TryParse(strSetting[0], out lBlockSize);
+                        long.TryParse(strSetting[1], out lBlocks);
                         // Each line of svals holds at least four space-separated fields: a
                         // multiplier, a total count, a free count and a mount path. Totals are
                         // kept in KB and MB. For example, 4096 × 2048 / 1024 gives 8192 KB, and
                         // 4096 × 2048 / 1048576 gives 8 MB.
-                        num8 = (num * num3) / 1024L;
-                        num6 = (num * num3) / 1048576L;
-                        long.TryParse(strSetting[2], out num4);
-                        num7 = (num * num4) / 1024L;
-                        num5 = num7 / 1024L;
-                        // num2 tracks the largest free count seen so far. flag marks the line that
-                        // raised it, so the card with the most free space becomes the default
-                        // choice when no card was carried over.
-                        if (num2 < num4)
+                        lTotalKB = (lBlockSize * lBlocks) / 1024L;
+                        lTotalMB = (lBlockSize * lBlocks) / 1048576L;
+                        long.TryParse(strSetting[2], out lFreeBlocks);
+                        lFreeKB = (lBlockSize * lFreeBlocks) / 1024L;
+                        lFreeMB = lFreeKB / 1024L;
+                        // lMaxFree tracks the largest free count seen so far. bMostFree marks the
+                        // line that raised it, so the card with the most free space becomes the
+                        // default choice when no card was carried over.
+                        if (lMaxFree < lFreeBlocks)
                         {
-                            num2 = num4;
-                            flag = true;
+                            lMaxFree = lFreeBlocks;
+                            bMostFree = true;
                         }
-                        string str4 = strSetting[3];
-                        string str;
-                        switch (str4)
+                        string sMount = strSetting[3];
+                        string sLabel;
+                        switch (sMount)
                         {
                             case "/xmstudio/media":
                             case "/nand/media":
-                                str = this.rbtnInCard.Text;
+                                sLabel = this.rbtnInCard.Text;
                                 // The text is appended to the current label, so the label is
                                 // expected to hold only the localized card name when this runs.
-                                this.rbtnInCard.Text = str + "(" + str2 + ":" + num5.ToString() + " MB / " + valueByKey + ":" + num6.ToString() + " MB)";
+                                this.rbtnInCard.Text = sLabel + "(" + sFreeTip + ":" + lFreeMB.ToString() + " MB / " + sTotalTip + ":" + lTotalMB.ToString() + " MB)";
                                 this.rbtnInCard.Tag = strSetting[3] + "/";
                                 rb = this.rbtnInCard;
                                 button = this.buttonInter;
-                                this.strInter = str3;
+                                this.strInter = sLine;
                                 break;
                             case "/mnt/sd":
-                                str = this.rbtnSD.Text;
-                                this.rbtnSD.Text = str + "(" + str2 + ":" + num5.ToString() + " MB / " + valueByKey + ":" + num6.ToString() + " MB)";
+                                sLabel = this.rbtnSD.Text;
+                                this.rbtnSD.Text = sLabel + "(" + sFreeTip + ":" + lFreeMB.ToString() + " MB / " + sTotalTip + ":" + lTotalMB.ToString() + " MB)";
                                 this.rbtnSD.Tag = strSetting[3] + "/";
                                 rb = this.rbtnSD;
                                 button = this.buttonSD;
-                                this.strSD = str3;
+                                this.strSD = sLine;
                                 break;
                             case "/mnt/usb":
-                                str = this.rbtnUSB.Text;
-                                this.rbtnUSB.Text = str + "(" + str2 + ":" + num5.ToString() + " MB / " + valueByKey + ":" + num6.ToString() + " MB)";
+                                sLabel = this.rbtnUSB.Text;
+                                this.rbtnUSB.Text = sLabel + "(" + sFreeTip + ":" + lFreeMB.ToString() + " MB / " + sTotalTip + ":" + lTotalMB.ToString() + " MB)";
                                 this.rbtnUSB.Tag = strSetting[3] + "/";
                                 rb = this.rbtnUSB;
                                 button = this.buttonUSB;
-                                this.strUSB = str3;
+                                this.strUSB = sLine;
                                 break;
                             case "/mnt/cf":
-                                str = this.rbtnCF.Text;
-                                this.rbtnCF.Text = str + "(" + str2 + ":" + num5.ToString() + " MB / " + valueByKey + ":" + num6.ToString() + " MB)";
+                                sLabel = this.rbtnCF.Text;
+                                this.rbtnCF.Text = sLabel + "(" + sFreeTip + ":" + lFreeMB.ToString() + " MB / " + sTotalTip + ":" + lTotalMB.ToString() + " MB)";
                                 this.rbtnCF.Tag = strSetting[3] + "/";
                                 rb = this.rbtnCF;
                                 button = this.buttonCF;
-                                this.strCF = str3;
+                                this.strCF = sLine;
                                 break;
                         }
                         if (rb != null)
                         {
-                            if (num4 == 0L)
+                            if (lFreeBlocks == 0L)
                             {
                                 rb.Enabled = false;
                                 button.Enabled = true;
@@ -178,17 +178,17 @@ namespace elvelia.SetupForm
                                 // while its clean-up button stays enabled so space can be freed.
                                 // Both branches record the sizes, because brnSure_Click and the
                                 // clean-up handlers index the dictionaries by the radio button.
-                                this.dirSpaceFree.Add(rb, num7);
-                                this.dirSpaceTotal.Add(rb, num8);
+                                this.dirSpaceFree.Add(rb, lFreeKB);
+                                this.dirSpaceTotal.Add(rb, lTotalKB);
                             }
                             else
                             {
                                 rb.Enabled = true;
                                 button.Enabled = true;
-                                this.dirSpaceFree.Add(rb, num7);
-                                this.dirSpaceTotal.Add(rb, num8);
+                                this.dirSpaceFree.Add(rb, lFreeKB);
+                                this.dirSpaceTotal.Add(rb, lTotalKB);
                             }
-                            if ((flag && (rb != null)) && (this.sDir == null))
+                            if ((bMostFree && (rb != null)) && (this.sDir == null))
                             {
                                 rb.Checked = true;
                             }
@@ -221,16 +221,16 @@ namespace elvelia.SetupForm
         public SpaceCheck(nint connectDC, string[] svals, long lspc, Point po, string ip) : this(po, ip)
         {
             this.connectDC = connectDC;
-            string valueByKey = DataCenter.GetValueByKey("neededspacesize", 3);
+            string sNeedTip = DataCenter.GetValueByKey("neededspacesize", 3);
             // lspc is in KB. Below 1024 it shows "<1MB", otherwise one decimal place, for example
             // 1536 gives "1.5 MB".
             if (lspc < 1024L)
             {
-                this.lblSpace.Text = valueByKey + ": <1MB";
+                this.lblSpace.Text = sNeedTip + ": <1MB";
             }
             else
             {
-                this.lblSpace.Text = valueByKey + ": " + (((double) lspc / 1024.0)).ToString("f1") + " MB";
+                this.lblSpace.Text = sNeedTip + ": " + (((double) lspc / 1024.0)).ToString("f1") + " MB";
             }
             this.SetSpaceCheck(svals, true);
         }
@@ -274,8 +274,8 @@ namespace elvelia.SetupForm
 
         private void buttonCF_Click(object sender, EventArgs e)
         {
-            string valueByKey = DataCenter.GetValueByKey("cardmemory", 3);
-            string str2 = DataCenter.GetValueByKey("overcard", 3);
+            string sTotalTip = DataCenter.GetValueByKey("cardmemory", 3);
+            string sFreeTip = DataCenter.GetValueByKey("overcard", 3);
             // The clean-up dialog is built with this card's own sizes (KB in the dictionaries, MB in
             // the dialog), which each clean-up of the card updates.
             RemainSpaceDeal deal = new RemainSpaceDeal(this.connectDC, this.strCF, this.dirSpaceTotal[this.rbtnCF] / 1024L, this.dirSpaceFree[this.rbtnCF] / 1024L, 0L, DataCenter.GetValueByKey("cfcard", 3));
@@ -286,7 +286,7 @@ namespace elvelia.SetupForm
             base.Visible = true;
             // The label is rebuilt from the localized card name rather than appended to, so
             // repeated clean-ups do not stack the size text.
-            this.rbtnCF.Text = DataCenter.GetValueByKey("cfcard", 3) + "(" + str2 + ":" + deal.freeRapacity.ToString() + " MB / " + valueByKey + ":" + deal.totalRapacity.ToString() + " MB)";
+            this.rbtnCF.Text = DataCenter.GetValueByKey("cfcard", 3) + "(" + sFreeTip + ":" + deal.freeRapacity.ToString() + " MB / " + sTotalTip + ":" + deal.totalRapacity.ToString() + " MB)";
             // RemainSpaceDeal reports sizes in MB, while the dictionary holds KB, so the value is
             // multiplied by 1024. Only the free size is updated. The total in dirSpaceTotal keeps
             // its first reading.
@@ -297,13 +297,13 @@ namespace elvelia.SetupForm
 
         private void buttonInter_Click(object sender, EventArgs e)
         {
-            string valueByKey = DataCenter.GetValueByKey("cardmemory", 3);
-            string str2 = DataCenter.GetValueByKey("overcard", 3);
+            string sTotalTip = DataCenter.GetValueByKey("cardmemory", 3);
+            string sFreeTip = DataCenter.GetValueByKey("overcard", 3);
             RemainSpaceDeal deal = new RemainSpaceDeal(this.connectDC, this.strInter, this.dirSpaceTotal[this.rbtnInCard] / 1024L, this.dirSpaceFree[this.rbtnInCard] / 1024L, 0L, DataCenter.GetValueByKey("incard", 3));
             base.Visible = false;
             deal.ShowDialog(this);
             base.Visible = true;
-            this.rbtnInCard.Text = DataCenter.GetValueByKey("incard", 3) + "(" + str2 + ":" + deal.freeRapacity.ToString() + " MB / " + valueByKey + ":" + deal.totalRapacity.ToString() + " MB)";
+            this.rbtnInCard.Text = DataCenter.GetValueByKey("incard", 3) + "(" + sFreeTip + ":" + deal.freeRapacity.ToString() + " MB / " + sTotalTip + ":" + deal.totalRapacity.ToString() + " MB)";
             this.dirSpaceFree[this.rbtnInCard] = deal.freeRapacity * 1024L;
             this.rbtnInCard.Enabled = this.rbtnInCard.Enabled || (deal.freeRapacity > 0L);
             deal.Dispose();
@@ -311,13 +311,13 @@ namespace elvelia.SetupForm
 
         private void buttonSD_Click(object sender, EventArgs e)
         {
-            string valueByKey = DataCenter.GetValueByKey("cardmemory", 3);
-            string str2 = DataCenter.GetValueByKey("overcard", 3);
+            string sTotalTip = DataCenter.GetValueByKey("cardmemory", 3);
+            string sFreeTip = DataCenter.GetValueByKey("overcard", 3);
             RemainSpaceDeal deal = new RemainSpaceDeal(this.connectDC, this.strSD, this.dirSpaceTotal[this.rbtnSD] / 1024L, this.dirSpaceFree[this.rbtnSD] / 1024L, 0L, DataCenter.GetValueByKey("sdcard", 3));
             base.Visible = false;
             deal.ShowDialog(this);
             base.Visible = true;
-            this.rbtnSD.Text = DataCenter.GetValueByKey("sdcard", 3) + "(" + str2 + ":" + deal.freeRapacity.ToString() + " MB / " + valueByKey + ":" + deal.totalRapacity.ToString() + " MB)";
+            this.rbtnSD.Text = DataCenter.GetValueByKey("sdcard", 3) + "(" + sFreeTip + ":" + deal.freeRapacity.ToString() + " MB / " + sTotalTip + ":" + deal.totalRapacity.ToString() + " MB)";
             this.dirSpaceFree[this.rbtnSD] = deal.freeRapacity * 1024L;
             this.rbtnSD.Enabled = this.rbtnSD.Enabled || (deal.freeRapacity > 0L);
             deal.Dispose();
@@ -325,13 +325,13 @@ namespace elvelia.SetupForm
 
         private void buttonUSB_Click(object sender, EventArgs e)
         {
-            string valueByKey = DataCenter.GetValueByKey("cardmemory", 3);
-            string str2 = DataCenter.GetValueByKey("overcard", 3);
+            string sTotalTip = DataCenter.GetValueByKey("cardmemory", 3);
+            string sFreeTip = DataCenter.GetValueByKey("overcard", 3);
             RemainSpaceDeal deal = new RemainSpaceDeal(this.connectDC, this.strUSB, this.dirSpaceTotal[this.rbtnUSB] / 1024L, this.dirSpaceFree[this.rbtnUSB] / 1024L, 0L, DataCenter.GetValueByKey("usbcard", 3));
             base.Visible = false;
             deal.ShowDialog(this);
             base.Visible = true;
-            this.rbtnUSB.Text = DataCenter.GetValueByKey("usbcard", 3) + "(" + str2 + ":" + deal.freeRapacity.ToString() + " MB / " + valueByKey + ":" + deal.totalRapacity.ToString() + " MB)";
+            this.rbtnUSB.Text = DataCenter.GetValueByKey("usbcard", 3) + "(" + sFreeTip + ":" + deal.freeRapacity.ToString() + " MB / " + sTotalTip + ":" + deal.totalRapacity.ToString() + " MB)";
             this.dirSpaceFree[this.rbtnUSB] = deal.freeRapacity * 1024L;
             this.rbtnUSB.Enabled = this.rbtnUSB.Enabled || (deal.freeRapacity > 0L);
             deal.Dispose();
