@@ -96,7 +96,7 @@ namespace elvelia {
                 // Progress is sent as message 0x0401 with a percent value (15, 25, 50, 90) to the
                 // waiting window, and only while a save-all runs.
                 if(this.ihandAll != IntPtr.Zero) {
-                        SysApi.PostMessage(this.ihandAll, 0x0401, 15, 10);
+                        SysApi.PostMessage(this.ihandAll, SysApi.WM_USER + 1, 15, 10);
                 }
                 XmlElement xmedia = null;
                 XmlDocument xndoc = null;
@@ -149,7 +149,7 @@ namespace elvelia {
                                 }
                         }
                         if(this.ihandAll != IntPtr.Zero) {
-                                SysApi.PostMessage(this.ihandAll, 0x0401, 25, 10);
+                                SysApi.PostMessage(this.ihandAll, SysApi.WM_USER + 1, 25, 10);
                         }
                         foreach(XmlElement xeScenecontent in xeProgramChild.ChildNodes) {
                                 string simg = xeScenecontent.GetAttribute("_fimg");
@@ -440,13 +440,13 @@ namespace elvelia {
                                                         break;
                                         }
                                         if(this.ihandAll != IntPtr.Zero) {
-                                                SysApi.PostMessage(this.ihandAll, 0x0401, 50, 10);
+                                                SysApi.PostMessage(this.ihandAll, SysApi.WM_USER + 1, 50, 10);
                                         }
                                 }
                         }
                 }
                 if(this.ihandAll != IntPtr.Zero) {
-                        SysApi.PostMessage(this.ihandAll, 0x0401, 90, 10);
+                        SysApi.PostMessage(this.ihandAll, SysApi.WM_USER + 1, 90, 10);
                 }
                 // The program is attached only after every path has been rewritten, and the
                 // document is saved in one step at the end.
@@ -652,7 +652,7 @@ namespace elvelia {
                 // The handle is read here, before the thread starts, so the worker's progress
                 // messages have a window to go to.
                 this.ihandAll = _formWaiting.Handle;
-                SysApi.PostMessage(this.ihandAll, 0x0401, 5, 10);
+                SysApi.PostMessage(this.ihandAll, SysApi.WM_USER + 1, 5, 10);
                 mThread.Start();
                 if(_formWaiting.ShowDialog() == DialogResult.OK) {
                         Return = true;
@@ -695,14 +695,14 @@ namespace elvelia {
                         return;
                 }
                 if(this.ihandAll != IntPtr.Zero) {
-                        SysApi.PostMessage(this.ihandAll, 0x0401, 10, 10);
+                        SysApi.PostMessage(this.ihandAll, SysApi.WM_USER + 1, 10, 10);
                 }
                 // Mode 1 with bsaveAll copies fonts, media and text assets too; the 100 message is
                 // sent only on success, and the dialog uses it to close.
                 if(this.SaveXmml(this.sFileAll, this.xeProgAll, this.rectAll, 1, false, true) == false) {
                         return;
                 }
-                SysApi.PostMessage(this.ihandAll, 0x0401, 100, 100);
+                SysApi.PostMessage(this.ihandAll, SysApi.WM_USER + 1, 100, 100);
         }
 
         /// <summary>

@@ -123,16 +123,16 @@ namespace elvelia.PopForm
         {
             // Each step posts WM_USER+1 to the waiting dialog, and the wParam value rises as the
             // work advances.
-            SysApi.PostMessage(ihand, 0x0400 + 1, (IntPtr)5, (IntPtr)1000);
+            SysApi.PostMessage(ihand, SysApi.WM_USER + 1, (IntPtr)5, (IntPtr)1000);
             {
                 foreach (ListViewItem lvi in lstChecks) { if (!bCancel) { GetPlayState(lvi, bMode); } }
             }
-            SysApi.PostMessage(ihand, 0x0400 + 1, (IntPtr)100, (IntPtr)1000);
+            SysApi.PostMessage(ihand, SysApi.WM_USER + 1, (IntPtr)100, (IntPtr)1000);
         }
 
         private void GetPlayState(ListViewItem lvi, byte bmode)
         {
-            SysApi.PostMessage(ihand, 0x0400 + 1, (IntPtr)10, (IntPtr)1000);
+            SysApi.PostMessage(ihand, SysApi.WM_USER + 1, (IntPtr)10, (IntPtr)1000);
             if (lvi == null) { return; }
             XmlElement xe = lvi.Tag as XmlElement;
             if (xe == null) { return; }
@@ -151,13 +151,13 @@ namespace elvelia.PopForm
             if (suser.Length < 1) { suser = "player"; spass = "player"; }
             else { spass = xe.GetAttribute("pass"); if (spass.Length < 1) { spass = ""; } }
 
-            SysApi.PostMessage(ihand, 0x0400 + 1, (IntPtr)20, (IntPtr)1000);
+            SysApi.PostMessage(ihand, SysApi.WM_USER + 1, (IntPtr)20, (IntPtr)1000);
             IntPtr hinst = netClient.netagentopen(null, 0, null, null);
             // If the connection fails, a message is shown and this host is skipped.
             if (netClient.netagentreconnect(hinst, sip, iport, suser, spass) < 0) { DataCenter.ShowDig(null, DataCenter.GetValueByKey("connfails", 3), 2, 1, this); return; }
             if (bCancel) { return; }
 
-            SysApi.PostMessage(ihand, 0x0400 + 1, (IntPtr)35, (IntPtr)1000);
+            SysApi.PostMessage(ihand, SysApi.WM_USER + 1, (IntPtr)35, (IntPtr)1000);
             // iport is reused as the buffer length: 1024 goes in, and the reply length comes back
             // out.
             byte[] abs = new byte[1024]; iport = 1024;
@@ -168,7 +168,7 @@ namespace elvelia.PopForm
             }
 
             if (bCancel) { return; }
-            SysApi.PostMessage(ihand, 0x0400 + 1, (IntPtr)45, (IntPtr)1000);
+            SysApi.PostMessage(ihand, SysApi.WM_USER + 1, (IntPtr)45, (IntPtr)1000);
             // Mode 0 (state) only connects and queries. Mode 1 (send) also issues the selected
             // command.
             switch (bmode)
@@ -191,11 +191,11 @@ namespace elvelia.PopForm
 
 
             if (bCancel) { return; }
-            SysApi.PostMessage(ihand, 0x0400 + 1, (IntPtr)75, (IntPtr)1000);
+            SysApi.PostMessage(ihand, SysApi.WM_USER + 1, (IntPtr)75, (IntPtr)1000);
             // Command 3 is sent before the handle is closed.
             netClient.netagentcmdsimp(hinst, 3u);
             netClient.netagentclose(hinst);
-            SysApi.PostMessage(ihand, 0x0400 + 1, (IntPtr)85, (IntPtr)1000);
+            SysApi.PostMessage(ihand, SysApi.WM_USER + 1, (IntPtr)85, (IntPtr)1000);
         }
 
         private void SetLvStateTxt(string sval, ListViewItem lvi)

@@ -329,7 +329,7 @@ namespace elvelia.Transform
                         {
                             // Message 1025 carries the progress percentage in wParam to the
                             // preparing window.
-                            SysApi.PostMessage(this._PrepareHand, 1025, 95, -1);
+                            SysApi.PostMessage(this._PrepareHand, SysApi.WM_USER + 1, 95, -1);
                             this.OutAviStop();
                             // The window only closes itself when shown modally; otherwise the
                             // owner must close it.
@@ -355,7 +355,7 @@ namespace elvelia.Transform
                             }
                             else
                             {
-                                SysApi.PostMessage(this._PrepareHand, 1025, 95, -1);
+                                SysApi.PostMessage(this._PrepareHand, SysApi.WM_USER + 1, 95, -1);
                                 this.OutAviStop();
                                 if (this.Modal)
                                 {
@@ -369,7 +369,7 @@ namespace elvelia.Transform
                     else if (!this.bWaitTimes &&
                         axShockwaveFlash1.FrameNum + 1 == this.nTotalFrames)
                     {
-                        SysApi.PostMessage(this._PrepareHand, 1025, 95, -1);
+                        SysApi.PostMessage(this._PrepareHand, SysApi.WM_USER + 1, 95, -1);
                         this.OutAviStop();
                         if (this.Modal)
                         {
@@ -396,7 +396,7 @@ namespace elvelia.Transform
                         _iv = 95;
                     }
                     //发送合成进度消息
-                    SysApi.PostMessage(this._PrepareHand, 1025, _iv, -1);
+                    SysApi.PostMessage(this._PrepareHand, SysApi.WM_USER + 1, _iv, -1);
                 }
             }
             catch (Exception e)
@@ -453,7 +453,7 @@ namespace elvelia.Transform
                         this.nWaitTimes -= this.timerCapture.Interval;
                         if (this.nWaitTimes <= 0)
                         {
-                            SysApi.PostMessage(this._PrepareHand, 1025, 95, -1);
+                            SysApi.PostMessage(this._PrepareHand, SysApi.WM_USER + 1, 95, -1);
                             this.OutAviStop();
                             if (this.Modal)
                             {
@@ -471,7 +471,7 @@ namespace elvelia.Transform
                         _iv = 95;
                     }
                     //发送合成进度消息
-                    SysApi.PostMessage(this._PrepareHand, 1025, _iv, -1);
+                    SysApi.PostMessage(this._PrepareHand, SysApi.WM_USER + 1, _iv, -1);
 
                     // The check comes before adding this tick, so one more frame is written after
                     // the total first reaches _iMaxTime.
@@ -844,7 +844,7 @@ namespace elvelia.Transform
                     this.bWaitTimes = true;
                 }
                 // Sends progress 0 to show that conversion has started.
-                SysApi.PostMessage(this._PrepareHand, 1025, 0, -1);
+                SysApi.PostMessage(this._PrepareHand, SysApi.WM_USER + 1, 0, -1);
             }
         }
 

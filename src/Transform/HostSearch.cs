@@ -40,7 +40,7 @@ namespace elvelia.Transform
 			int num;
 			switch (m.Msg)
 			{
-				case 1025:
+				case SysApi.WM_USER + 1:
 					value = (int)m.WParam;
 					num = (int)m.LParam;
 					if (value >= 100)
@@ -128,7 +128,7 @@ namespace elvelia.Transform
 				// Message 1025 carries the address progress in WParam and the adapter progress in
 				// LParam, both 0 to 100; -1 leaves a bar unchanged. For example, with 4 adapters
 				// the third posts 2*100/4 = 50.
-				SysApi.PostMessage(ihand, 1025, 0, num++ * 100 / networkInterfaces.Length);
+				SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 0, num++ * 100 / networkInterfaces.Length);
 
 				if (bCancel)
 				{
@@ -147,7 +147,7 @@ namespace elvelia.Transform
 					int num2;
 					for (num2 = 0; num2 < iPProperties.UnicastAddresses.Count; num2++)
 					{
-						SysApi.PostMessage(ihand, 1025, num2 * 100 / iPProperties.UnicastAddresses.Count, -1);
+						SysApi.PostMessage(ihand, SysApi.WM_USER + 1, num2 * 100 / iPProperties.UnicastAddresses.Count, -1);
 
 						if (bCancel)
 						{
@@ -363,7 +363,7 @@ namespace elvelia.Transform
 					}
 					// Snaps the address bar to full once an adapter is done, even when a break
 					// left its loop early.
-					SysApi.PostMessage(ihand, 1025, 100, -1);
+					SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 100, -1);
 				}
 			}
 			socket.Close();
@@ -375,7 +375,7 @@ namespace elvelia.Transform
 			bFinished = SearchHost();
 			// An LParam of 1000 is clamped to 100, which sets bClose, so WndProc closes the form
 			// on the UI thread.
-			SysApi.PostMessage(ihand, 1025, 100, 1000);
+			SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 100, 1000);
 		}
 
 		public HostSearch(DataCenter data, XmlElement xmlhosts)
@@ -405,12 +405,12 @@ namespace elvelia.Transform
 				{
 					thread.Abort();
 					thread.Join(30);
-					SysApi.PostMessage(ihand, 1025, 100, 1000);
+					SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 100, 1000);
 				}
 				else
 				{
 					bCancel = true;
-					SysApi.PostMessage(ihand, 1025, 100, 1000);
+					SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 100, 1000);
 				}
 			}
 		}

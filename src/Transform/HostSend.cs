@@ -94,7 +94,7 @@ namespace elvelia.Transform
         {
             switch (m.Msg)
             {
-                case 0x0401:
+                case SysApi.WM_USER + 1:
                     int ival = (int)m.WParam;
                     if (ival >= 100)
                     {
@@ -132,7 +132,7 @@ namespace elvelia.Transform
                 {
                     thread.Abort();
                     thread.Join(30);
-                    SysApi.PostMessage(ihand, 0x0401, 100, 1000);
+                    SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 100, 1000);
                     return;
                 }
                 DialogResult ret = DataCenter.ShowDig(null, DataCenter.GetValueByKey("escprepareconfirm", 3), 4, 4, this);
@@ -144,7 +144,7 @@ namespace elvelia.Transform
                 bCancel = true;
                 netagentcancel(ipNet);
                 netagentcmdsimp(ipNet, (uint)NetAgentCmd.NetAgentCmdDisconn);
-                SysApi.PostMessage(ihand, 0x0401, 100, 1000);
+                SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 100, 1000);
             }
         }
 
@@ -211,7 +211,7 @@ namespace elvelia.Transform
                     iError = 8;
                 }
             }
-            SysApi.PostMessage(ihand, 0x0401, 100, 1000);
+            SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 100, 1000);
         }
 
         #region 播放模式
@@ -287,7 +287,7 @@ namespace elvelia.Transform
             // Cancellation is only polled between steps, so a long native call finishes before it
             // is noticed.
             if (bCancel) return false;
-            SysApi.PostMessage(ihand, 0x0401, 10, 1000);
+            SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 10, 1000);
 
             //读取列表------------------------------------------------------------------------
 
@@ -353,7 +353,7 @@ namespace elvelia.Transform
                 iError = 11;
                 return false;
             }
-            SysApi.PostMessage(ihand, 0x0401, 15, 1000);
+            SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 15, 1000);
 
             //判断是否为媒体
             switch (bType)
@@ -458,7 +458,7 @@ namespace elvelia.Transform
             // would come back as a single entry.
             sgets = strtemp.Split(new string[] { "\n\r" }, StringSplitOptions.RemoveEmptyEntries);
 
-            SysApi.PostMessage(ihand, 0x0401, 25, 1000);
+            SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 25, 1000);
 
             //计算磁盘空间----------------------------------------------------------------
             sptr = Marshal.StringToHGlobalAnsi(sdata + "..operate space...");
@@ -614,7 +614,7 @@ namespace elvelia.Transform
                     }
                 }
             }
-            SysApi.PostMessage(ihand, 0x0401, 30, 1000);
+            SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 30, 1000);
 
             //同步操作----------------------------------------------------------------------------
             if (bCancel) return false;
@@ -658,7 +658,7 @@ namespace elvelia.Transform
             netagentcmdfile(ipNet, (uint)NetAgentCmd.NetAgentCmdDelFile, srwte + sKey + ".list", null);
             netagentcmdfile(ipNet, (uint)NetAgentCmd.NetAgentCmdDelFile, srwte + sKey + ".xmml", null);
 
-            SysApi.PostMessage(ihand, 0x0401, 35, 1000);
+            SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 35, 1000);
 
             //发送数据------------------------------------------------------------------------
             sptr = Marshal.StringToHGlobalAnsi(sdata + "..send file..");
@@ -770,7 +770,7 @@ namespace elvelia.Transform
                     DataCenter.ShowDig(null, sedz + ": " + DataCenter.GetValueByKey("checkfilepath", 3), 2, 1, this);
                 }
             }
-            SysApi.PostMessage(ihand, 0x0401, 70, 1000);
+            SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 70, 1000);
 
             //创建列表文件
             string slistname = srebase;
@@ -795,7 +795,7 @@ namespace elvelia.Transform
             string srwkk = srwte;
             // A PC player gets the play command with its native path instead of the upload root.
             if (srootsend == "PCWIN") srwkk = stosyn + "/";
-            SysApi.PostMessage(ihand, 0x0401, 80, 1000);
+            SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 80, 1000);
             string ssrl = srwkk + slistname + ".xmml";
             // The play command is chosen by mode. Other modes upload without starting playback.
             switch (bType)
@@ -872,7 +872,7 @@ namespace elvelia.Transform
             }
             _bConn = true;
             if (bCancel) return false;
-            SysApi.PostMessage(ihand, 0x0401, 10, 1000);
+            SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 10, 1000);
 
             //读取列表------------------------------------------------------------------------
 
@@ -928,7 +928,7 @@ namespace elvelia.Transform
                 iError = 11;
                 return false;
             }
-            SysApi.PostMessage(ihand, 0x0401, 15, 1000);
+            SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 15, 1000);
 
             //读取空间参数-------------------------------------------------------------------
             string[] sgets = null;
@@ -969,7 +969,7 @@ namespace elvelia.Transform
             strtemp = Encoding.Default.GetString(sbyt, 0, iconfort);
             sgets = strtemp.Split(new string[] { "\n\r" }, StringSplitOptions.RemoveEmptyEntries);
 
-            SysApi.PostMessage(ihand, 0x0401, 25, 1000);
+            SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 25, 1000);
 
             //计算磁盘空间----------------------------------------------------------------
             sptr = Marshal.StringToHGlobalAnsi(sdata + "..operate space...");
@@ -1180,7 +1180,7 @@ namespace elvelia.Transform
                     iError = 10;
                     return false;
                 }
-                SysApi.PostMessage(ihand, 0x0401, 30, 1000);
+                SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 30, 1000);
 
                 //同步操作----------------------------------------------------------------------------
                 if (bCancel) return false;
@@ -1217,7 +1217,7 @@ namespace elvelia.Transform
                     return false;
                 }
 
-                SysApi.PostMessage(ihand, 0x0401, 35, 1000);
+                SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 35, 1000);
 
                 //发送数据------------------------------------------------------------------------
                 sptr = Marshal.StringToHGlobalAnsi(sdata + "..send file..");

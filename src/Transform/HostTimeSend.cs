@@ -55,7 +55,7 @@ namespace elvelia.Transform
             {
                 // Progress message sent by the worker. WParam is a percentage, and 100 or more
                 // closes the form. The worker never touches the controls itself.
-                case 1025://MsgProgress
+                case SysApi.WM_USER + 1://MsgProgress
                     int temp1 = (int)m.WParam;
                     if (temp1 >= 100)
                     {
@@ -159,7 +159,7 @@ namespace elvelia.Transform
                     thread.Abort();
                     thread.Join(30);
 
-                    SysApi.PostMessage(ihand, 1025, 100, 1000);
+                    SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 100, 1000);
                     return;
                 }
 
@@ -175,7 +175,7 @@ namespace elvelia.Transform
                 netClient.netagentcancel(ipNet);
                 netClient.netagentcmdsimp(ipNet, 3u);
 
-                SysApi.PostMessage(ihand, 1025, 100, 1000);
+                SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 100, 1000);
             }
         }
 
@@ -225,7 +225,7 @@ namespace elvelia.Transform
                 if (bCancel) iError = 8;
                 netClient.netagentcmdsimp(ipNet, 3u);
             }
-            SysApi.PostMessage(ihand, 1025, 100, 1000);
+            SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 100, 1000);
         }
 
         private bool Transport()
@@ -292,7 +292,7 @@ namespace elvelia.Transform
             // bCancel is checked between steps, so a cancel takes effect only at these points and
             // not during a blocking agent call.
             if (bCancel) return false;
-            SysApi.PostMessage(ihand, 1025, 15, 1000);
+            SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 15, 1000);
 
             #region Check Space
             ibuf = Marshal.StringToHGlobalAnsi(sval + "..check space 1: build...");
@@ -351,7 +351,7 @@ namespace elvelia.Transform
                 // four space-separated fields: [1] used, [2] free, [3] path.
                 sfreespace = stemp.Split(new String[] { "\n\r" }, StringSplitOptions.RemoveEmptyEntries);
             #region Update progress
-                SysApi.PostMessage(ihand, 1025, 25, 1000);
+                SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 25, 1000);
             #endregion
             #region Check Space 2
                 ibuf = Marshal.StringToHGlobalAnsi(sval + "..operate space...");
@@ -406,7 +406,7 @@ namespace elvelia.Transform
 
                 if ((soput == null) || (soput.Length < 1)) return false;
             #endregion
-                SysApi.PostMessage(ihand, 1025, 30, 1000);
+                SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 30, 1000);
             #region CheckPlayFile And Get XmmlFile
                 bool bplan = false;
                 // Playlist sends to non-PC players merge with the player's existing media.xmml.
@@ -459,7 +459,7 @@ namespace elvelia.Transform
                 if (bCancel)
                     return false;
             #endregion
-                SysApi.PostMessage(ihand, 1025, 35, 1000);
+                SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 35, 1000);
             #region Transport File
                 ibuf = Marshal.StringToHGlobalAnsi("..send file :" + Path.GetExtension(srecord));
                 SysApi.PostMessage(ihand, 1327, 0, ibuf);
@@ -567,7 +567,7 @@ namespace elvelia.Transform
                 }
 
             #endregion
-                SysApi.PostMessage(ihand, 1025, 70, 1000);
+                SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 70, 1000);
             #region Update log
                 smsg = slog;
                 if (smsg.Contains("media")) smsg = "media";
@@ -585,7 +585,7 @@ namespace elvelia.Transform
                     // folder used for the upload.
                     stemp = ssynpath + "/";
                 }
-                SysApi.PostMessage(ihand, 1025, 80, 1000);
+                SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 80, 1000);
                 sdir = stemp + smsg + ".xmml";
                 switch (bType)
                 {

@@ -105,7 +105,7 @@ namespace elvelia.Transform
             int ispeed, aspeed;
             switch (m.Msg)
             {
-                case 1025:
+                case SysApi.WM_USER + 1:
                     ispeed = (int)m.WParam;
                     aspeed = (int)m.LParam;
                     if (ispeed >= 100)
@@ -235,7 +235,7 @@ namespace elvelia.Transform
                 {
                     thread.Abort();
                     thread.Join(30);
-                    SysApi.PostMessage(ihand, 1025, 100, 1000);
+                    SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 100, 1000);
                     return;
                 }
                 //cancel
@@ -251,7 +251,7 @@ namespace elvelia.Transform
                 {
                     mediaStop();
                 }
-                SysApi.PostMessage(ihand, 1025, 100, 1000);
+                SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 100, 1000);
             }
         }
 
@@ -315,7 +315,7 @@ namespace elvelia.Transform
                 bFinished = PrepareDirMatt();
             }
             //must delay some time
-            SysApi.PostMessage(ihand, 1025, 100, 1000);
+            SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 100, 1000);
         }
 
         /// <summary>
@@ -390,7 +390,7 @@ namespace elvelia.Transform
                 // becomes the suffix used in output file names and in dirExistXmml.
                 sSuffix = sName.Replace("_", string.Empty);
 
-                SysApi.PostMessage(ihand, 1025, 5, 1000);
+                SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 5, 1000);
                 foreach (XmlElement xe in item.Value)
                 {
                     xematter = null;
@@ -470,7 +470,7 @@ namespace elvelia.Transform
                     StringOperate.CreateDir(sDirPre + "media\\", 0);
                     StringOperate.CreateDir(sDirPre + "fonts\\", 0);
 
-                    SysApi.PostMessage(ihand, 1025, 10, 1000);
+                    SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 10, 1000);
 
                     if (sKey == "dynamic")
                     {
@@ -494,7 +494,7 @@ namespace elvelia.Transform
                             sAbs = StringOperate.CheckSlash(sSrc);
                         }
                     }
-                    SysApi.PostMessage(ihand, 1025, 15, 1000);
+                    SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 15, 1000);
 
                     bool bHand = false;
                     if (File.Exists(sFile))
@@ -737,7 +737,7 @@ namespace elvelia.Transform
                                         CreateList(sPrepName + ".xmml");
                                         break;
                                 }
-                                SysApi.PostMessage(ihand, 1025, 95, 1000);
+                                SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 95, 1000);
                             }
 
                         }
@@ -785,7 +785,7 @@ namespace elvelia.Transform
                     }
                 }
                 //nearly done
-                SysApi.PostMessage(ihand, 1025, 95, 1000);
+                SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 95, 1000);
 
             }//end while
             //release memery	
@@ -884,7 +884,7 @@ namespace elvelia.Transform
                     CreateList(sDirFile);
                     //change attribute
                     xeprop.SetAttribute("file", sDirFile);
-                    SysApi.PostMessage(ihand, 1025, 25, -1);
+                    SysApi.PostMessage(ihand, SysApi.WM_USER + 1, 25, -1);
                 }
                 catch (Exception e)
                 {
@@ -1979,7 +1979,7 @@ namespace elvelia.Transform
                                 {
                                     ipos = 95;
                                 }
-                                SysApi.PostMessage(ihand, 1025, ipos, -1);
+                                SysApi.PostMessage(ihand, SysApi.WM_USER + 1, ipos, -1);
                             }
                         }
                         sLine = reader.ReadLine();
@@ -2327,7 +2327,7 @@ namespace elvelia.Transform
                             igr = 95;
                         }
 
-                        SysApi.PostMessage(ihand, 1025, igr, -1);
+                        SysApi.PostMessage(ihand, SysApi.WM_USER + 1, igr, -1);
                         if (bCancel)
                         {
                             rtfor.Dispose();
@@ -2555,7 +2555,7 @@ namespace elvelia.Transform
                         {
                             oi = 95;
                         }
-                        SysApi.PostMessage(ihand, 1025, oi, -1);
+                        SysApi.PostMessage(ihand, SysApi.WM_USER + 1, oi, -1);
                         if (bCancel)
                         {
                             bres = false;
@@ -2669,7 +2669,7 @@ namespace elvelia.Transform
                         {
                             oi = 95;
                         }
-                        SysApi.PostMessage(ihand, 1025, oi, -1);
+                        SysApi.PostMessage(ihand, SysApi.WM_USER + 1, oi, -1);
                         if (bCancel)
                         {
                             break;
@@ -2776,7 +2776,7 @@ namespace elvelia.Transform
                         {
                             oi = 95;
                         }
-                        SysApi.PostMessage(ihand, 1025, oi, -1);
+                        SysApi.PostMessage(ihand, SysApi.WM_USER + 1, oi, -1);
                         if (bCancel)
                         {
                             bres = false;

@@ -304,7 +304,7 @@ namespace elvelia.UIForm
 
             // Message 0x0401 carries the progress percentage in wParam to the wait dialog. The
             // values rise 10, 18, 25, 45, 60, 70, 90, 95, and DoWork sends 100 after each host.
-            SysApi.PostMessage(iHandW, 0x0401, 10, 1000);
+            SysApi.PostMessage(iHandW, SysApi.WM_USER + 1, 10, 1000);
 
             ProgramLog.OutputString("host set:Complete the initialization conditions");
 
@@ -314,7 +314,7 @@ namespace elvelia.UIForm
             {
                 return -1;//打开失败
             }
-            SysApi.PostMessage(iHandW, 0x0401, 18, 1000);
+            SysApi.PostMessage(iHandW, SysApi.WM_USER + 1, 18, 1000);
 
             // The settings folder on the box depends on its category. An unknown or missing
             // category falls back to the relative "setting/".
@@ -342,7 +342,7 @@ namespace elvelia.UIForm
             // only after the sync upload has finished.
             suser = Path.GetTempFileName();
 
-            SysApi.PostMessage(iHandW, 0x0401, 25, 1000);
+            SysApi.PostMessage(iHandW, SysApi.WM_USER + 1, 25, 1000);
 
             // This lookup result is discarded, because xemml is reassigned on the next lines.
             XmlElement xemml = XmlOperate.GetXmlByName(xehost, "network", 0);
@@ -355,7 +355,7 @@ namespace elvelia.UIForm
             XmlElement xemedia = xdtmp.CreateElement("xplay");
             xemml.AppendChild(xemedia);
 
-            SysApi.PostMessage(iHandW, 0x0401, 45, 1000);
+            SysApi.PostMessage(iHandW, SysApi.WM_USER + 1, 45, 1000);
 
 
             // The sync file is two lines: the media.list location under the configured FTP
@@ -373,7 +373,7 @@ namespace elvelia.UIForm
                 return -3;
             }
 
-            SysApi.PostMessage(iHandW, 0x0401, 60, 1000);
+            SysApi.PostMessage(iHandW, SysApi.WM_USER + 1, 60, 1000);
 
             xemml = xdtmp.CreateElement("schedule");
             xemedia.AppendChild(xemml);
@@ -406,7 +406,7 @@ namespace elvelia.UIForm
                 netClient.netagentcmdfile(iobj, 0x0203, stmp + "xmplayer.conf", null);
             }
 
-            SysApi.PostMessage(iHandW, 0x0401, 70, 1000);
+            SysApi.PostMessage(iHandW, SysApi.WM_USER + 1, 70, 1000);
 
             // The timestamp is built as month, day, hour, minute, year, then "." and seconds, e.g.
             // 2024-03-05 14:07:09 gives "030514072024.09". Keep this field order when changing the
@@ -416,12 +416,12 @@ namespace elvelia.UIForm
             netClient.netagentcmdconf(iobj, 0x0405, sxxx1);
             itryc = netClient.netagentcmdsimp(iobj, 0x0401);
 
-            SysApi.PostMessage(iHandW, 0x0401, 90, 1000);
+            SysApi.PostMessage(iHandW, SysApi.WM_USER + 1, 90, 1000);
 
             ProgramLog.OutputString("host set: start to update config completed");
 
             netClient.netagentclose(iobj);
-            SysApi.PostMessage(iHandW, 0x0401, 95, 1000);
+            SysApi.PostMessage(iHandW, SysApi.WM_USER + 1, 95, 1000);
             return 1;
         }
         private T ReadUi<T>(Func<T> fread)
@@ -436,7 +436,7 @@ namespace elvelia.UIForm
             int iall = liobj.Count, isend = 0;
             if (liobj.Count == 0)
             {
-                SysApi.PostMessage(iHandW, 0x0401, 100, 1000);
+                SysApi.PostMessage(iHandW, SysApi.WM_USER + 1, 100, 1000);
                 return;
             }
             foreach (XmlElement xehost in liobj)
@@ -445,7 +445,7 @@ namespace elvelia.UIForm
                 // Per-host results are ignored. A failing host does not stop the loop and is not
                 // reported.
                 SendFile(xehost, "media");
-                SysApi.PostMessage(iHandW, 0x0401, 100, 1000);
+                SysApi.PostMessage(iHandW, SysApi.WM_USER + 1, 100, 1000);
             }
         }
         #endregion
