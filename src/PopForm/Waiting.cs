@@ -502,7 +502,6 @@ namespace elvelia.PopForm
                         sPath = StringOperate.GetDirParent(sZipDir);
                         string sArgPath = sPath;
                         CompDir(ref sArgPath);
-                        sPath = StringOperate.CheckSlash(sPath);
                         
                         string sArgRes = sResDir;
                         CompDir(ref sArgRes);
