@@ -632,15 +632,15 @@ namespace elvelia.SetupForm
                     }
                     bt[1038] = (byte)uiPo;
 
-                    // FileMode.Create overwrites the same shared file on each save, so every power
-                    // job's "access" points at whichever mask was written last.
-                    sw = File.Open(DataCenter.sRunDll + "multiFunCard.cfg", FileMode.Create, FileAccess.ReadWrite);
+                    // One file per mask, so a job saved later with other outputs leaves this job's
+                    // file as it is.
+                    sw = File.Open(DataCenter.sRunDll + "multiFunCard" + uiPo + ".cfg", FileMode.Create, FileAccess.ReadWrite);
                     sw.Write(bt, 0, bt.Length);
                     sw.Close();
                     sw.Dispose();
 
                     xeTime.SetAttribute("_multiFuncAccess", uiPo.ToString());
-                    xeTime.SetAttribute("access", DataCenter.sRunDll + "multiFunCard.cfg");
+                    xeTime.SetAttribute("access", DataCenter.sRunDll + "multiFunCard" + uiPo + ".cfg");
                     // If no output is ticked, strPow stays empty and the summary falls back to the
                     // "all power off" text.
                     if (strPow.Length > 1)

@@ -162,6 +162,25 @@ namespace elvelia.Tests
                 Click(list, "btnSure");
             });
             Assert.DoesNotContain(id, p.Ui(() => SavedConfig("Timings")));
+
+            // Two power jobs with other outputs each keep their own mask.
+            p.Ui(() =>
+            {
+                foreach (string chb in new[] { "chbP1", "chbP2" })
+                {
+                    PlanSet power = new PlanSet(null);
+                    power.Show();
+                    Field<ComboBox>(power, "cboInstruct").SelectedIndex = 5;
+                    Field<CheckBox>(power, chb).Checked = true;
+                    Click(power, "bok");
+                }
+                XmlElement xetimes = DataCenter.GetXmlTiming();
+                XmlElement second = (XmlElement)xetimes.LastChild, first = (XmlElement)second.PreviousSibling;
+                Assert.Equal(0x04, File.ReadAllBytes(first.GetAttribute("access"))[14]);
+                Assert.Equal(0x08, File.ReadAllBytes(second.GetAttribute("access"))[14]);
+                xetimes.RemoveChild(first);
+                xetimes.RemoveChild(second);
+            });
         }
 
         [Fact]
