@@ -275,13 +275,8 @@ namespace elvelia.PopForm
             {
                 // Only the time of day is read; the date part of the picker is ignored. Example:
                 // 01:30:15 gives 3600 + 1800 + 15 = 5415 seconds.
+                // Zero means "off" to the caller, so an interval of 00:00:00 leaves the option off.
                 intervalRestart = (uint)(dtpoInterval.Value.Hour * 3600 + dtpoInterval.Value.Minute * 60 + dtpoInterval.Value.Second);
-                // Zero means "off" to the caller, so a chosen time of 00:00:00 is stored as 1
-                // second to keep the option on.
-                if (intervalRestart == 0)
-                {
-                    intervalRestart = 1;
-                }
             }
             else
             {
@@ -289,8 +284,8 @@ namespace elvelia.PopForm
             }
             if (cbTimingRestart.Checked)
             {
-                // Seconds since midnight for the daily restart; 00:00:00 is bumped to 1 below for
-                // the same reason.
+                // Seconds since midnight for the daily restart; 00:00:00 is bumped to 1 below, as
+                // zero means "off" to the caller.
                 timingRestart = (uint)(dtpoTiming.Value.Hour * 3600 + dtpoTiming.Value.Minute * 60 + dtpoTiming.Value.Second);
                 if (timingRestart == 0)
                 {

@@ -238,6 +238,17 @@ namespace elvelia.Tests
             });
             Assert.Equal("1800", p.Ui(() => SavedConfig("intervalRestart")));
             Assert.Equal("10805", p.Ui(() => SavedConfig("timingRestart")));
+            // An interval left at 00:00:00 as the picker loads it from zero keeps the option off.
+            p.Ui(() =>
+            {
+                restartSet frm = new restartSet(0, 0, 0);
+                frm.Show();
+                Application.DoEvents();
+                Field<CheckBox>(frm, "cbIntervalRestart").Checked = true;
+                Click(frm, "okBut");
+                Assert.Equal(0u, frm.intervalRestart);
+                frm.Close();
+            });
             p.Ui(() => { DataCenter.intervalRestart = 0; DataCenter.timingRestart = 0; });
         }
 
