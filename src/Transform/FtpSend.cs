@@ -376,16 +376,6 @@ namespace elvelia.Transform
                 {
                     CombXmml(fildsend);
                 }
-
-                if (fildnet.Contains(sfolder + ".xmml"))
-                {
-                    DeleteFile(sfolder + ".xmml");
-                }
-
-                if (fildnet.Contains(sfolder + ".list"))
-                {
-                    DeleteFile(sfolder + ".list");
-                }
                 #endregion
             }
 
@@ -491,6 +481,18 @@ namespace elvelia.Transform
                 {
                     UploadFile(sf, sf);
                 }
+            }
+
+            // The host's own description files go only when the new ones follow, so a failed
+            // or cancelled send leaves them on the host.
+            if (!bnewdir && fildnet.Contains(sfolder + ".xmml"))
+            {
+                DeleteFile(sfolder + ".xmml");
+            }
+
+            if (!bnewdir && fildnet.Contains(sfolder + ".list"))
+            {
+                DeleteFile(sfolder + ".list");
             }
 
 			pszTip = Marshal.StringToHGlobalAnsi(".. send file :" + sKey + ".xmml");

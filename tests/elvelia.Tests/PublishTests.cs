@@ -167,6 +167,12 @@ namespace elvelia.Tests
                 Assert.Equal(5, Directory.GetFiles(Path.Combine(sroot, "led1/media")).Length);
                 Assert.True(File.Exists(Path.Combine(sroot, "led1/media.xmml")));
                 Assert.True(File.Exists(Path.Combine(sroot, "led1/media.list")));
+                // A send that fails before its upload leaves the host's description files.
+                string slist = Directory.GetFiles(DataCenter.GetRunDir(), "media*.list")[0];
+                File.Move(slist, slist + ".off");
+                Assert.NotEqual(DialogResult.OK, send(Host("FTPS", port, "led1")));
+                File.Move(slist + ".off", slist);
+                Assert.True(File.Exists(Path.Combine(sroot, "led1/media.xmml")));
 
                 Assert.NotEqual(DialogResult.OK, send(Host("FTPS", port, "")));
             }
