@@ -36,6 +36,7 @@ namespace elvelia.Transform
         /// </summary>
         List<XmlElement> lstHost = null;
         bool bSend = false;
+        bool bSendFailed = false;
         bool bIpModify = false;
         bool bFtpModify = false;
         Waiting wait = null;
@@ -513,9 +514,8 @@ namespace elvelia.Transform
             thread = new Thread(HostsFtpSend);
             thread.Start();
 
-            // Only an OK result from the waiting dialog counts as success. The per-host return
-            // values are not consulted here.
-            if (wait.ShowDialog() != DialogResult.OK)
+            // Only an OK result from the waiting dialog, with no host failed, counts as success.
+            if (wait.ShowDialog() != DialogResult.OK || bSendFailed)
             {
                 DataCenter.ShowDig(null, DataCenter.GetValueByKey("sendfailed", 3), 3, 1, this);
             }
@@ -554,7 +554,7 @@ namespace elvelia.Transform
             thread = new Thread(HostsIpSend);
             thread.Start();
 
-            if (wait.ShowDialog() != DialogResult.OK)
+            if (wait.ShowDialog() != DialogResult.OK || bSendFailed)
             {
                 DataCenter.ShowDig(null, DataCenter.GetValueByKey("sendfailed", 3), 3, 1, this);
             }
@@ -582,7 +582,7 @@ namespace elvelia.Transform
         /// <summary>
         /// Worker thread. Posts 5 at the start and 100 at the end. Each host also posts 10, 18, 50
         /// and 90, so with several hosts the progress restarts for each host. A failed host does
-        /// not stop the loop.
+        /// not stop the loop; it is noted in bSendFailed.
         /// </summary>
         private void HostsFtpSend()
         {
@@ -591,9 +591,11 @@ namespace elvelia.Transform
 
             bool btext = ftpSet.GetValue(7) == "1";
             int icount = lstHost.Count;
+            bSendFailed = false;
             foreach (XmlElement xe in lstHost)
             {
-                HostFtpSetSend(xe);
+                if (!HostFtpSetSend(xe))
+                    bSendFailed = true;
             }
             SysApi.PostMessage(ihand, 1025, 100, 1000);
         }
@@ -762,8 +764,8 @@ namespace elvelia.Transform
         }
 
         /// <summary>
-        /// IP counterpart of HostsFtpSend, with the same progress steps. Per-host results are
-        /// ignored here as well.
+        /// IP counterpart of HostsFtpSend, with the same progress steps and failures noted the
+        /// same way.
         /// </summary>
         private void HostsIpSend()
         {
@@ -772,9 +774,11 @@ namespace elvelia.Transform
 
             bool btext = ftpSet.GetValue(7) == "1";
             int icount = lstHost.Count;
+            bSendFailed = false;
             foreach (XmlElement xe in lstHost)
             {
-                HostIpSetSend(xe);
+                if (!HostIpSetSend(xe))
+                    bSendFailed = true;
             }
             SysApi.PostMessage(ihand, 1025, 100, 1000);
         }

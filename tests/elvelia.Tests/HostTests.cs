@@ -293,6 +293,14 @@ namespace elvelia.Tests
             ClickLater(setup, "btnSenFtp");
             MsgTip done = WaitForm<MsgTip>();
             p.Ui(() => Field<Button>(done, "btnOk").PerformClick());
+            // A host that does not answer is told as a failed send.
+            Directory.Move(dir, dir + ".off");
+            Until(() => Field<Button>(setup, "btnSenFtp").Enabled);
+            ClickLater(setup, "btnSenFtp");
+            MsgTip failed = WaitForm<MsgTip>();
+            Assert.Equal(DataCenter.GetValueByKey("sendfailed", 3), p.Ui(() => Field<Label>(failed, "lblTxt").Text));
+            p.Ui(() => Field<Button>(failed, "btnOk").PerformClick());
+            Directory.Move(dir + ".off", dir);
             p.Ui(() => setup.Close());
             Until(() => setup.IsDisposed);
             p.Ui(() => hl.Close());
