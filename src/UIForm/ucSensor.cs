@@ -226,19 +226,18 @@ namespace elvelia.UIForm
                     {
                         if (xe.GetAttribute("name") == "temperature")
                         {
-                            // Turning temperature on writes mode 11 with the default 30, but
-                            // rbtnCelsius.Checked is set just after this, and its handler rewrites
-                            // the mode to 10 when that radio button changes. Turning temperature
-                            // off writes 10 with empty text, which the load code treats as off
-                            // only because the checkbox state also comes from _mode.
+                            // Turning temperature on writes Celsius (mode 10) with the default 30,
+                            // as rbtnCelsius is checked just after this, and its handler does not
+                            // run when it is checked already. Turning temperature off writes
+                            // mode 0 with empty text, which the load code reads as off.
                             if (chk.Checked)
                             {
-                                xe.SetAttribute("_mode", "11");
+                                xe.SetAttribute("_mode", "10");
                                 xe.InnerText = "30";
                             }
                             else
                             {
-                                xe.SetAttribute("_mode", "10");
+                                xe.SetAttribute("_mode", "0");
                                 xe.InnerText = "";
                             }
                             break;
