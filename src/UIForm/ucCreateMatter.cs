@@ -127,9 +127,7 @@ namespace elvelia.UIForm
                     this.uicCreate.sText = this.sTable;
                     break;
                 case "webs":
-                    // For webs windows the import link stays hidden, and only the create link is
-                    // offered.
-                    this.uicWeb.Visible = false;
+                    this.uicWeb.Visible = true;
                     this.uicCreate.sText = this.sWeb;
                     break;
             }

@@ -446,6 +446,41 @@ namespace elvelia.Tests
         }
 
         [Fact]
+        public void SensorTemperatureTurnedOffStaysOffAndOnAgainIsCelsius()
+        {
+            NewProgram();
+            ClickButton("tsbNew");
+            Select(() => Tree.Nodes[0]);
+            ClickMenu("cmSensor");
+            Select(() => Tree.Nodes[0].Nodes[0]);
+            p.Ui(() =>
+            {
+                object sensor = Field<object>(DataCenter.uiProperty, "uiSensor");
+                CheckBox temp = Field<CheckBox>(sensor, "chkTemperature");
+                XmlElement matter = (XmlElement)DataCenter.GetXmlWindow().SelectSingleNode("matter");
+                Call(sensor, "SetMatterData", matter);
+                XmlElement xe = (XmlElement)matter.SelectSingleNode("property[@name='temperature']");
+                temp.Checked = false;
+                temp.Checked = true;
+                Assert.Equal("10", xe.GetAttribute("_mode"));
+                temp.Checked = false;
+                Call(sensor, "SetMatterData", matter);
+                Assert.False(temp.Checked);
+            });
+        }
+
+        [Fact]
+        public void WebWindowOffersToImportAWebPage()
+        {
+            NewProgram();
+            ClickButton("tsbNew");
+            Select(() => Tree.Nodes[0]);
+            ClickMenu("cmWeb");
+            Select(() => Tree.Nodes[0].Nodes[0]);
+            p.Ui(() => Assert.True(Field<Control>(Field<object>(DataCenter.uiProperty, "uiCreateMatter"), "uicWeb").Visible));
+        }
+
+        [Fact]
         public void ScreenSizedFromTheScenePanelResizesTheScreenWindow()
         {
             NewProgram();
