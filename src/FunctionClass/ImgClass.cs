@@ -311,8 +311,8 @@ namespace elvelia.FunctionClass
             // Substring throw.
             snewfile = snewfile.Substring(0, snewfile.LastIndexOf('.'));
             snewfile = snewfile + ".bmp";
-            int width = fromFile.Width;
-            int height = fromFile.Height;
+            int width = iw;
+            int height = ih;
             //修改分辨率
             if (width == 0)
             {
@@ -422,10 +422,9 @@ namespace elvelia.FunctionClass
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+                return false;
             }
 
-            // Also reached after a drawing or save error has been shown, so true does not promise
-            // the file was written.
             return true;
         }
     }

@@ -138,6 +138,16 @@ namespace elvelia.Tests
         }
 
         [Fact]
+        public void PngPictureConvertedForTheHostTakesTheSizeItIsGiven()
+        {
+            MakeProgram();
+            object[] args = { Path.Combine(work, "red.png"), Path.Combine(work, "conv", "red.png"), 32, 16, null };
+            Assert.Equal(true, typeof(DataCenter).Assembly.GetType("elvelia.FunctionClass.ImgClass").GetMethod("CopyImg").Invoke(null, args));
+            using (Bitmap b = new Bitmap((string)args[1]))
+                Assert.Equal(new Size(32, 16), b.Size);
+        }
+
+        [Fact]
         public void FtpSendUploadsPackageIntoHostFolder_HostWithoutFolderFails()
         {
             Assert.Equal(DialogResult.OK, Prepare(MakeProgram(), "media_0", DataCenter.GetRunDir(), false));
