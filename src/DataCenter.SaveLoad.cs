@@ -353,10 +353,7 @@ namespace elvelia {
                                                                 if(sType == "msword") {
                                                                         sOffice = xeWinattr.GetAttribute("_rtfi");
                                                                         if(!Path.IsPathRooted(sOffice)) {
-                                                                                // The "_rtfi" file resolves relative to the run temp
-                                                                                // folder, while every other relative asset path here
-                                                                                // resolves against sAbsDir.
-                                                                                sOffice = StringOperate.GetAbsolutePath(sOffice, DataCenter.sRunTemp);
+                                                                                sOffice = StringOperate.GetAbsolutePath(sOffice, DataCenter.sAbsDir);
                                                                         }
                                                                         if(File.Exists(sOffice)) {
                                                                                 string rtfName = Path.GetFileName(sOffice);
@@ -378,13 +375,12 @@ namespace elvelia {
                                                                                 continue;
                                                                         }
                                                                         string sName = null;
-                                                                        string sSourcePath = null;
-                                                                        if(File.Exists(xeSource.InnerText)) {
-                                                                                sName = Path.GetFileName(xeSource.InnerText);
-                                                                                sSourcePath = xeSource.InnerText;
-                                                                                if(!Path.IsPathRooted(sSourcePath)) {
-                                                                                        sSourcePath = StringOperate.GetAbsolutePath(sSourcePath, DataCenter.sAbsDir);
-                                                                                }
+                                                                        string sSourcePath = xeSource.InnerText;
+                                                                        if(!Path.IsPathRooted(sSourcePath)) {
+                                                                                sSourcePath = StringOperate.GetAbsolutePath(sSourcePath, DataCenter.sAbsDir);
+                                                                        }
+                                                                        if(File.Exists(sSourcePath)) {
+                                                                                sName = Path.GetFileName(sSourcePath);
                                                                                 DataCenter.CopyFile(stemp + sName, sSourcePath);
                                                                                 xeSource.InnerText = mfileheader + sName;
                                                                         }

@@ -262,6 +262,31 @@ namespace elvelia.Tests
         }
 
         [Fact]
+        public void SaveWithMediaOfAnOpenedPackageCopiesItsOfficePages()
+        {
+            // A package saved before: the office window's page is a path beside the program.
+            string sdir = Path.Combine(Home, "office");
+            Directory.CreateDirectory(Path.Combine(sdir, "a_files"));
+            File.WriteAllText(Path.Combine(sdir, "a_files", "page.bmp"), "page");
+            File.WriteAllText(Path.Combine(sdir, "a_files", "doc.rtf"), "rtf");
+            string sfile = Path.Combine(sdir, "a.xmml");
+            File.WriteAllText(sfile, "<?xml version=\"1.0\" encoding=\"utf-8\"?><xmml><xmedia _id=\"o1\"><program _w=\"284\" _h=\"262\"><scene _name=\"1\" length=\"1\">"
+                + "<window left=\"0\" top=\"0\" width=\"200\" height=\"168\"><matter _designer=\"msword\" _rtfi=\"a_files\\doc.rtf\">"
+                + "<source options=\"0x00000000\" type=\"0x00000001\">a_files\\page.bmp</source></matter></window></scene></program></xmedia></xmml>");
+            p.Ui(() => p.Dc.AppendRecords(sfile));
+            OpenRecent(sfile);
+            string two = Path.Combine(Home, "office2", "b.xmml");
+            Directory.CreateDirectory(Path.GetDirectoryName(two));
+            Run(() => Menu("tsmiSaveAll").PerformClick(), two);
+            var doc = new XmlDocument();
+            doc.Load(two);
+            Assert.Equal("b_files\\page.bmp", Matters(doc.DocumentElement).Single()["source"].InnerText);
+            Assert.Equal("page", File.ReadAllText(Path.Combine(Home, "office2", "b_files", "page.bmp")));
+            Assert.Equal("b_files\\doc.rtf", Matters(doc.DocumentElement).Single().GetAttribute("_rtfi"));
+            Assert.Equal("rtf", File.ReadAllText(Path.Combine(Home, "office2", "b_files", "doc.rtf")));
+        }
+
+        [Fact]
         public void StaticTextOfAnOpenedProgramGoesWithItsSaveAs()
         {
             BuildProgramWithStaticText("HELLO");
