@@ -178,6 +178,11 @@ namespace elvelia {
                                                 if(sPath == null || sPath.Length <= 0) {
                                                         break;
                                                 }
+                                                // A relative file (from an earlier package save) is
+                                                // found beside the program; mode 0 leaves it as it is.
+                                                if(bmode == 1 && !Path.IsPathRooted(sPath)) {
+                                                        sPath = StringOperate.GetAbsolutePath(sPath, DataCenter.sAbsDir);
+                                                }
                                                 // Font files are copied only in mode 1; otherwise
                                                 // the absolute path is written back unchanged.
                                                 if(File.Exists(sPath)) {

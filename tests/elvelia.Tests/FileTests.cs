@@ -262,17 +262,22 @@ namespace elvelia.Tests
         }
 
         [Fact]
-        public void SaveWithMediaOfAnOpenedPackageCopiesItsOfficePages()
+        public void SaveWithMediaOfAnOpenedPackageCopiesTheFilesBesideIt()
         {
-            // A package saved before: the office window's page is a path beside the program.
+            // A package saved before: the office window's page and the text's font are paths
+            // beside the program.
             string sdir = Path.Combine(Home, "office");
             Directory.CreateDirectory(Path.Combine(sdir, "a_files"));
             File.WriteAllText(Path.Combine(sdir, "a_files", "page.bmp"), "page");
             File.WriteAllText(Path.Combine(sdir, "a_files", "doc.rtf"), "rtf");
+            File.WriteAllText(Path.Combine(sdir, "a_files", "f.ttf"), "font");
+            File.WriteAllText(Path.Combine(sdir, "a_files", "w.txt"), "words");
             string sfile = Path.Combine(sdir, "a.xmml");
             File.WriteAllText(sfile, "<?xml version=\"1.0\" encoding=\"utf-8\"?><xmml><xmedia _id=\"o1\"><program _w=\"284\" _h=\"262\"><scene _name=\"1\" length=\"1\">"
                 + "<window left=\"0\" top=\"0\" width=\"200\" height=\"168\"><matter _designer=\"msword\" _rtfi=\"a_files\\doc.rtf\">"
-                + "<source options=\"0x00000000\" type=\"0x00000001\">a_files\\page.bmp</source></matter></window></scene></program></xmedia></xmml>");
+                + "<source options=\"0x00000000\" type=\"0x00000001\">a_files\\page.bmp</source></matter></window>"
+                + "<window left=\"0\" top=\"168\" width=\"200\" height=\"60\"><matter _designer=\"text\"><format><font face=\"Tahoma\" file=\"a_files\\f.ttf\" /></format>"
+                + "<source options=\"0x00000000\">a_files\\w.txt</source></matter></window></scene></program></xmedia></xmml>");
             p.Ui(() => p.Dc.AppendRecords(sfile));
             OpenRecent(sfile);
             string two = Path.Combine(Home, "office2", "b.xmml");
@@ -280,10 +285,12 @@ namespace elvelia.Tests
             Run(() => Menu("tsmiSaveAll").PerformClick(), two);
             var doc = new XmlDocument();
             doc.Load(two);
-            Assert.Equal("b_files\\page.bmp", Matters(doc.DocumentElement).Single()["source"].InnerText);
+            Assert.Equal("b_files\\page.bmp", Matters(doc.DocumentElement)[0]["source"].InnerText);
             Assert.Equal("page", File.ReadAllText(Path.Combine(Home, "office2", "b_files", "page.bmp")));
-            Assert.Equal("b_files\\doc.rtf", Matters(doc.DocumentElement).Single().GetAttribute("_rtfi"));
+            Assert.Equal("b_files\\doc.rtf", Matters(doc.DocumentElement)[0].GetAttribute("_rtfi"));
             Assert.Equal("rtf", File.ReadAllText(Path.Combine(Home, "office2", "b_files", "doc.rtf")));
+            Assert.Equal("b_files\\f.ttf", ((XmlElement)Matters(doc.DocumentElement)[1].SelectSingleNode("format/font")).GetAttribute("file"));
+            Assert.Equal("font", File.ReadAllText(Path.Combine(Home, "office2", "b_files", "f.ttf")));
         }
 
         [Fact]
