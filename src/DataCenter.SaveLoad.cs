@@ -840,9 +840,7 @@ namespace elvelia {
                         int index = 0;
                         XmlElement xmlProgram = GetXmlByEditPlayForm(edit, ref index);
                         if(xmlProgram == null) {
-                                // break, not continue: if one editor fails, the editors after it
-                                // in the list are not played either.
-                                break;
+                                continue;
                         }
                         ProgramLog.OutputString("获取节目完成");
                         //媒体播放xml容器

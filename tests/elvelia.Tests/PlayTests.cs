@@ -105,6 +105,21 @@ namespace elvelia.Tests
         }
 
         [Fact]
+        public void PlayingScreensPlaysTheOnesAfterAScreenWithNoProgram()
+        {
+            EditPlay edit = TwoScenes();
+            p.Ui(() =>
+            {
+                int mark = Mark(edit);
+                using (EditPlay none = new EditPlay(p.Dc, 9))
+                    p.Dc.XmmlPlay(false, none, edit);
+                string[] calls = Calls(edit, mark);
+                DataCenter.uiMain.PlayState("stop", edit, false);
+                Assert.Contains(calls, c => c.StartsWith("PlayerWindowOpen") && c.EndsWith(Painter(edit) + " mode=0x00000000"));
+            });
+        }
+
+        [Fact]
         public void PlayDropsEveryMatterThatCannotBePlayedAndKeepsTheOthers()
         {
             EditPlay edit = TwoScenes();
