@@ -200,8 +200,8 @@ namespace elvelia {
                                         string sType = xeWinattr.GetAttribute("_designer");
                                         switch(sType) {
                                                 case "text":
-                                                        // Text windows copy their rtf and source files only
-                                                        // when bsaveAll is set; in that case they continue
+                                                        // Text windows copy their text file only when
+                                                        // bsaveAll is set; they have no rtf, so they continue
                                                         // into the picture handling, not the subtitle
                                                         // handling.
                                                         if(!bsaveAll) {
