@@ -436,17 +436,17 @@ namespace elvelia.SetupForm
                             // as cols="2" rows="3".
                             if (cellTexts[itc * iynum + itr].mergeOther)
                             {
-                                data = getByte("<col width=\"" + widths[itc] + "\" options=\"0x00000001\" cols=\"" + (cellTexts[itc * iynum + itr].mergeColumnNum + 1) + "\" rows=\"" + (cellTexts[itc * iynum + itr].mergeRowNum + 1) + "\" bordersize=\"0,0,0,0\" bordercolor=\"0x00FF0000,0x00000000,0x00000000,0x00000000\" font=\"0x00000000,0x00000000,0x00000000," +cellTexts[itc*iynum+itr].font.Size+","+cellTexts[itc*iynum+itr].font.Size+",0,0\" backcolor=\"" + backcolor + "\" forecolor=\"" + forcolor + "\" image=\"\">" + cellTexts[itc * iynum + itr].text+"</col>\n");
+                                data = getByte("<col width=\"" + widths[itc] + "\" options=\"0x00000001\" cols=\"" + (cellTexts[itc * iynum + itr].mergeColumnNum + 1) + "\" rows=\"" + (cellTexts[itc * iynum + itr].mergeRowNum + 1) + "\" bordersize=\"0,0,0,0\" bordercolor=\"0x00FF0000,0x00000000,0x00000000,0x00000000\" font=\"0x00000000,0x00000000,0x00000000," +cellTexts[itc*iynum+itr].font.Size+","+cellTexts[itc*iynum+itr].font.Size+",0,0\" fontname=\"" + cellTexts[itc * iynum + itr].font.Name + "\" backcolor=\"" + backcolor + "\" forecolor=\"" + forcolor + "\" image=\"\">" + cellTexts[itc * iynum + itr].text+"</col>\n");
                                 fs.Write(data, 0, data.Length);
                             }
                             else if (cellTexts[itc * iynum + itr].isMerged)
                             {
-                                data = getByte("<col width=\"" + widths[itc] + "\" options=\"0x00000001\" cols=\"-" + (cellTexts[itc * iynum + itr].mergeColumn) + "\" rows=\"-" + (cellTexts[itc * iynum + itr].mergeRow) + "\" bordersize=\"0,0,0,0\" bordercolor=\"0x00FF0000,0x00000000,0x00000000,0x00000000\" font=\"0x00000000,0x00000000,0x00000000," + cellTexts[itc * iynum + itr].font.Size + "," + cellTexts[itc * iynum + itr].font.Size + ",0,0\" backcolor=\"" + backcolor + "\" forecolor=\"" + forcolor + "\" image=\"\">" + cellTexts[itc * iynum + itr].text+"</col>\n");
+                                data = getByte("<col width=\"" + widths[itc] + "\" options=\"0x00000001\" cols=\"-" + (cellTexts[itc * iynum + itr].mergeColumn) + "\" rows=\"-" + (cellTexts[itc * iynum + itr].mergeRow) + "\" bordersize=\"0,0,0,0\" bordercolor=\"0x00FF0000,0x00000000,0x00000000,0x00000000\" font=\"0x00000000,0x00000000,0x00000000," + cellTexts[itc * iynum + itr].font.Size + "," + cellTexts[itc * iynum + itr].font.Size + ",0,0\" fontname=\"" + cellTexts[itc * iynum + itr].font.Name + "\" backcolor=\"" + backcolor + "\" forecolor=\"" + forcolor + "\" image=\"\">" + cellTexts[itc * iynum + itr].text+"</col>\n");
                                 fs.Write(data, 0, data.Length);
                             }
                             else
                             {
-                                data = getByte("<col width=\"" + widths[itc] + "\" options=\"0x00000001\" bordersize=\"0,0,0,0\" bordercolor=\"0x00FF0000,0x00000000,0x00000000,0x00000000\" font=\"0x00000000,0x00000000,0x00000000," + cellTexts[itc * iynum + itr].font.Size + "," + cellTexts[itc * iynum + itr].font.Size + ",0,0\" backcolor=\"" + backcolor + "\" forecolor=\"" + forcolor + "\" image=\"\">" + cellTexts[itc * iynum + itr].text+"</col>\n");
+                                data = getByte("<col width=\"" + widths[itc] + "\" options=\"0x00000001\" bordersize=\"0,0,0,0\" bordercolor=\"0x00FF0000,0x00000000,0x00000000,0x00000000\" font=\"0x00000000,0x00000000,0x00000000," + cellTexts[itc * iynum + itr].font.Size + "," + cellTexts[itc * iynum + itr].font.Size + ",0,0\" fontname=\"" + cellTexts[itc * iynum + itr].font.Name + "\" backcolor=\"" + backcolor + "\" forecolor=\"" + forcolor + "\" image=\"\">" + cellTexts[itc * iynum + itr].text+"</col>\n");
                                 fs.Write(data, 0, data.Length);
                             }
                         }
@@ -935,13 +935,17 @@ namespace elvelia.SetupForm
                 try
                 {
                     string str = "", str1 = "", str2 = "";
-                    // The file is read in 2048-byte blocks, and each block is decoded on its own.
-                    // The last block is decoded at its full 2048 bytes, including unused trailing
-                    // zero bytes.
-                    for    ( ; (fs.Read(data, 0, 2048) > 0) ;data=new byte[2048])
+                    // The file is read in 2048-byte blocks, and only the bytes read are decoded.
+                    // One decoder runs over all blocks, so a character cut across two blocks is
+                    // joined again.
+                    System.Text.Decoder decoder = System.Text.Encoding.UTF8.GetDecoder();
+                    int count;
+                    for    ( ; ((count = fs.Read(data, 0, 2048)) > 0) ;data=new byte[2048])
                        
                     {
-                        str += System.Text.Encoding.UTF8.GetString(data);
+                        char[] chars = new char[decoder.GetCharCount(data, 0, count)];
+                        decoder.GetChars(data, 0, count, chars, 0);
+                        str += new string(chars);
                     }
                     str1 = str;
                     widths.Clear();
@@ -987,7 +991,7 @@ namespace elvelia.SetupForm
                         
                     }
                     lockColumn = int.Parse(str.Substring(str.IndexOf("lockColumn")+12,str.IndexOf("lockRow")-str.IndexOf("lockColumn")-14));
-                    lockRow = int.Parse(str.Substring(str.IndexOf("lockRow") + 9, str.IndexOf("text") - str.IndexOf("lockRow") - 11));
+                    lockRow = int.Parse(str.Substring(str.IndexOf("lockRow") + 9, str.IndexOf("text", str.IndexOf("lockRow")) - str.IndexOf("lockRow") - 11));
                     // Row and column counts are recomputed from the file. ixnum ends as the column
                     // count of the last row, so every row must have the same number of columns.
                     iynum = 0;
@@ -1025,10 +1029,10 @@ namespace elvelia.SetupForm
                             color1 = this.GetColor(str1);
                             aCellInfo.foreColor = color1;
                             // The offset 39 skips font=" and the three 0x00000000 values to reach
-                            // the size. Only two characters are read, so the size must be written
-                            // as exactly two characters.
-                            str1 = str2.Substring(str2.IndexOf("font=\"") + 39, 2);                  // 字体大小 
-                            string strFontName = str2.Substring(str2.IndexOf("fontname=\"") + 10, 15);    //字体名称
+                            // the size, which is read up to the next comma. The font name is read
+                            // up to its closing quote.
+                            str1 = str2.Substring(str2.IndexOf("font=\"") + 39, str2.IndexOf(",", str2.IndexOf("font=\"") + 39) - str2.IndexOf("font=\"") - 39);                  // 字体大小 
+                            string strFontName = str2.Substring(str2.IndexOf("fontname=\"") + 10);    //字体名称
                             aCellInfo.font = new Font(strFontName.Substring(0, strFontName.IndexOf("\"")), float.Parse(str1));
                             if (str2.Contains("cols="))
                             {

@@ -552,5 +552,76 @@ namespace elvelia.Tests
                 p.Ui(() => table.Dispose());
             }
         }
+
+        private static void Set(object o, string name, object value)
+        {
+            o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(o, value);
+        }
+
+        /// <summary>A table editor's cell; the editor keeps them column by column.</summary>
+        private static object Cell(Form table, int column, int row)
+        {
+            return Field<System.Collections.IList>(table, "cellTexts")[column * Field<int>(table, "iynum") + row];
+        }
+
+        /// <summary>
+        /// Runs a step on the UI thread and, as a user would, answers each message box it shows
+        /// and then closes the shown forms that match, until the step has ended.
+        /// </summary>
+        private void Closing(Action step, Func<Form, bool> match)
+        {
+            bool stepDone = false;
+            DataCenter.uiMain.BeginInvoke((Action)(() => { try { step(); } finally { stepDone = true; } }));
+            for (int i = 0; i < 200 && !stepDone; i++)
+            {
+                Thread.Sleep(50);
+                p.Ui(() =>
+                {
+                    Form[] shown = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray();
+                    Form box = shown.FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                    if (box != null)
+                        box.Close();
+                    else
+                        foreach (Form f in shown.Where(match))
+                            f.BeginInvoke((Action)f.Close);
+                });
+            }
+            Assert.True(stepDone);
+        }
+
+        [Fact]
+        public void TableFileReadsBackCellFontsAndText()
+        {
+            // Saving also draws the table's pages for the selected window.
+            NewProgram();
+            ClickButton("tsbNew");
+            Select(() => Tree.Nodes[0]);
+            ClickMenu("cmClock");
+            Select(() => Tree.Nodes[0].Nodes[0]);
+            string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "table.dtbl");
+            // Three bytes a character, long enough to cross the file's 2048-byte blocks.
+            string chinese = string.Concat(Enumerable.Repeat("表格文字", 600));
+            p.Ui(() =>
+            {
+                var table = new elvelia.SetupForm.TableEdit(null, null, "Price text", null, null);
+                table.Show();
+                Set(Cell(table, 0, 0), "font", new Font("DejaVu Sans Mono", 10.5f));
+                Set(Cell(table, 1, 0), "text", chinese);
+                Call(table, "SaveTableFile", file);
+                table.Dispose();
+            });
+            elvelia.SetupForm.TableEdit loaded = null;
+            Closing(() => { loaded = new elvelia.SetupForm.TableEdit(file, null, null, null, null); loaded.Show(); }, f => false);
+            p.Ui(() =>
+            {
+                Assert.False(loaded.IsDisposed);
+                Font font = Field<Font>(Cell(loaded, 0, 0), "font");
+                Assert.Equal("DejaVu Sans Mono", font.Name);
+                Assert.Equal(10.5f, font.Size);
+                Assert.Equal(chinese, Field<string>(Cell(loaded, 1, 0), "text"));
+                Assert.Equal("Price text", loaded.tableName);
+                loaded.Dispose();
+            });
+        }
     }
 }
