@@ -321,14 +321,21 @@ namespace elvelia.SetupForm
             }
         }
         /// <summary>
-        /// Closing always saves. A table that was never saved gets a new file in the run temp
-        /// folder with a unique name, so sTableFile always points at an existing file afterwards.
+        /// Closing saves, unless a table file failed to load. A table that was never saved gets a
+        /// new file in the run temp folder with a unique name, so sTableFile points at an existing
+        /// file afterwards.
         /// </summary>
         private void TableEdit_FormClosing(object sender, FormClosingEventArgs e)
         {
             // This flag stops saveTextEdit from redrawing into bitmaps that are about to be
             // disposed.
             formClosing=true;
+            // A table file that failed to load leaves no cells. Nothing is saved then, and the
+            // dialog does not report OK.
+            if (cellTexts.Count <= 0)
+            {
+                return;
+            }
             if (!System.IO.File.Exists(sTableFile))
             {
                 Guid guid = Guid.NewGuid();
@@ -358,8 +365,8 @@ namespace elvelia.SetupForm
                 bgImage.Dispose();
                 bgImage = null;
             }
-            // The dialog always reports OK, even when the user closes it with the window's close
-            // button.
+            // After the save, the dialog reports OK, even when the user closes it with the
+            // window's close button.
             DialogResult = DialogResult.OK;
         }
         #endregion
@@ -1122,6 +1129,10 @@ namespace elvelia.SetupForm
                 catch
                 {
                     MessageBox.Show("导入的表格文件不对或者已经过时");
+                    // The grid was cleared before the failure. It is emptied, so that closing does
+                    // not save what was read so far over the file, and the editor closes once shown.
+                    cellTexts.Clear();
+                    BeginInvoke((MethodInvoker)Close);
                 }
                 finally { fs.Close(); }
 
@@ -1129,8 +1140,8 @@ namespace elvelia.SetupForm
             else
             {
                 MessageBox.Show("文件不存在");
-                // A missing file closes the editor.
-                this.Dispose();
+                // A missing file closes the editor once it is shown.
+                BeginInvoke((MethodInvoker)Close);
             }
         }
         /// <summary>

@@ -590,7 +590,7 @@ namespace elvelia.Tests
         }
 
         [Fact]
-        public void TableFileReadsBackCellFontsAndText()
+        public void TableFileReadsBackCellFontsAndTextAndOneThatFailsToLoadIsNotSavedOver()
         {
             // Saving also draws the table's pages for the selected window.
             NewProgram();
@@ -622,6 +622,24 @@ namespace elvelia.Tests
                 Assert.Equal("Price text", loaded.tableName);
                 loaded.Dispose();
             });
+
+            // A file that fails to load part way (the cells after the first row without their
+            // width): the editor closes after the error, and the file is not written over.
+            string text = File.ReadAllText(file);
+            int second = text.IndexOf("<row", text.IndexOf("<row") + 1);
+            text = text.Substring(0, second) + text.Substring(second).Replace("<col width=\"96\"", "<col width=\"\"");
+            File.WriteAllText(file, text);
+            DialogResult result = DialogResult.None;
+            Closing(() => result = new elvelia.SetupForm.TableEdit(file, null, null, null, null).ShowDialog(DataCenter.uiMain),
+                f => f is elvelia.SetupForm.TableEdit);
+            Assert.Equal(text, File.ReadAllText(file));
+            Assert.NotEqual(DialogResult.OK, result);
+            // So does the editor of a table whose file is gone.
+            File.Delete(file);
+            result = DialogResult.None;
+            Closing(() => result = new elvelia.SetupForm.TableEdit(file, null, null, null, null).ShowDialog(DataCenter.uiMain),
+                f => f is elvelia.SetupForm.TableEdit);
+            Assert.NotEqual(DialogResult.OK, result);
         }
     }
 }
