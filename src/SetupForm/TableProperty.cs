@@ -111,9 +111,9 @@ namespace elvelia.SetupForm
                 }
                 
                 this.tableName = txtBoxTableName.Text;
-                // Sizes in the list are whole numbers, but an empty selection makes int.Parse
-                // throw.
-                this.tableNameFont = new Font(cboFont.Text, int.Parse(cboSize.Text));
+                // A size that is not in the list, such as a fractional one, selects nothing, and
+                // the font keeps its own size then.
+                this.tableNameFont = new Font(cboFont.Text, cboSize.SelectedIndex < 0 ? tableNameFont.Size : float.Parse(cboSize.Text));
                 this.tableNameColor = this.btnForeColor.BackColor;
 
             }

@@ -553,6 +553,20 @@ namespace elvelia.Tests
             }
         }
 
+        [Fact]
+        public void TableDialogKeepsAFractionalTitleSize()
+        {
+            p.Ui(() =>
+            {
+                var dlg = new elvelia.SetupForm.TableProperty(true, "Prices", new[] { 5, 10, 0, 0 }, new Font("DejaVu Sans", 10.5f), Color.Red);
+                dlg.Show();
+                Field<Button>(dlg, "btnSure").PerformClick();
+                Assert.Equal(10.5f, dlg.tableNameFont.Size);
+                Assert.Equal("DejaVu Sans", dlg.tableNameFont.Name);
+                dlg.Dispose();
+            });
+        }
+
         private static void Set(object o, string name, object value)
         {
             o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(o, value);
