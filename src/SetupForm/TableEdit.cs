@@ -157,8 +157,22 @@ namespace elvelia.SetupForm
                             if (iData.GetDataPresent(DataFormats.Text))
                             {
                                 string str = (string)iData.GetData(DataFormats.Text);
+                                // While a cell is being edited, the text goes into its editor.
+                                if (textBox1.Visible)
+                                {
+                                    textBox1.SelectedText = str;
+                                    break;
+                                }
                                 // Text is treated as tab-separated columns on newline-separated
                                 // rows, which is the layout produced by the Ctrl+C branch below.
+                                // Rows may also end with a carriage return and newline, as a
+                                // spreadsheet copies them, and a line end after the last row ends
+                                // that row rather than starting an empty one.
+                                str = str.Replace("\r\n", "\n");
+                                if (str.EndsWith("\n"))
+                                {
+                                    str = str.Substring(0, str.Length - 1);
+                                }
                                 string[] rowStr = str.Split(new char[1] { '\n' });
                                 System.Collections.Generic.List<string[]> sameRowStr = new System.Collections.Generic.List<string[]>();
                                 foreach (string s in rowStr)
@@ -248,10 +262,21 @@ namespace elvelia.SetupForm
                             }
                         }
                         break;
-                    // Delete: key Delete with no modifier, matching id 50128. It clears the text
-                    // of every checked cell and leaves their style unchanged.
+                    // Delete: key Delete with no modifier, matching id 50128. While a cell is
+                    // being edited, it deletes the selection or the character after the caret in
+                    // the editor. Otherwise it clears the text of every checked cell and leaves
+                    // their style unchanged.
                     case 3014656:                                                                                                   //delete
                         {
+                            if (textBox1.Visible)
+                            {
+                                if (textBox1.SelectionLength == 0)
+                                {
+                                    textBox1.SelectionLength = textBox1.Text.Substring(textBox1.SelectionStart).StartsWith("\r\n") ? 2 : 1;
+                                }
+                                textBox1.SelectedText = "";
+                                break;
+                            }
                             for(int i=0; i<iynum; i++)
                             {
                                 for(int j=0;j<ixnum;j++)

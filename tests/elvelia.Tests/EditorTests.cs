@@ -578,6 +578,13 @@ namespace elvelia.Tests
             return Field<System.Collections.IList>(table, "cellTexts")[column * Field<int>(table, "iynum") + row];
         }
 
+        /// <summary>The table editor's window procedure given a hot key as WM_HOTKEY brings it.</summary>
+        private static void HotKey(Form table, int id, Keys key, int modifiers)
+        {
+            object[] args = { Message.Create(table.Handle, 0x312, (IntPtr)id, (IntPtr)(((int)key << 16) | modifiers)) };
+            typeof(Control).GetMethod("WndProc", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(table, args);
+        }
+
         /// <summary>
         /// Runs a step on the UI thread and, as a user would, answers each message box it shows
         /// and then closes the shown forms that match, until the step has ended.
@@ -654,6 +661,41 @@ namespace elvelia.Tests
             Closing(() => result = new elvelia.SetupForm.TableEdit(file, null, null, null, null).ShowDialog(DataCenter.uiMain),
                 f => f is elvelia.SetupForm.TableEdit);
             Assert.NotEqual(DialogResult.OK, result);
+        }
+
+        [Fact]
+        public void TableKeysGoToTheOpenCellEditorAndASheetPastesOnlyItsOwnCells()
+        {
+            p.Ui(() =>
+            {
+                var table = new elvelia.SetupForm.TableEdit(null, null, null, null, null);
+                table.Show();
+                Set(Cell(table, 0, 0), "text", "abc");
+                Set(Cell(table, 0, 2), "text", "keep");
+                // The first cell pressed and double-clicked: its editor opens on its text.
+                MouseEventArgs at = new MouseEventArgs(MouseButtons.Left, 1, 46 + 10, 76 + 10, 0);
+                Call(table, "panelView_MouseDown", table, at);
+                Call(table, "panelView_MouseUp", table, at);
+                Call(table, "panelView_DoubleClick", table, at);
+                TextBox editor = Field<TextBox>(table, "textBox1");
+                Assert.True(editor.Visible);
+                editor.Select(0, 0);
+                HotKey(table, 50128, Keys.Delete, 0);
+                Assert.Equal("bc", editor.Text);
+                Clipboard.SetText("xy");
+                HotKey(table, 50200, Keys.V, 2);
+                Assert.Equal("xybc", editor.Text);
+                // A press on the cell again ends the edit.
+                Call(table, "panelView_MouseDown", table, at);
+                Call(table, "panelView_MouseUp", table, at);
+                Assert.Equal("xybc", Field<string>(Cell(table, 0, 0), "text"));
+
+                // Two rows of two cells as a spreadsheet copies them.
+                Clipboard.SetText("a\tb\r\nc\td\r\n");
+                HotKey(table, 50200, Keys.V, 2);
+                Assert.Equal(new[] { "a", "b", "c", "d", "keep" }, new[] { Cell(table, 0, 0), Cell(table, 1, 0), Cell(table, 0, 1), Cell(table, 1, 1), Cell(table, 0, 2) }.Select(c => Field<string>(c, "text")).ToArray());
+                table.Dispose();
+            });
         }
     }
 }
