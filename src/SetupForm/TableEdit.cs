@@ -77,6 +77,8 @@ namespace elvelia.SetupForm
         private bool formClosing;
         private int VScrollIndex;
         private int HScrollIndex;
+        private int VScrollPixels;                //滚动行的像素高度
+        private int HScrollPixels;                //滚动列的像素宽度
 
         private bool VScrollChange;
         private bool HScrollChange;
@@ -1659,13 +1661,14 @@ namespace elvelia.SetupForm
             tableRefresh();
             Point p = ((MouseEventArgs)e).Location;
             // The cell area starts at client point (46, 76), below the column header and to the
-            // right of the row header, so client coordinates are shifted into table coordinates.
-            p = new Point(p.X - 46, p.Y - 76);
+            // right of the row header, and shows the table from the scrolled-to column and row, so
+            // client coordinates are shifted into table coordinates.
+            p = new Point(p.X - 46 + HScrollPixels, p.Y - 76 + VScrollPixels);
             clickCell = findClickCell(p);
             // The editor box sits 1 pixel inside the cell border, and is shifted back into client
             // coordinates.
-            textBox1.Left = clickCell.left + 1 + 46;
-            textBox1.Top = clickCell.top + 1 + 76;
+            textBox1.Left = clickCell.left + 1 + 46 - HScrollPixels;
+            textBox1.Top = clickCell.top + 1 + 76 - VScrollPixels;
             textBox1.Width = clickCell.width - 1;
             textBox1.Height = clickCell.height - 1;
             textBox1.Text = clickCell.text;
@@ -1711,6 +1714,11 @@ namespace elvelia.SetupForm
                 vScrollBar1.Left = this.ClientSize.Width - 18;
                 vScrollBar1.Top = 46;
                 vScrollBar1.Height = this.ClientSize.Height - 63;
+                // Fewer rows than before can leave the index past the last row.
+                if (VScrollIndex > iynum - 1)
+                {
+                    VScrollIndex = iynum - 1;
+                }
             }
             else
             {
@@ -1723,6 +1731,11 @@ namespace elvelia.SetupForm
                 hScrollBar1.Left = 16;
                 hScrollBar1.Top = this.ClientSize.Height - 18;
                 hScrollBar1.Width = this.ClientSize.Width - 33;
+                // Fewer columns than before can leave the index past the last column.
+                if (HScrollIndex > ixnum - 1)
+                {
+                    HScrollIndex = ixnum - 1;
+                }
             }
             else
             {
@@ -1734,6 +1747,13 @@ namespace elvelia.SetupForm
             // The extra pixel leaves room for the right and bottom border lines.
             tableWidth = iwidth + 1;
             tableHeight = iheigh + 1;
+            // The view bitmap grows to hold the whole table, so that no part of it is left undrawn.
+            if (tableWidth > bitView.Width || tableHeight > bitView.Height)
+            {
+                Bitmap bigger = new System.Drawing.Bitmap(Math.Max(tableWidth, bitView.Width), Math.Max(tableHeight, bitView.Height));
+                bitView.Dispose();
+                bitView = bigger;
+            }
             iwidth = 0;
             iheigh = 0;
             #region 画横轴
@@ -1819,6 +1839,9 @@ namespace elvelia.SetupForm
             {
                 ih += heights[i];
             }
+            // Kept so that mouse positions in the view can be turned into table positions.
+            HScrollPixels = iw;
+            VScrollPixels = ih;
 
             drawTable(ggg);                  // 绘制表格 
             Graphics temggg = Graphics.FromImage(bgImage);
@@ -1978,7 +2001,7 @@ namespace elvelia.SetupForm
             }
             mouseDown = true;
             Point p = e.Location;
-            p = (new Point(p.X - 46, e.Location.Y - 76));
+            p = (new Point(p.X - 46 + HScrollPixels, e.Location.Y - 76 + VScrollPixels));
             mousedownCell = findClickCell(p);
             mousemoveCell = mousedownCell;
             selectColumn.Clear();
@@ -2059,7 +2082,7 @@ namespace elvelia.SetupForm
                 {
                     mousemove = true;
                     Point p = e.Location;
-                    p = (new Point(p.X - 46, e.Location.Y - 76));
+                    p = (new Point(p.X - 46 + HScrollPixels, e.Location.Y - 76 + VScrollPixels));
                     // The point is clamped into the table, so dragging outside the grid still hits
                     // an edge cell.
                     if (p.X < 0)
@@ -2497,8 +2520,8 @@ namespace elvelia.SetupForm
         /// <summary>
         /// Returns 1 within 3 pixels of a column border in the header band (y between 46 and 76),
         /// or 2 within 3 pixels of a row border in the row header band (x between 16 and 46), or 3
-        /// anywhere else. It sets changeCellXNum or changeCellYNum as a side effect. Border
-        /// positions ignore scrolling.
+        /// anywhere else. It sets changeCellXNum or changeCellYNum as a side effect. Borders are
+        /// those of the headers shown, from the scrolled-to column and row.
         /// </summary>
         private int getMousePosInWhichArea(int x, int y)
         {
@@ -2506,7 +2529,7 @@ namespace elvelia.SetupForm
             if (y < 76 && y > 46)
             {
                 tempWidth = 46;
-                for (int i = 0; i < ixnum; i++)
+                for (int i = HScrollIndex; i < ixnum; i++)
                 {
                     tempWidth += widths[i];
                     if (x > tempWidth - 3 && x < tempWidth + 3)
@@ -2519,7 +2542,7 @@ namespace elvelia.SetupForm
             else if (x < 46 && x > 16)
             {
                 tempWidth = 76;
-                for (int i = 0; i < iynum; i++)
+                for (int i = VScrollIndex; i < iynum; i++)
                 {
                     tempWidth += heights[i];
                     if (y > tempWidth - 3 && y < tempWidth + 3)

@@ -697,5 +697,81 @@ namespace elvelia.Tests
                 table.Dispose();
             });
         }
+
+        /// <summary>
+        /// Opens the table or cell dialog from the editor's button, answers it and presses OK;
+        /// gives what the editor threw, if anything.
+        /// </summary>
+        private Exception InTableDialog(Form table, string button, Action<Form> answer)
+        {
+            Exception error = null;
+            bool stepDone = false;
+            DataCenter.uiMain.BeginInvoke((Action)(() => { try { Field<ToolStripButton>(table, button).PerformClick(); } catch (Exception ex) { error = ex; } finally { stepDone = true; } }));
+            for (int i = 0; i < 100 && !stepDone; i++)
+            {
+                Thread.Sleep(50);
+                p.Ui(() =>
+                {
+                    Form dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is elvelia.SetupForm.TableProperty && f.Visible);
+                    if (dlg == null)
+                        return;
+                    answer(dlg);
+                    Field<Button>(dlg, "btnSure").PerformClick();
+                });
+            }
+            Assert.True(stepDone);
+            return error;
+        }
+
+        [Fact]
+        public void ScrolledTableIsDrawnPickedAndResizedWhereItIsShown()
+        {
+            elvelia.SetupForm.TableEdit table = null;
+            p.Ui(() =>
+            {
+                table = new elvelia.SetupForm.TableEdit(null, null, null, null, null);
+                table.Show();
+            });
+            try
+            {
+                // 30 columns made 120 pixels wide, scrolled to the last three, which lie past 3000
+                // pixels.
+                Assert.Null(InTableDialog(table, "fbtnProperty1", dlg => Field<NumericUpDown>(dlg, "numColSum").Value = 30));
+                p.Ui(() => Field<System.Collections.Generic.List<int>>(table, "selectColumn").AddRange(Enumerable.Range(0, 30)));
+                Assert.Null(InTableDialog(table, "fbtnCellEdit", dlg => Field<NumericUpDown>(dlg, "numCellWidth").Value = 120));
+                p.Ui(() =>
+                {
+                    Set(table, "HScrollIndex", 27);
+                    Call(table, "tableRefresh");
+                    Set(Cell(table, 27, 0), "text", "far");
+                    Assert.Equal(Color.Black.ToArgb(), Field<Bitmap>(table, "bgImage").GetPixel(46 + 10, 76 + 10).ToArgb());
+
+                    // A press and a double-click on the first cell shown pick and edit column 28.
+                    MouseEventArgs at = new MouseEventArgs(MouseButtons.Left, 1, 46 + 10, 76 + 10, 0);
+                    Call(table, "panelView_MouseDown", table, at);
+                    Call(table, "panelView_MouseUp", table, at);
+                    Assert.Equal(27, Field<int>(Field<object>(table, "mousedownCell"), "column"));
+                    Call(table, "panelView_DoubleClick", table, at);
+                    TextBox editor = Field<TextBox>(table, "textBox1");
+                    Assert.Equal("far", editor.Text);
+                    Assert.Equal(46 + 1, editor.Left);
+                    Call(table, "panelView_MouseDown", table, at);
+                    Call(table, "panelView_MouseUp", table, at);
+
+                    // Dragging the right border of that column's header widens it.
+                    Call(table, "panelView_MouseDown", table, new MouseEventArgs(MouseButtons.Left, 1, 46 + 120, 60, 0));
+                    Call(table, "panelView_MouseMove", table, new MouseEventArgs(MouseButtons.Left, 0, 46 + 120 + 30, 60, 0));
+                    Call(table, "panelView_MouseUp", table, new MouseEventArgs(MouseButtons.Left, 1, 46 + 120 + 30, 60, 0));
+                    var widths = Field<System.Collections.Generic.List<int>>(table, "widths");
+                    Assert.Equal(new[] { 120, 150 }, new[] { widths[0], widths[27] });
+                });
+                // Fewer columns, still more than the view shows.
+                Assert.Null(InTableDialog(table, "fbtnProperty1", dlg => Field<NumericUpDown>(dlg, "numColSum").Value = 20));
+            }
+            finally
+            {
+                p.Ui(() => table.Dispose());
+            }
+        }
     }
 }
