@@ -1336,6 +1336,10 @@ namespace elvelia.SetupForm
             // iynum must be updated only after the rebuild, because the loops above index the old
             // list with the old stride.
             this.iynum = aTableProperty.iynum;
+            // Selected columns and rows that are gone leave the selection, which the cell dialog
+            // and the font button index the cells by.
+            selectColumn.RemoveAll(c => c >= ixnum);
+            selectRow.RemoveAll(r => r >= iynum);
             // This refresh updates tableWidth and tableHeight, which the clipping below uses.
             tableRefresh();
             for(int i=0;i<ixnum;i++)
@@ -1891,7 +1895,9 @@ namespace elvelia.SetupForm
             {
                 for (int j = 0; j < selectRow.Count; j++)
                 {
-                    cellTexts[selectColumn[i] * iynum + selectRow[j]].font = cfont;
+                    // Each cell gets a font of its own, because a cell disposes its font when it is
+                    // finalized.
+                    cellTexts[selectColumn[i] * iynum + selectRow[j]].font = (Font)cfont.Clone();
                 }
             }
             tableRefresh();

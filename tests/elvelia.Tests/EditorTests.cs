@@ -699,8 +699,8 @@ namespace elvelia.Tests
         }
 
         /// <summary>
-        /// Opens the table or cell dialog from the editor's button, answers it and presses OK;
-        /// gives what the editor threw, if anything.
+        /// Opens a dialog from the table editor's button, answers it and presses its OK; gives
+        /// what the editor threw, if anything.
         /// </summary>
         private Exception InTableDialog(Form table, string button, Action<Form> answer)
         {
@@ -712,11 +712,12 @@ namespace elvelia.Tests
                 Thread.Sleep(50);
                 p.Ui(() =>
                 {
-                    Form dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f is elvelia.SetupForm.TableProperty && f.Visible);
+                    // The table and cell dialogs, or Mono's font dialog.
+                    Form dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(f => (f is elvelia.SetupForm.TableProperty || f.GetType().Name == "DialogForm") && f.Visible);
                     if (dlg == null)
                         return;
                     answer(dlg);
-                    Field<Button>(dlg, "btnSure").PerformClick();
+                    dlg.Controls.OfType<Button>().First(b => b.Name == "btnSure" || b.Text == "OK").PerformClick();
                 });
             }
             Assert.True(stepDone);
@@ -767,6 +768,36 @@ namespace elvelia.Tests
                 });
                 // Fewer columns, still more than the view shows.
                 Assert.Null(InTableDialog(table, "fbtnProperty1", dlg => Field<NumericUpDown>(dlg, "numColSum").Value = 20));
+            }
+            finally
+            {
+                p.Ui(() => table.Dispose());
+            }
+        }
+
+        [Fact]
+        public void TableShrunkUnderSelectedCellsWithAFontKeepsItsCellDialogAndDrawing()
+        {
+            elvelia.SetupForm.TableEdit table = null;
+            p.Ui(() =>
+            {
+                table = new elvelia.SetupForm.TableEdit(null, null, null, null, null);
+                table.Show();
+                // The first cells of the last two columns selected, as a drag leaves them.
+                Field<System.Collections.Generic.List<int>>(table, "selectColumn").AddRange(new[] { 3, 4 });
+                Field<System.Collections.Generic.List<int>>(table, "selectRow").Add(0);
+            });
+            try
+            {
+                // A font for both, then one column fewer; the removed cell is finalized.
+                Assert.Null(InTableDialog(table, "fbtnFont", dlg => { }));
+                Assert.Null(InTableDialog(table, "fbtnProperty1", dlg => Field<NumericUpDown>(dlg, "numColSum").Value = 4));
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+                // The cell left keeps a font its editor opens with, and the cell dialog works on
+                // what is left of the selection.
+                p.Ui(() => Call(table, "panelView_DoubleClick", table, new MouseEventArgs(MouseButtons.Left, 2, 46 + 3 * 96 + 10, 76 + 10, 0)));
+                Assert.Null(InTableDialog(table, "fbtnCellEdit", dlg => { }));
             }
             finally
             {
