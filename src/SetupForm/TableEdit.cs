@@ -965,7 +965,7 @@ namespace elvelia.SetupForm
             cellInfo aCellInfo = null;
             if (System.IO.File.Exists(fileName))
             {
-                System.IO.FileStream fs = System.IO.File.Open(fileName, FileMode.Open);
+                System.IO.FileStream fs = System.IO.File.Open(fileName, FileMode.Open, FileAccess.Read);
                 try
                 {
                     string str = "", str1 = "", str2 = "";
