@@ -591,21 +591,30 @@ namespace elvelia.Tests
         /// </summary>
         private void Closing(Action step, Func<Form, bool> match)
         {
+            WhileRunning(step, 200, () =>
+            {
+                Form[] shown = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray();
+                Form box = shown.FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+                if (box != null)
+                    box.Close();
+                else
+                    foreach (Form f in shown.Where(match))
+                        f.BeginInvoke((Action)f.Close);
+            });
+        }
+
+        /// <summary>
+        /// Runs a step on the UI thread and, until it has ended, answers what it shows with a
+        /// call on the UI thread every 50 ms, at most tries times.
+        /// </summary>
+        private void WhileRunning(Action step, int tries, Action answer)
+        {
             bool stepDone = false;
             DataCenter.uiMain.BeginInvoke((Action)(() => { try { step(); } finally { stepDone = true; } }));
-            for (int i = 0; i < 200 && !stepDone; i++)
+            for (int i = 0; i < tries && !stepDone; i++)
             {
                 Thread.Sleep(50);
-                p.Ui(() =>
-                {
-                    Form[] shown = Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray();
-                    Form box = shown.FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-                    if (box != null)
-                        box.Close();
-                    else
-                        foreach (Form f in shown.Where(match))
-                            f.BeginInvoke((Action)f.Close);
-                });
+                p.Ui(answer);
             }
             Assert.True(stepDone);
         }
@@ -705,22 +714,15 @@ namespace elvelia.Tests
         private Exception InTableDialog(Form table, string button, Action<Form> answer)
         {
             Exception error = null;
-            bool stepDone = false;
-            DataCenter.uiMain.BeginInvoke((Action)(() => { try { Field<ToolStripButton>(table, button).PerformClick(); } catch (Exception ex) { error = ex; } finally { stepDone = true; } }));
-            for (int i = 0; i < 100 && !stepDone; i++)
+            WhileRunning(() => { try { Field<ToolStripButton>(table, button).PerformClick(); } catch (Exception ex) { error = ex; } }, 100, () =>
             {
-                Thread.Sleep(50);
-                p.Ui(() =>
-                {
-                    // The table and cell dialogs, or Mono's font dialog.
-                    Form dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(f => (f is elvelia.SetupForm.TableProperty || f.GetType().Name == "DialogForm") && f.Visible);
-                    if (dlg == null)
-                        return;
-                    answer(dlg);
-                    dlg.Controls.OfType<Button>().First(b => b.Name == "btnSure" || b.Text == "OK").PerformClick();
-                });
-            }
-            Assert.True(stepDone);
+                // The table and cell dialogs, or Mono's font dialog.
+                Form dlg = Application.OpenForms.Cast<Form>().FirstOrDefault(f => (f is elvelia.SetupForm.TableProperty || f.GetType().Name == "DialogForm") && f.Visible);
+                if (dlg == null)
+                    return;
+                answer(dlg);
+                dlg.Controls.OfType<Button>().First(b => b.Name == "btnSure" || b.Text == "OK").PerformClick();
+            });
             return error;
         }
 
