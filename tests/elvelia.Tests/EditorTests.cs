@@ -46,6 +46,19 @@ namespace elvelia.Tests
         }
 
         /// <summary>
+        /// A new program with one scene that holds one window, added from the tree's menu item,
+        /// and that window selected.
+        /// </summary>
+        private void NewProgramWithWindow(string menuItem)
+        {
+            NewProgram();
+            ClickButton("tsbNew");
+            Select(() => Tree.Nodes[0]);
+            ClickMenu(menuItem);
+            Select(() => Tree.Nodes[0].Nodes[0]);
+        }
+
+        /// <summary>
         /// Selects a tree node as a click does and waits until the editors show its element and the page
         /// preparation of a rich text or Office matter has closed, so that no later step runs inside it.
         /// </summary>
@@ -137,11 +150,7 @@ namespace elvelia.Tests
         [Fact]
         public void RichTextEditedFromItsMatterKeepsBoldAndColour()
         {
-            NewProgram();
-            ClickButton("tsbNew");
-            Select(() => Tree.Nodes[0]);
-            ClickMenu("cmRtf");
-            Select(() => Tree.Nodes[0].Nodes[0]);
+            NewProgramWithWindow("cmRtf");
             // A new rich text from the window panel, given a bold yellow word; closing the editor
             // saves it.
             InRichTextEditor(() => Call(Field<object>(DataCenter.uiProperty, "uiCreateMatter"), "uicCreate_click", null, EventArgs.Empty), editor =>
@@ -174,11 +183,7 @@ namespace elvelia.Tests
         [Fact]
         public void AlignmentOnAWrappedLineGivesNoErrorInTheTextPanelOrTheEditor()
         {
-            NewProgram();
-            ClickButton("tsbNew");
-            Select(() => Tree.Nodes[0]);
-            ClickMenu("cmStatic");
-            Select(() => Tree.Nodes[0].Nodes[0]);
+            NewProgramWithWindow("cmStatic");
             p.Ui(() =>
             {
                 ucSubtitles panel = DataCenter.uiProperty.uiSubtitles;
@@ -365,11 +370,7 @@ namespace elvelia.Tests
         public void F3FiltersTheTreeToMatchingItemsAndBack()
         {
             string png = Picture("filter.png", ImageFormat.Png);
-            NewProgram();
-            ClickButton("tsbNew");
-            Select(() => Tree.Nodes[0]);
-            ClickMenu("cmFile");
-            Select(() => Tree.Nodes[0].Nodes[0]);
+            NewProgramWithWindow("cmFile");
             p.Ui(() => Call(DataCenter.uiTree, "tvXml_DragDrop", Tree, new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { png }), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move)));
             Select(() => Tree.Nodes[0]);
             ClickMenu("cmClock");
@@ -424,11 +425,7 @@ namespace elvelia.Tests
         {
             string txt = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "words.txt");
             File.WriteAllText(txt, "Welcome");
-            NewProgram();
-            ClickButton("tsbNew");
-            Select(() => Tree.Nodes[0]);
-            ClickMenu("cmFile");
-            Select(() => Tree.Nodes[0].Nodes[0]);
+            NewProgramWithWindow("cmFile");
             p.Ui(() => Call(DataCenter.uiTree, "tvXml_DragDrop", Tree, new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { txt }), 0, 0, 0, DragDropEffects.Move, DragDropEffects.Move)));
             Select(() => Tree.Nodes[0].Nodes[0].Nodes[0]);
             p.Ui(() =>
@@ -448,11 +445,7 @@ namespace elvelia.Tests
         [Fact]
         public void SensorTemperatureTurnedOffStaysOffAndOnAgainIsCelsius()
         {
-            NewProgram();
-            ClickButton("tsbNew");
-            Select(() => Tree.Nodes[0]);
-            ClickMenu("cmSensor");
-            Select(() => Tree.Nodes[0].Nodes[0]);
+            NewProgramWithWindow("cmSensor");
             p.Ui(() =>
             {
                 object sensor = Field<object>(DataCenter.uiProperty, "uiSensor");
@@ -472,11 +465,7 @@ namespace elvelia.Tests
         [Fact]
         public void WebWindowOffersToImportAWebPage()
         {
-            NewProgram();
-            ClickButton("tsbNew");
-            Select(() => Tree.Nodes[0]);
-            ClickMenu("cmWeb");
-            Select(() => Tree.Nodes[0].Nodes[0]);
+            NewProgramWithWindow("cmWeb");
             p.Ui(() => Assert.True(Field<Control>(Field<object>(DataCenter.uiProperty, "uiCreateMatter"), "uicWeb").Visible));
         }
 
@@ -623,11 +612,7 @@ namespace elvelia.Tests
         public void TableFileReadsBackCellFontsAndTextAndOneThatFailsToLoadIsNotSavedOver()
         {
             // Saving also draws the table's pages for the selected window.
-            NewProgram();
-            ClickButton("tsbNew");
-            Select(() => Tree.Nodes[0]);
-            ClickMenu("cmClock");
-            Select(() => Tree.Nodes[0].Nodes[0]);
+            NewProgramWithWindow("cmClock");
             string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "table.dtbl");
             // Three bytes a character, long enough to cross the file's 2048-byte blocks.
             string chinese = string.Concat(Enumerable.Repeat("表格文字", 600));
